@@ -2,12 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using GLSharp;
-using OpenTK;
-using Xbim.Ifc4.QuantityResource;
-using Xbim.Ifc4.MeasureResource;
 using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Core;
 using System.Runtime.CompilerServices;
 
 namespace wallstat1

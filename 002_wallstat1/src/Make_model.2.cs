@@ -5,11 +5,8 @@ using System.Drawing;
 
 namespace wallstat1
 {
-    public class Make_model : Form
+    public partial class Make_model : Form
     {
-        private GroupBox groupBox2;
-        private TextBox textBox5;
-        private CheckBox checkBox6;
         /// <summary>
         /// These per-node and per-panel arrays must be allocated, sized by node or panel count,
         /// before the static methods run.

@@ -1,27 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using GLSharp;
-using OpenTK.Graphics.OpenGL;
-using ClipperLib;
 using System.Drawing.Imaging;
-using OpenCvSharp;
-using OpenCvSharp.Extensions;
-using Xbim.Ifc;
-using Xbim.ModelGeometry.Scene;
-using Xbim.Common.Geometry;
-using Xbim.Common;
-using Xbim.Ifc4.MaterialResource;
-using Xbim.IO.Step21;
-using Xbim.Ifc4;
-using Xbim.Ifc4.MeasureResource;
-using System.Security.Policy;
-using Xbim.IO.Xml.BsConf;
-using Xbim.IO.Xml;
-using System.Windows.Media.Media3D;
-using OxyPlot;
 using wallstat1;
-using OpenTK.Graphics;
 
 namespace wallstat1
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using OpenCvSharp;
-using OpenCvSharp.XFeatures2D;
-using GLSharp;
-using OpenTK.Graphics.OpenGL;
-using OpenTK;
 using System.Timers;
 using System.Linq.Expressions;
-using System.Runtime.Remoting.Messaging;
 
 namespace wallstat1
 {

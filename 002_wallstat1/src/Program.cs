@@ -1,27 +1,12 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
-using System.Media;
-using GLSharp;
-using OpenTK;
-using OpenCvSharp;
-using Xbim.Ifc;
-using Xbim.ModelGeometry.Scene;
-using Xbim.Ifc4.ProductExtension;
-using System.Diagnostics.Eventing.Reader;
-using OxyPlot;
-using OxyPlot.Series;
-using OxyPlot.WindowsForms;
 using Button = System.Windows.Forms.Button;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static int fl, i;
-        public static double[] w, d;
-        public static int[] spcicesparm, Grulamspcicesparm;
 
 
         public static void add_weight(string weight_file)

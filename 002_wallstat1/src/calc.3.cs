@@ -10,7 +10,7 @@ namespace wallstat1 {
     /// Form for one simulation run. It shows progress, per-floor load–displacement curves and the
     /// speed mode, and when a run ends it chains from a trial to the full run or to a slower trial.
     /// </summary>
-    public class calc : Form {
+    public partial class calc : Form {
         private string str;
         private int mode;
         private int check;
@@ -18,11 +18,6 @@ namespace wallstat1 {
         private int initial;
         private double t_max;
         private int count;
-        public static bool push;
-        public static string trj;
-        public static string dataout;
-        public static string mn;
-        public static int verify;
         private TextBox speed;
         private ProgressBar progressBar1;
         private Label label23;
@@ -31,10 +26,6 @@ namespace wallstat1 {
         private TextBox result1;
         private int maxx_verify;
         private double maxx_max;
-        public static string[] plot_x;
-        public static string[] plot_y;
-        public static double[] x_max;
-        public static double[] y_max;
         private ComboBox comboBox3;
         private System.Windows.Forms.DataVisualization.Charting.Chart chart1;
         private Label label27;
@@ -42,7 +33,6 @@ namespace wallstat1 {
         private TextBox textBox9;
         private string judge;
         private input_wm input_wm;
-        private double d;
         private int[] x1;
         private int[] x2;
         private bool graph;

@@ -7,12 +7,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms.DataVisualization.Charting;
-using static wallstat1.FsCommon;
 using System.Drawing.Drawing2D;
 using Point = System.Drawing.Point;
-using System.Diagnostics.Eventing.Reader;
-using System.Windows.Media.Animation;
-using OpenCvSharp.Blob;
 
 #pragma warning disable IDE1006
 #pragma warning disable IDE0060

@@ -1,3 +1,4 @@
+using System;
 namespace wallstat1
 {
     public partial class contents : System.Windows.Forms.Form

@@ -8,7 +8,6 @@ namespace wallstat1
 {
     public partial class contents : Form
     {
-        int type;
         /// <summary>
         /// Only type 3 produces output. button2, the only caller, is hidden in the designer.
         /// </summary>
@@ -101,7 +100,7 @@ namespace wallstat1
         /// inserted unescaped, so embedded tags such as &lt;br&gt; pass through. For 981, str must
         /// be base64 PNG data.
         /// </summary>
-        private static void bf(int level,string str, ref aa a)
+        private static void aa_writeheading(int level,string str, ref aa a)
         {
 
             
@@ -166,7 +165,7 @@ namespace wallstat1
         /// Writes every cell in row-major order using GetLength. A null cell becomes an empty
         /// &lt;td&gt;.
         /// </summary>
-        private static void bg(string[,] table, ref aa a)
+        private static void aa_dataset(string[,] table, ref aa a)
         {
 
             a.writer.WriteLine("          <table>");
@@ -434,7 +433,7 @@ namespace wallstat1
                     }
 
                     // Only the caption is written here. The table stays in a.dataset.
-                    bf(97, "10.3.3.1 壁パネルの検討(+X 方向)", ref a);
+                    aa_writeheading(97, "10.3.3.1 壁パネルの検討(+X 方向)", ref a);
 
                     break;
 
@@ -447,7 +446,7 @@ namespace wallstat1
         /// <summary>
         /// Same markup mapping as bf, written to an ab writer.
         /// </summary>
-        private static void bi(int level, string str, ref ab a)
+        private static void bi(int level, string str, ref aa a)
         {
 
 
@@ -508,7 +507,7 @@ namespace wallstat1
 
 
         }
-        private static void bj(string[,] table, ref ab a)
+        private static void bj(string[,] table, ref aa a)
         {
 
             a.writer.WriteLine("          <table>");
@@ -532,7 +531,7 @@ namespace wallstat1
         /// <summary>
         /// Same table output as bg, centred and in a smaller font.
         /// </summary>
-        private static void bk(string[,] table, ref ab a)
+        private static void bk(string[,] table, ref aa a)
         {
 
             a.writer.WriteLine("<div style=\"text-align: center;\">");
@@ -560,7 +559,7 @@ namespace wallstat1
         /// Emits a style block on every call. Its table rule scales every table in the page to 0.8
         /// from the top-left corner, not just this one.
         /// </summary>
-        private static void bl(string[,] table, ref ab a)
+        private static void bl(string[,] table, ref aa a)
         {
             double scale = 0.8;
             a.writer.WriteLine("<style>\r\n");

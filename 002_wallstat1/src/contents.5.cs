@@ -12,7 +12,7 @@ namespace wallstat1
         /// kN. An unknown location returns before any table is built, but after the view has
         /// already been prepared.
         /// </summary>
-        private static void bm(int roottype, string location, int Ptype, string Direction, int Size, ref contents.ab a)
+        private static void bm(int roottype, string location, int Ptype, string Direction, int Size, ref contents.aa a)
         {
             dammy1 = true;
             PrepareSpringView();

@@ -5,8 +5,6 @@ namespace wallstat1
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using OpenTK;
-	using Xbim.Ifc;
 
 
 	/// <summary>
@@ -22,7 +20,7 @@ namespace wallstat1
 		/// no table.
 		/// </summary>
 		private static void bt(int roottype, string location, int Ptype, string Direction,
-			int Size, ref ac a)
+			int Size, ref aa a)
 		{
 			dammy1 = true;
 			string[,] sttr; int ID, p = 0;

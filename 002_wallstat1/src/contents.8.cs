@@ -3,16 +3,13 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VBadd;
-using OpenTK;
-using OpenTK.Graphics.OpenGL;
 
 
 namespace wallstat1
 {
     public partial class contents : Form
     {
-    private static void bu(int roottype, string location, int Ptype, string Direction, int Size,ref ac a)
+    private static void bu(int roottype, string location, int Ptype, string Direction, int Size,ref aa a)
     {
         //変位チェック
         if(location == "Beam")
@@ -238,7 +235,7 @@ namespace wallstat1
 
         // base64画像を一時ファイルに保存してシートに貼り付け
         // ---- 関数: base64→一時ファイル→Excelシートに貼り付け → 行位置を返す ----
-        internal static int bw(string base64, Microsoft.Office.Interop.Excel.Worksheet sheet, int row, int col, float scale, string caption = null, float xOffset = 0f)
+        internal static int insert_figurepptx1(string base64, Microsoft.Office.Interop.Excel.Worksheet sheet, int row, int col, float scale, string caption = null, float xOffset = 0f)
         {
             // base64 → byte[]
             byte[] bytes = Convert.FromBase64String(base64);

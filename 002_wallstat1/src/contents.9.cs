@@ -1,18 +1,8 @@
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using wallstat1.app ;
-using wallstat1.Object ;  
 using System.Xml.Serialization;
-using OxyPlot;
-using OxyPlot.Series;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.VisualBasic;
 using System.Runtime.CompilerServices;
-using Microsoft.VisualBasic.CompilerServices;
-using static wallstat1.app.WallConstructor;
-using Microsoft.Extensions.Logging;
-using static wallstat1.saveform;
 
 
 namespace wallstat1

@@ -5,9 +5,8 @@ using System.Windows.Forms;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static double[] d;
 
         #region "Function : Read Dampers"
 

@@ -3,10 +3,9 @@ using System.Windows.Forms;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
 
-        public static double[] d;
 
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
 
         /// <summary>

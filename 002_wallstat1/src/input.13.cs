@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using System.Windows.Media.TextFormatting;
-using Xbim.Ifc4.MaterialResource;
-using Xbim.ModelGeometry.Scene;
 using System.Security.Cryptography;
 
 

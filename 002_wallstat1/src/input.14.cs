@@ -5,7 +5,7 @@ using System.Text;
 
 
 namespace wallstat1 {
-    public class input {
+    public partial class input {
         /// <summary>
         /// This reads one wall per line: x1,y1,z1,x2,y2,z2, a parameter name looked up in
         /// mw.Parm_list, and optionally v2. It appends spring elements of type 5 to the shared mw

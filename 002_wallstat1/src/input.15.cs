@@ -1,23 +1,13 @@
 using System;
 using System.IO;
 using System.Text;
-using GLSharp;
-using OpenTK.Input;
 using System.Windows.Forms;
-using OpenTK.Platform;
-using OpenTK;
-using System.Reflection.Emit;
-using System.CodeDom;
 using System.Drawing.Imaging;
-using Microsoft.VisualBasic;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static int SprOrg;
-        public static int EleOrg;
-        public static double[] d;
 
         public static void wall3_m(string wall_file)
         {

@@ -5,10 +5,8 @@ using System.IO;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static int unit_number;
-        public static double[] d;
 
         /// <summary>
         /// Each wall line holds two opposite corners (i and j) and a frame parameter. The panel

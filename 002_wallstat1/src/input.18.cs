@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
         /// <summary>
         /// Finds element ends that share a point and leaves exactly one end per point flagged in

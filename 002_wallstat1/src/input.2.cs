@@ -5,15 +5,8 @@ using System.Xml;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static int brace_start;
-        public static int column_sprinc;
-        public static int fl_n;
-        public static double module_x, module_y, start_x, start_y;
-        public static double[] d, flr;
-        public static int beam_id;
-        public static int flag;
 
         public static void xmlbrace(string flame_file)
         {//CEDXMファイルの補助部材入力

@@ -2,13 +2,8 @@ using System.Windows.Forms;
 
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
-        public static double module_x, module_y;
-        public static double start_x, start_y;
-        public static double min_x, min_y, min_z;
-        public static double max_x, max_y, max_z;
-        public static double[] d;
 
         /// <summary>
         /// Adds one floor panel per unused lower-left grid corner. The panel's four corners must

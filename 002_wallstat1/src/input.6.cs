@@ -1,12 +1,8 @@
-using OpenTK;
-using OpenTK.Graphics.OpenGL;
-using OpenCvSharp;
 using System;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace wallstat1
 {

@@ -2,15 +2,12 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using OpenTK.Graphics.OpenGL;
-using OpenTK;
 using wallstat1;
 
 namespace wallstat1
 {
-	public class input
+	public partial class input
 	{
-		public static double[] d;
 
 		public static void wall(string wall_file, string input_ver = "N", int again = 1)
 		{

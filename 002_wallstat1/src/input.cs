@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 namespace wallstat1
 {
-    public class input
+    public partial class input
     {
         public static int SprOrg;
         public static int EleOrg;
@@ -32,9 +32,6 @@ namespace wallstat1
         public static double max_y;
         public static double max_z;
         public static int i;
-        public static double[] d;
-        public static int[] fix;
-        public static int fix_N;
 
         public input()
         {

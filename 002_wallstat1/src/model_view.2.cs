@@ -2,10 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using OpenTK.Graphics.OpenGL;
-using OpenTK.Platform;
-using OpenTK;
 using GLSharp;
-using System.Xml.Linq;
 
 namespace wallstat1
 {

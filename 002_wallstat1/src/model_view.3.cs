@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using OpenTK;
-using OpenTK.Graphics.OpenGL;
-using GLSharp;
-using OxyPlot.Axes;
 
 namespace wallstat1
 {

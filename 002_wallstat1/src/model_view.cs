@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
 using OpenTK.Graphics.OpenGL;
-using OpenCvSharp;
-using OpenCvSharp.Extensions;
-using OpenTK;
-using System.Windows;
-using System.Windows.Interop;
 using GLSharp;
 
 namespace wallstat1

@@ -1,0 +1,8 @@
+namespace wallstat1 {
+	/// <summary>Camera state of the 3D view.</summary>
+	public static class func {
+		public static double[] cnt = new double[3];
+		public static double farZ, fov, nearZ, phaiC, thetaC;
+		public static bool walk;
+	}
+}
