@@ -15,13 +15,17 @@ namespace wallstat1 {
 		public int combo2index, combo3index, combo4count, combo4index, hScrollBar1Maximum;
 		public string combo4item;
 		public bool label22Visible;
+		GLSharp.GLHost host = new GLSharp.GLHost(new model_view()) { Dock = DockStyle.Fill };
 		public Movie() {
 			Movieins = this;
+			Text = "3D表示";
+			ClientSize = new Size(model_view.w_width, model_view.w_height);
+			Controls.Add(host);
 		}
 		public static void Read_trj(string path) { throw new NotImplementedException(); }
 		public static string Calc_max(string path, int verify) { throw new NotImplementedException(); }
-		public static Bitmap CaptureBufferAsBitmap(int x, int y, int width, int height) { throw new NotImplementedException(); }
-		public void Movie_refresh() { throw new NotImplementedException(); }
+		public static Bitmap CaptureBufferAsBitmap(int x, int y, int width, int height) { return Movieins.host.CaptureBuffer(x, y, width, height); }
+		public void Movie_refresh() { host.Refresh(); }
 		public void comboBox2_UpDate() { throw new NotImplementedException(); }
 		public void comboBox4_UpDate() { throw new NotImplementedException(); }
 	}

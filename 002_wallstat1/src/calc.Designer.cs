@@ -152,7 +152,9 @@ namespace wallstat1
             soil_label.Name = "soil_label";
             soil_label.Text = "地盤種別";
             soil.DropDownStyle = ComboBoxStyle.DropDownList;
-            soil.Items.AddRange(new object[] { "第1種地盤", "第2種地盤", "第3種地盤" });
+            // wave_change compares these texts with the Japanese or the English item names, by mw.culture
+            bool ja = mw.culture.ToLower().Contains("ja");
+            soil.Items.AddRange(ja ? new object[] { "第1種地盤", "第2種地盤", "第3種地盤" } : new object[] { "Type 1", "Type 2", "Type 3" });
             soil.Location = new Point(90, 38);
             soil.Name = "soil";
             soil.SelectedIndexChanged += new System.EventHandler(soil_SelectedIndexChanged);
@@ -161,7 +163,7 @@ namespace wallstat1
             direction_label.Name = "direction_label";
             direction_label.Text = "加振方向";
             direction.DropDownStyle = ComboBoxStyle.DropDownList;
-            direction.Items.AddRange(new object[] { "X方向", "Y方向" });
+            direction.Items.AddRange(ja ? new object[] { "X方向", "Y方向" } : new object[] { "X direction", "Y direction" });
             direction.Location = new Point(90, 68);
             direction.Name = "direction";
             direction.SelectedIndexChanged += new System.EventHandler(direction_SelectedIndexChanged);

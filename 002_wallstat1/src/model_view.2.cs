@@ -620,7 +620,7 @@ namespace wallstat1
 			GL.Color4(0f, 0f, 0f, 0.35f); 
 
 			GL.PushMatrix();
-			GL.MultMatrix(shadow);
+			GL.MultTransposeMatrix(shadow);
 			// The callback should issue only vertices. Any colour or material it sets would
 			// override the shadow colour.
 			drawGeometryOnly();
@@ -636,7 +636,8 @@ namespace wallstat1
 		/// </summary>
 		public override void OnClientSizeChanged()
 		{
-
+			w_width = RenderingControl.ClientSize.Width;
+			w_height = RenderingControl.ClientSize.Height;
 		}
 
 		/// <summary>

@@ -15,6 +15,7 @@ namespace wallstat1
             // arrays is never read.
             for (i = 1; i <= mw.SprInc; i++)
             {
+                MemberAxes(i);
                 // Members of type 105 or 106 get neither faces nor outlines.
                 if (on_off1.Surface && mw.typ[i] != 105 && mw.typ[i] != 106)
                 {

@@ -38,8 +38,8 @@ namespace wallstat1 {
 		public static bool base_input, base_select, module_select, result_clear, ufo, y_beam;
 		public static bool[] a_exist, b_exist, c_exist, corner_f, d_exist, f_exist, m_exist, o_exist, p_exist, p_selected, Parm_SignBool, parm_use;
 		public static bool[] ShearJoint_used, TensJoint_used, top_f, w2_exist, w3_exist, w_exist;
-		public static string AMP, AUTO_filename, CONT, culture, decimal_p, PARM_filename, RESULT_filename, seps, title, ver, ver2, ver_no, WAVE_direction;
-		public static string WAVE_name, WAVE_time;
+		public static string AMP, culture, decimal_p, seps, title, ver, ver2, ver_no, WAVE_direction, WAVE_time;
+		public static string AUTO_filename = "", CONT = "", PARM_filename = "", RESULT_filename = "", WAVE_name = "";
 		public static string[] a_spec_name, c_species, f_species, parm_name, Parm_Sign, Parm_Sign2, parm_value, spec_name, spec_type, species;
 		public static string[,] Grulamproperty, spec_v, CLTproperty;
 		public static char sep;
@@ -57,11 +57,17 @@ namespace wallstat1 {
 		public mw() {
 			mwins = this;
 			result = new result();
+			alloc_model();
 			Text = "wallstat1";
 			ClientSize = new Size(1024, 768);
+			ToolStripMenuItem file = new ToolStripMenuItem("ファイル");
+			file.DropDownItems.Add("開く", null, (s, e) => open_file("model file(*.txt;*.trj2)|*.txt;*.trj2|All files(*.*)|*.*", false));
+			file.DropDownItems.Add("CSVセット読込", null, (s, e) => open_file("frame1.csv|frame1.csv|csv file(*.csv)|*.csv", true));
+			menuStrip1.Items.Add(file);
 			foreach (var (text, open) in new (string, Func<Form>)[] { ("解析", () => new calc()), ("壁の検定", () => new standard()), ("重量", () => new weight2()),
 				("設定", () => new Make_model()), ("計算書出力", () => new contents()), ("CEDXM出力", () => new CEDXM_out()) })
 				menuStrip1.Items.Add(text, null, (s, e) => open().Show());
+			menuStrip1.Items.Add("3D表示", null, (s, e) => { if (Movie.Movieins == null || Movie.Movieins.IsDisposed) new Movie(); Movie.Movieins.Show(); });
 			PictureBox1.Dock = DockStyle.Fill;
 			tabPage1.Controls.Add(PictureBox1);
 			tabControl1.TabPages.Add(tabPage1);
