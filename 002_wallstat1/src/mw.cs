@@ -83,9 +83,5 @@ namespace wallstat1 {
 				return Convert.ToBase64String(ms.ToArray());
 			}
 		}
-		public static void read_etc(string path) { throw new NotImplementedException(); }
-		public static void wall_capacity(int n) { throw new NotImplementedException(); }
-		public static void dimeLine() { throw new NotImplementedException(); }
-		public static void sectionupdate() { throw new NotImplementedException(); }
 	}
 }
