@@ -137,9 +137,8 @@ namespace wallstat1
             sf.Title = "保存先のファイルを選択してください";
             if (sf.ShowDialog() == DialogResult.OK)
             {
-                // Encoding.Default is the system ANSI code page. The Shift_JIS declaration in the
-                // header is only correct when the system runs with a Japanese code page.
-                StreamWriter sw2 = new StreamWriter(sf.FileName, false, System.Text.Encoding.Default);
+                // Written in Shift_JIS, as the header declares (the system ANSI code page on Japanese Windows).
+                StreamWriter sw2 = new StreamWriter(sf.FileName, false, System.Text.Encoding.GetEncoding("Shift_JIS"));
                 // Write is used here instead of WriteLine, so the first file-information tag
                 // follows the root element on the same line.
                 sw2.Write("<?xml version=\"1.0\" encoding=\"Shift_JIS\"?>\r\n<CADIF version=\"1.0\">");

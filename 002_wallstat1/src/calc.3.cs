@@ -33,8 +33,8 @@ namespace wallstat1 {
         private TextBox textBox9;
         private string judge;
         private input_wm input_wm;
-        private int[] x1;
-        private int[] x2;
+        private int[] x1 = new int[100];
+        private int[] x2 = new int[100];
         private bool graph;
         private string[] load_n;
         private int grade_value;

@@ -2284,39 +2284,39 @@ namespace wallstat1
             // released, so any new Interop object kept in a variable should be released here too.
             if (range != null)
             {
-                Marshal.ReleaseComObject(range);
+                if (Marshal.IsComObject(range)) Marshal.ReleaseComObject(range);
                 range = null;
             }
             if (cells != null)
             {
-                Marshal.ReleaseComObject(cells);
+                if (Marshal.IsComObject(cells)) Marshal.ReleaseComObject(cells);
                 cells = null;
             }
             if (xlSheet != null)
             {
-                Marshal.ReleaseComObject(xlSheet);
+                if (Marshal.IsComObject(xlSheet)) Marshal.ReleaseComObject(xlSheet);
                 xlSheet = null;
             }
             if (Sheets != null)
             {
-                Marshal.ReleaseComObject(Sheets);
+                if (Marshal.IsComObject(Sheets)) Marshal.ReleaseComObject(Sheets);
                 Sheets = null;
             }
             // Close(true) saves back into temp.xlsx. DisplayAlerts was turned off at startup, so
             // the save happens without a prompt. The next run deletes this file before writing the
             // template again.
             xlBook.Close(true);
-            Marshal.ReleaseComObject(xlBook);
+            if (Marshal.IsComObject(xlBook)) Marshal.ReleaseComObject(xlBook);
             xlBook = null;
             if (xlBooks != null)
             {
-                Marshal.ReleaseComObject(xlBooks);
+                if (Marshal.IsComObject(xlBooks)) Marshal.ReleaseComObject(xlBooks);
                 xlBooks = null;
             }
             if (excelApp != null)
             {
                 excelApp.Quit();
-                Marshal.ReleaseComObject(excelApp);
+                if (Marshal.IsComObject(excelApp)) Marshal.ReleaseComObject(excelApp);
                 excelApp = null;
             }
         }

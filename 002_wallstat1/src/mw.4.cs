@@ -1,7 +1,51 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 namespace wallstat1 {
 	public partial class mw {
-		public static void dimeLine() { throw new NotImplementedException(); }
-		public static void sectionupdate() { throw new NotImplementedException(); }
+		/// <summary>Redraws the plan with dimension lines: under each storey the X span of the frames, at its left the Y span, in m (the scale draw_plan uses).</summary>
+		public static void dimeLine() {
+			mwins.draw_plan();
+			if (f_Inc == 0) return;
+			double[] fx = f_x1.Skip(1).Take(f_Inc).Concat(f_x2.Skip(1).Take(f_Inc)).ToArray(), fy = f_y1.Skip(1).Take(f_Inc).Concat(f_y2.Skip(1).Take(f_Inc)).ToArray();
+			double x1 = fx.Min(), x2 = fx.Max(), y1 = fy.Min(), y2 = fy.Max();
+			Image bmp = mwins.PictureBox1.Image;
+			int n = Math.Max(floor_number, 1), W = bmp.Width, H = bmp.Height;
+			double s = Math.Min((W / n - 60) / Math.Max(x2 - x1, 0.1), (H - 90) / Math.Max(y2 - y1, 0.1));
+			using (Graphics g = Graphics.FromImage(bmp))
+				for (int k = 1; k <= n; k++) {
+					float ox = (k - 1) * W / n + 30, oy = H - 30, X = ox + (float)((x2 - x1) * s), Y = oy - (float)((y2 - y1) * s);
+					g.DrawLines(Pens.Black, new[] { new PointF(ox, oy + 5), new PointF(ox, oy + 15), new PointF(X, oy + 15), new PointF(X, oy + 5) });
+					g.DrawString((x2 - x1).ToString("0.###") + "m", fnt, Brushes.Black, (ox + X) / 2, oy + 15);
+					g.DrawLines(Pens.Black, new[] { new PointF(ox - 5, oy), new PointF(ox - 15, oy), new PointF(ox - 15, Y), new PointF(ox - 5, Y) });
+					g.DrawString((y2 - y1).ToString("0.###") + "m", fnt, Brushes.Black, ox - 28, Y - 15);
+				}
+			mwins.PictureBox1.Refresh();
+		}
+
+		/// <summary>
+		/// The CLT section list of the reports: one entry for each distinct panel of the CLT records (thickness c_b and plan
+		/// width in CLTsection[1, i] and [2, i], m; grade, species, tension joints A-D and shear joints A-B by name in
+		/// CLTproperty[1..8, i]), csection_Inc of them.
+		/// </summary>
+		public static void sectionupdate() {
+			CLTsection = new double[8, c_Inc + 1];
+			CLTproperty = new string[9, c_Inc + 1];
+			csection_Inc = 0;
+			Func<int, string> name = id => id > 0 ? parm_name[id] : "-";
+			var seen = new List<string>();
+			for (int k = 1; k <= c_Inc; k++) {
+				double w = Math.Round(Math.Sqrt(Math.Pow(c_x2[k] - c_x1[k], 2) + Math.Pow(c_y2[k] - c_y1[k], 2)), 3);
+				string[] p = { name(c_ParmID[k]), c_species[k], name(T_ParmID[k, 1]), name(T_ParmID[k, 2]), name(T_ParmID[k, 3]), name(T_ParmID[k, 4]), name(S_ParmID[k, 1]), name(S_ParmID[k, 2]) };
+				string key = c_b[k] + "," + w + "," + string.Join(",", p);
+				if (seen.Contains(key)) continue;
+				seen.Add(key);
+				csection_Inc++;
+				CLTsection[1, csection_Inc] = c_b[k];
+				CLTsection[2, csection_Inc] = w;
+				for (int j = 0; j < 8; j++) CLTproperty[j + 1, csection_Inc] = p[j];
+			}
+		}
 	}
 }

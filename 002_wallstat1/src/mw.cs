@@ -63,11 +63,13 @@ namespace wallstat1 {
 			ToolStripMenuItem file = new ToolStripMenuItem("ファイル");
 			file.DropDownItems.Add("開く", null, (s, e) => open_file("model file(*.txt;*.trj2)|*.txt;*.trj2|All files(*.*)|*.*", false));
 			file.DropDownItems.Add("CSVセット読込", null, (s, e) => open_file("frame1.csv|frame1.csv|csv file(*.csv)|*.csv", true));
+			file.DropDownItems.Add("CEDXML読込", null, (s, e) => import_file());
 			menuStrip1.Items.Add(file);
 			foreach (var (text, open) in new (string, Func<Form>)[] { ("解析", () => new calc()), ("壁の検定", () => new standard()), ("重量", () => new weight2()),
 				("設定", () => new Make_model()), ("計算書出力", () => new contents()), ("CEDXM出力", () => new CEDXM_out()) })
 				menuStrip1.Items.Add(text, null, (s, e) => open().Show());
 			menuStrip1.Items.Add("3D表示", null, (s, e) => { if (Movie.Movieins == null || Movie.Movieins.IsDisposed) new Movie(); Movie.Movieins.Show(); });
+			menuStrip1.Items.Add(base_menu());
 			PictureBox1.Dock = DockStyle.Fill;
 			tabPage1.Controls.Add(PictureBox1);
 			tabControl1.TabPages.Add(tabPage1);

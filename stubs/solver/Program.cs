@@ -64,7 +64,8 @@ namespace solver
 				if (!a.ContainsKey(k)) a[k] = args[i + 1].Trim('"', ' ');
 				i++;
 			}
-			string dir = args.Length == 0 ? "" : AppDomain.CurrentDomain.BaseDirectory;
+			// this program's folder; started as "<folder>\calc.exe" (Mono, MONO_IOMAP) the base directory would stop at the last '/'
+			string dir = args.Length == 0 ? "" : Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/'));
 			string Arg(string k, string def) => a.ContainsKey(k) ? a[k] : def;
 			try
 			{
