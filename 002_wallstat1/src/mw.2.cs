@@ -62,7 +62,10 @@ namespace wallstat1 {
 				"w2_z1 w2_z2 w2_zm w3_exist w3_ParmID w3_r w3_w w3_x1 w3_x2 w3_y1 w3_y2 w3_z1 w3_z2", 5000);
 			alloc("P_d P_ParmID S_ParmID T_con T_d", 5000, 5);
 			alloc("c_Fs", 5000, 2);
-			alloc("f_Fcv f_Fs f_Fs2 p_Fcv parm_hN parm_id parm_name parm_type parm_use parm_value Parm_Sign Parm_Sign2", 10000);
+			alloc("f_Fcv f_Fs f_Fs2 p_Fcv parm_hN parm_id parm_name parm_type parm_use parm_value Parm_Sign2 Parm_SignBool TensJoint_used ShearJoint_used", 10000);
+			alloc("Parm_Sign", 60000); // the CLT builders name their own springs' parameters 59997-59999
+			alloc("c_place", 5000);
+			alloc("T_ParmID", 5000, 5);
 			alloc("parm_hid", 10000, 100);
 			alloc("axis c_R Fcv species springCLT", N_spring);
 			alloc("Fs", N_spring, 2);
@@ -123,7 +126,9 @@ namespace wallstat1 {
 		/// are member e's ends; joint splits members and links their ends (moving column ends by half a section, so walls and
 		/// braces then find them 0.001-0.2 m off their corners); cross links members crossing in plan; the walls, braces and
 		/// dampers match their corners to those nodes (the _m readers add springs only, for records edit holds; brace and damper
-		/// refill their own records); add_weight spreads the weights over the final nodes.
+		/// refill their own records); with the CLT edition the CLT panels follow (build_CLT); add_weight spreads the weights over
+		/// the final nodes. Then, with CLT panels, convert_ID links each spring to its panel and grulamspecies gives each frame
+		/// its glulam strengths (for the reports).
 		/// </summary>
 		static void build(string dir, bool csv) {
 			Func<string, string> F = n => Path.Combine(dir, n);
@@ -144,9 +149,37 @@ namespace wallstat1 {
 			}
 			if (File.Exists(F("brace1.csv"))) input.brace(F("brace1.csv"));
 			if (File.Exists(F("damper1.csv"))) input.damper(F("damper1.csv"));
+			bool clt = ver == "CLT" && c_Inc > 0;
+			if (clt) build_CLT();
 			input.spparm();
 			if (File.Exists(F("weight1.csv"))) input.add_weight(F("weight1.csv"));
 			for (int i = 1; i <= EleInc; i++) { x0[i] = x[i]; y0[i] = y[i]; z0[i] = z[i]; }
+			if (!clt) return;
+			for (int i = 1; i <= f_Inc; i++) input.grulamspecies(i);
+			for (int i = 1; i <= SprInc; i++) input.convert_ID(i);
+		}
+
+		/// <summary>
+		/// The CLT panels in the order the builders' data needs. A wall panel (more than 0.1 m high, as CLT_input1 tells a panel
+		/// from a joint) gets its plates, panel spring and supports from CLT_input1 (its corners find the frame nodes built before;
+		/// on the ground it makes its own support nodes); CLT_joint2 (panels standing on it) and CLT_joint3 (panels beside it) need
+		/// every wall's corner nodes, so they follow. The floor panels are meshed after all walls (CLT_input_floor takes every
+		/// panel's edges as grid lines, and fl_start_all then marks the nodes a floor pins to); CLT_floor2beam_cut splits the
+		/// frame beams at the floor corners, and these new nodes (fl_s1..fl_e1) are pinned as well; CLT_floor_joint then joins
+		/// each floor at its corners and pins it to the coincident nodes. CLT_input2 and CLT_joint1 (a panel hung between the
+		/// plates of others) are not called: no field of the [CLT] record marks such a panel.
+		/// </summary>
+		static void build_CLT() {
+			Make_model.CLT_alloc(N_node, c_Inc);
+			var walls = Enumerable.Range(1, c_Inc).Where(j => Math.Abs(c_z2[j] - c_z1[j]) > 0.1).ToArray();
+			var floors = Enumerable.Range(1, c_Inc).Except(walls).ToArray();
+			foreach (int j in walls) Make_model.CLT_input1(j);
+			foreach (int j in walls) { Make_model.CLT_joint2(j); Make_model.CLT_joint3(j); }
+			foreach (int j in floors) Make_model.CLT_input_floor(j);
+			Make_model.fl_s1 = EleInc + 1;
+			foreach (int j in floors) Make_model.CLT_floor2beam_cut(j);
+			Make_model.fl_e1 = EleInc;
+			foreach (int j in floors) Make_model.CLT_floor_joint(j);
 		}
 
 		/// <summary>The floor whose band holds height z, as add_weight splits the weights: floor k owns the heights between the midpoints to its neighbours.</summary>
@@ -161,11 +194,16 @@ namespace wallstat1 {
 		/// band (the solver's levels are the floors) with its weight mg in kN. A wall (typ 5) or brace (typ 6) spring whose
 		/// parameter is a wall or brace record (type 5 or 6: sign,type,P1,P2,P3,?,d1,..., as xmlwall writes 1.2m,3.8m,4.2m,0,
 		/// 0.01,...) takes the first point of that skeleton curve, k = P1 (kN) / d1 (m), as its axial stiffness and gives
-		/// k(dx/L)^2 in X and k(dy/L)^2 in Y; every other spring gives 0. A spring with an unmatched end (the walls listed in
+		/// k(dx/L)^2 in X and k(dy/L)^2 in Y. The panel spring of a CLT wall panel (Make_model.c_clt, built with the CLT
+		/// edition) takes the same rule when its panel's parameter is such a record, with dx, dy and L of the panel's plan (the
+		/// spring itself stands vertical); every other spring gives 0. A spring with an unmatched end (the walls listed in
 		/// w_er_*) has no node there and is left out.
 		/// </summary>
 		static void write_model() {
 			CultureInfo inv = CultureInfo.InvariantCulture;
+			int[] panel = new int[SprInc + 1];
+			if (ver == "CLT") // build_CLT has run for these panels
+				for (int j = 1; j <= c_Inc; j++) if (Math.Abs(c_z2[j] - c_z1[j]) > 0.1) panel[Make_model.c_clt[j]] = j;
 			using (StreamWriter sw = new StreamWriter(Path.Combine(Application.StartupPath, "test.mod"), false, Encoding.Default)) {
 				sw.WriteLine("# " + title);
 				sw.WriteLine("[node]");
@@ -174,7 +212,9 @@ namespace wallstat1 {
 				for (int i = 1; i <= SprInc; i++) {
 					if (S_i[i] == 0 || S_j[i] == 0) continue;
 					double dx = x[S_j[i]] - x[S_i[i]], dy = y[S_j[i]] - y[S_i[i]], dz = z[S_j[i]] - z[S_i[i]], L2 = dx * dx + dy * dy + dz * dz, k = 0;
-					if ((typ[i] == 5 || typ[i] == 6) && ParmID[i] > 0 && (parm_type[ParmID[i]] == 5 || parm_type[ParmID[i]] == 6) && L2 > 0) {
+					int c = panel[i];
+					if (c > 0) { dx = c_x2[c] - c_x1[c]; dy = c_y2[c] - c_y1[c]; L2 = dx * dx + dy * dy; }
+					if ((typ[i] == 5 || typ[i] == 6 || c > 0) && ParmID[i] > 0 && (parm_type[ParmID[i]] == 5 || parm_type[ParmID[i]] == 6) && L2 > 0) {
 						string[] v = parm_value[ParmID[i]].Split(',');
 						k = double.Parse(v[0]) / double.Parse(v[4]) / L2;
 					}
@@ -186,12 +226,13 @@ namespace wallstat1 {
 					if (Parm_Sign[i] != null) sw.WriteLine(Parm_Sign[i] + "," + parm_type[i] + "," + parm_value[i].Remove(parm_value[i].Length - 1));
 		}
 
-		/// <summary>The plan of each storey side by side: members (columns as squares), walls, braces, dampers, and in red the walls and braces no node was found for.</summary>
+		/// <summary>The plan of each storey side by side: members (columns as squares), walls, braces, dampers, CLT panels (floors as outlines), and in red the walls and braces no node was found for.</summary>
 		void draw_plan() {
 			int n = Math.Max(floor_number, 1), W = Math.Max(PictureBox1.Width, 250 * n), H = Math.Max(PictureBox1.Height, 300);
 			double x1 = 0, x2 = 1, y1 = 0, y2 = 1;
-			if (f_Inc > 0) {
-				var fx = f_x1.Skip(1).Take(f_Inc).Concat(f_x2.Skip(1).Take(f_Inc)); var fy = f_y1.Skip(1).Take(f_Inc).Concat(f_y2.Skip(1).Take(f_Inc));
+			if (f_Inc + c_Inc > 0) {
+				var fx = f_x1.Skip(1).Take(f_Inc).Concat(f_x2.Skip(1).Take(f_Inc)).Concat(c_x1.Skip(1).Take(c_Inc)).Concat(c_x2.Skip(1).Take(c_Inc));
+				var fy = f_y1.Skip(1).Take(f_Inc).Concat(f_y2.Skip(1).Take(f_Inc)).Concat(c_y1.Skip(1).Take(c_Inc)).Concat(c_y2.Skip(1).Take(c_Inc));
 				x1 = fx.Min(); x2 = fx.Max(); y1 = fy.Min(); y2 = fy.Max();
 			}
 			double s = Math.Min((W / n - 60) / Math.Max(x2 - x1, 0.1), (H - 90) / Math.Max(y2 - y1, 0.1));
@@ -211,13 +252,14 @@ namespace wallstat1 {
 					};
 					g.DrawString(k + "F", fnt, Brushes.Black, ox, 30);
 					using (Pen pf = new Pen(Color.Gray, 2), pw = new Pen(Color.SteelBlue, 6), pw2 = new Pen(Color.Orange, 4), pw3 = new Pen(Color.SeaGreen, 4),
-						pb = new Pen(Color.Magenta, 3), pd = new Pen(Color.DarkCyan, 3), pe = new Pen(Color.Red, 3)) {
+						pb = new Pen(Color.Magenta, 3), pd = new Pen(Color.DarkCyan, 3), pe = new Pen(Color.Red, 3), pc = new Pen(Color.SaddleBrown, 6)) {
 						for (int i = 1; i <= f_Inc; i++) L(pf, f_x1[i], f_y1[i], f_z1[i], f_x2[i], f_y2[i], f_z2[i]);
 						for (int i = 1; i <= w_Inc; i++) L(pw, w_x1[i], w_y1[i], w_z1[i], w_x2[i], w_y2[i], top(w_z1[i], w_z2[i], w_diag[i], w_zm[i]));
 						for (int i = 1; i <= w2_Inc; i++) L(pw2, w2_x1[i], w2_y1[i], w2_z1[i], w2_x2[i], w2_y2[i], top(w2_z1[i], w2_z2[i], w2_diag[i], w2_zm[i]));
 						for (int i = 1; i <= w3_Inc; i++) L(pw3, w3_x1[i], w3_y1[i], w3_z1[i], w3_x2[i], w3_y2[i], w3_z2[i]);
 						for (int i = 1; i <= b_Inc; i++) L(pb, b_x1[i], b_y1[i], b_z1[i], b_x2[i], b_y2[i], b_z2[i]);
 						for (int i = 1; i <= d_Inc; i++) L(pd, d_x1[i], d_y1[i], d_z1[i], d_x2[i], d_y2[i], d_z2[i]);
+						for (int i = 1; i <= c_Inc; i++) L(pc, c_x1[i], c_y1[i], c_z1[i], c_x2[i], c_y2[i], c_z2[i]);
 						for (int i = 1; i <= w_er_Inc; i++) L(pe, w_er_x1[i], w_er_y1[i], w_er_z1[i], w_er_x2[i], w_er_y2[i], w_er_z2[i]);
 					}
 				}
