@@ -380,7 +380,7 @@ namespace wallstat1
             verify_finish = false;
             System.Diagnostics.ProcessStartInfo psi;
             // Index 0 of v_finish is never touched here.
-            for (int i = 1; i < 12; i++) {
+            for (int i = 1; i <= 12; i++) {
                 v_finish[i] = false;
             }
 
@@ -580,7 +580,7 @@ namespace wallstat1
                     ARG = ARG+" -anker "+textBox2.Text;
                 }
 
-                psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load2+"\" -amp \""+textBox9.Text;
+                psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load2+"\" -amp \""+textBox9.Text+"\"";
 
                 lname2 = load_n[verify];
 
@@ -624,7 +624,7 @@ namespace wallstat1
                     ARG = ARG+" -anker "+textBox2.Text;
                 }
 
-                psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load3+"\" -amp \""+textBox9.Text;
+                psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load3+"\" -amp \""+textBox9.Text+"\"";
 
                 lname3 = load_n[verify];
 
@@ -692,7 +692,7 @@ namespace wallstat1
                     ARG = ARG+" -anker "+textBox2.Text;
                 }
                 if (grade_type=="S") {
-                    psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load4+"\" -amp \""+textBox9.Text;
+                    psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load4+"\" -amp \""+textBox9.Text+"\"";
                 } else {
                     psi.Arguments = ARG+" -calc "+calc_mode.ToString()+" -l \""+load4+
                                     "\" -amp 1.0 -endt "+end_time.Text;

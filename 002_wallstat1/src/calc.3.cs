@@ -32,11 +32,11 @@ namespace wallstat1 {
         private System.Windows.Forms.DataVisualization.Charting.Chart chart2;
         private TextBox textBox9;
         private string judge;
-        private input_wm input_wm;
+        private input_wm input_wm = new input_wm();
         private int[] x1 = new int[100];
         private int[] x2 = new int[100];
         private bool graph;
-        private string[] load_n;
+        private string[] load_n = new string[13];
         private int grade_value;
         private double grade_angle;
         /// <summary>
@@ -612,7 +612,6 @@ namespace wallstat1 {
                 }
                 //オブジェクトの開放
                 Clipboard.Clear();
-                System.Windows.Clipboard.Clear();
                 // Objects are released from the smallest up to the application, so the Excel
                 // process can end after Quit.
                 Marshal.ReleaseComObject(cell);
