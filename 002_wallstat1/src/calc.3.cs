@@ -607,24 +607,24 @@ namespace wallstat1 {
                         dialog1.FileName,
                         Microsoft.Office.Interop.Excel.XlFixedFormatQuality.xlQualityStandard);
                     // Opens the PDF in the program registered for that file type.
-                    Process.Start(dialog1.FileName);
+                    try { Process.Start(dialog1.FileName); } catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + dialog1.FileName + "\""); }   // Mono opens no document itself
 
                 }
                 //オブジェクトの開放
                 Clipboard.Clear();
                 // Objects are released from the smallest up to the application, so the Excel
                 // process can end after Quit.
-                Marshal.ReleaseComObject(cell);
-                Marshal.ReleaseComObject(cells);
-                Marshal.ReleaseComObject(worksheet);
-                Marshal.ReleaseComObject(wss);
+                ReleaseComObject(cell);
+                ReleaseComObject(cells);
+                ReleaseComObject(worksheet);
+                ReleaseComObject(wss);
                 ((Microsoft.Office.Interop.Excel._Workbook)workbook).Close();
-                Marshal.ReleaseComObject(workbook);
+                ReleaseComObject(workbook);
                 workbooks.Close();
-                Marshal.ReleaseComObject(workbooks);
+                ReleaseComObject(workbooks);
 
                 excel.Quit();
-                Marshal.ReleaseComObject(excel);
+                ReleaseComObject(excel);
                 // The template copy is deleted only after Excel has closed it, because the file
                 // stays locked while it is open.
                 File.Delete(Directory.GetCurrentDirectory() + "\\temp.xlsx");
