@@ -851,8 +851,8 @@ namespace wallstat1
                 if (verify > 0)
                     verify = 0;
             }
-            // Under Mono the solver runs as mono, not calc: the solvers this window started are ended too.
-            foreach (Process pd in new[] { proc, proc1, proc2, proc3, proc4 }.Where(x => x != null && !x.HasExited)) { pd.Kill(); verify = 0; }
+            // Under Mono the solver runs as mono, not calc: the solvers this window started are ended too, their pending output dropped.
+            foreach (Process pd in new[] { proc, proc1, proc2, proc3, proc4 }.Where(x => x != null && !x.HasExited)) { pd.CancelOutputRead(); pd.Kill(); verify = 0; }
         }
         #endregion
     }
