@@ -180,7 +180,7 @@ namespace wallstat1 {
 		}
 
 		public static Bitmap CaptureBufferAsBitmap(int x, int y, int width, int height) { return Movieins.host.CaptureBuffer(x, y, width, height); }
-		public void Movie_refresh() { host.Refresh(); }
+		public void Movie_refresh() { model_view.center(); host.Refresh(); }
 
 		/// <summary>The view comboBox2 chooses: all from above a corner, a floor from above, an X line from the front (-Y), a Y line from the side (+X).</summary>
 		public void comboBox2_UpDate() {

@@ -72,7 +72,7 @@ namespace wallstat1 {
 			plot.Invalidate();
 		}
 
-		/// <summary>Saves the plot as a PNG.</summary>
-		public void SavePlotImage(string path) { plot.Image.Save(path, ImageFormat.Png); }
+		/// <summary>Saves the plot as a PNG. The callers build paths with '\\', which System.Drawing under Mono does not map.</summary>
+		public void SavePlotImage(string path) { plot.Image.Save(path.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Png); }
 	}
 }

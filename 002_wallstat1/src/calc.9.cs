@@ -201,6 +201,16 @@ namespace wallstat1
 			grade_output2(kind);
 		}
 
-		void file_combine(string path) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Writes the run as a .trj2 that open_model and contents.diagram both reopen: the line [編集ファイル],title (input.edit
+		/// takes the title from it), the model file opened (edit format; of a reopened .trj2 only its model part), then the run's trj
+		/// records, which edit skips and Movie.Read_trj finds by their keys. A CSV set has no edit-format file: the title line and
+		/// the trj only, which the result window reads but open_model does not.
+		/// </summary>
+		void file_combine(string path)
+		{
+			var model_lines = string.IsNullOrEmpty(mw.model_file) ? new string[0] : File.ReadLines(mw.model_file, Encoding.Default).Where(l => !l.StartsWith("[編集ファイル]")).TakeWhile(l => !l.StartsWith("wave,"));
+			File.WriteAllLines(path, new[] { "[編集ファイル]" + mw.sep + mw.title }.Concat(model_lines).Concat(File.ReadLines(trj, Encoding.Default)).ToArray(), Encoding.Default);
+		}
 	}
 }

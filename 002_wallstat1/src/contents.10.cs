@@ -18,7 +18,7 @@ namespace wallstat1 {
 
 		void offer_open(string path) {
 			if (MessageBox.Show("帳票の書き出しが完了しました。\nファイルを開きますか？", "書き出し完了", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-				Process.Start(path);
+				try { Process.Start(path); } catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + path + "\""); }   // Mono opens no document itself
 		}
 
 		static IEnumerable<TreeNode> Flat(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flat(n.Nodes))); }
@@ -30,6 +30,7 @@ namespace wallstat1 {
 		/// the last run (Output.trj_x1) read as out_excel_CLT does; with no run read the model is drawn and checked unloaded.
 		/// </summary>
 		string html_report(string file, int route, bool ver6) {
+			mw.parm_strength();
 			if (Movie.Movieins == null || Movie.Movieins.IsDisposed) new Movie();
 			Movie.Movieins.Show();
 			diagram(Output.trj_x1);

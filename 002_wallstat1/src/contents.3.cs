@@ -14,6 +14,7 @@ namespace wallstat1
     {
         private void out_excel_CLT()
         {
+            mw.parm_strength();
             Microsoft.Office.Interop.Excel.Application excelApp = null;
             Microsoft.Office.Interop.Excel.Workbooks xlBooks = null;
             Microsoft.Office.Interop.Excel.Sheets Sheets = null;
@@ -2276,7 +2277,7 @@ namespace wallstat1
             if (excelSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 xlBook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, excelSaveFileDialog.FileName, XlFixedFormatQuality.xlQualityStandard);
-                System.Diagnostics.Process.Start(excelSaveFileDialog.FileName);
+                try { System.Diagnostics.Process.Start(excelSaveFileDialog.FileName); } catch (System.ComponentModel.Win32Exception) { System.Diagnostics.Process.Start("xdg-open", "\"" + excelSaveFileDialog.FileName + "\""); }   // Mono opens no document itself
             }
 
             // COM objects are released in reverse order of acquisition (range, cells, sheet,

@@ -19,6 +19,12 @@ namespace wallstat1
 		public model_view()
 		{
 			func.fov = 30; func.nearZ = 4; func.farZ = 100; func.thetaC = -1.1; func.phaiC = 0.45; func.walk = false;
+			center();
+		}
+
+		/// <summary>Centres the camera on the middle of the model's nodes (the model opened since may differ from the one at start).</summary>
+		public static void center()
+		{
 			double[] lo = { double.MaxValue, double.MaxValue, double.MaxValue }, hi = { double.MinValue, double.MinValue, double.MinValue };
 			for (int i = 1; i <= mw.EleInc; i++)
 			{
@@ -42,7 +48,7 @@ namespace wallstat1
 			b = mw.b[mw.S_i[i]] / 2; h = mw.h[mw.S_i[i]] / 2;
 		}
 
-		/// <summary>One frame: the members lit from on_off1's light, their shadow on the ground z = 0, then the 2D graph.</summary>
+		/// <summary>One frame: the members lit from on_off1's light, their shadow on the ground z = 0, the frame lines (LineFrame), then the 2D graph.</summary>
 		public override void Render()
 		{
 			GL.ClearColor(0.55f, 0.65f, 0.8f, 1);
@@ -60,6 +66,15 @@ namespace wallstat1
 			InitGL();
 			DrawGeometryOnly();
 			DrawPlanarShadow(DrawGeometryOnly, 0);
+			if (on_off1.LineFrame)	// the frame lines the reports show: each member's axis, unlit black
+			{
+				GL.Disable(EnableCap.Lighting);
+				GL.Color3(0.0, 0.0, 0.0);
+				GL.Begin(BeginMode.Lines);
+				for (int i = 1; i <= mw.SprInc; i++) { GL.Vertex3(mw.x[mw.S_i[i]], mw.y[mw.S_i[i]], mw.z[mw.S_i[i]]); GL.Vertex3(mw.x[mw.S_j[i]], mw.y[mw.S_j[i]], mw.z[mw.S_j[i]]); }
+				GL.End();
+				GL.Enable(EnableCap.Lighting);
+			}
 			GL.PushAttrib(AttribMask.LightingBit);	// Draw2D's red marker material stays out of the next frame's members
 			Draw2D();
 			GL.PopAttrib();

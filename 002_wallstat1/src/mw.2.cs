@@ -20,6 +20,7 @@ namespace wallstat1 {
 			}
 		}
 
+		public static string model_file; // the model file opened last ("" for a CSV set): calc.file_combine copies it into the .trj2
 		/// <summary>
 		/// Opens the sectioned model file that input.edit reads (or a .trj2), or with csv the folder of a CSV set as the CEDXML
 		/// import writes it (frame1.csv, wall1.csv, wall2.csv, brace1.csv, damper1.csv, weight1.csv with parm.csv; roof.csv has
@@ -27,6 +28,7 @@ namespace wallstat1 {
 		/// arrays are sized anew.
 		/// </summary>
 		public static void open_model(string path, bool csv) {
+			model_file = csv ? "" : path;
 			alloc_model();
 			string dir = path;
 			if (csv) {
@@ -62,7 +64,7 @@ namespace wallstat1 {
 				"w2_z1 w2_z2 w2_zm w3_exist w3_ParmID w3_r w3_w w3_x1 w3_x2 w3_y1 w3_y2 w3_z1 w3_z2", 5000);
 			alloc("P_d P_ParmID S_ParmID T_con T_d", 5000, 5);
 			alloc("c_Fs", 5000, 2);
-			alloc("f_Fcv f_Fs f_Fs2 p_Fcv parm_hN parm_id parm_name parm_type parm_use parm_value Parm_Sign2 Parm_SignBool TensJoint_used ShearJoint_used", 10000);
+			alloc("Du Dv Dy f_Fb f_Fc f_Fcv f_Fs f_Fs2 K myu p_Fcv parm_hN parm_id parm_name parm_type parm_use parm_value Parm_Sign2 Parm_SignBool Qu Qy TensJoint_used ShearJoint_used", 10000);
 			alloc("Parm_Sign", 60000); // the CLT builders name their own springs' parameters 59997-59999
 			alloc("c_place", 5000);
 			alloc("T_ParmID", 5000, 5);

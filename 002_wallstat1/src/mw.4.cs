@@ -47,5 +47,19 @@ namespace wallstat1 {
 				for (int j = 0; j < 8; j++) CLTproperty[j + 1, csection_Inc] = p[j];
 			}
 		}
+
+		/// <summary>
+		/// The bilinear values the check tables read for each parameter (kN, m), from the skeleton curve of a wall or brace
+		/// record (type 5 or 6: P1,P2,P3,?,d1,d2,d3 after its type, as Parm draws it): yield Qy = P1 at Dy = d1, ultimate
+		/// Qu = P3 at Du = d3, initial stiffness K = P1 / d1, Dv = Qu / K and ductility myu = Du / Dv. Other records give 0.
+		/// </summary>
+		public static void parm_strength() {
+			for (int i = 1; i <= parm_N; i++) {
+				Qy[i] = Qu[i] = Dy[i] = Du[i] = K[i] = Dv[i] = myu[i] = 0;
+				if (parm_type[i] != 5 && parm_type[i] != 6) continue;
+				double[] v = parm_value[i].Split(',').Take(7).Select(double.Parse).ToArray();
+				Qy[i] = v[0]; Qu[i] = v[2]; Dy[i] = v[4]; Du[i] = v[6]; K[i] = v[0] / v[4]; Dv[i] = Qu[i] / K[i]; myu[i] = Du[i] / Dv[i];
+			}
+		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using wallstat1;
 using Xunit;
 
@@ -65,6 +67,44 @@ namespace wallstat.Tests
 				string[] v = mod.Skip(s0 + 1).Single(l => l.StartsWith(s + ",")).Split(',');
 				bool alongX = mw.c_y1[w] == mw.c_y2[w];
 				Assert.Equal(alongX ? new[] { "3000", "0" } : new[] { "0", "3000" }, v.Skip(3).ToArray());
+			}
+		}
+
+		// a CLT run ends in file_combine's .trj2: the title line, the model, the run; it reopens as the same model and run
+		[Fact]
+		public void ACltRunWritesTheTrj2ThatReopensAsTheSameModel()
+		{
+			string rows = Path.Combine(Path.GetTempPath(), "wallstat_clt_rows.csv");
+			File.Delete(rows);
+			using (mw m = MainWindowTests.Start())
+			{
+				mw.ver = "CLT";
+				try
+				{
+					mw.open_model(Clt, false);
+					foreach (string f in Directory.GetFiles(MainWindowTests.Dir, "clt_*")) File.Delete(f);
+					mw.AUTO_filename = Clt; mw.WAVE_name = mw.culture.ToLower().Contains("ja") ? "極稀地震" : "MCE in JPN"; mw.AMP = ""; mw.WAVE_time = ""; mw.WAVE_direction = "X";
+					mw.RESULT_filename = rows; mw.result_clear = false;
+					using (calc c = new calc())
+					{
+						c.Show();
+						Stopwatch w = Stopwatch.StartNew();
+						while (!File.Exists(rows) && w.Elapsed.TotalSeconds < 120) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+					}
+					string trj2 = Directory.GetFiles(MainWindowTests.Dir, "clt_*.trj2").Single();
+					int[] built = { mw.c_Inc, mw.EleInc, mw.SprInc };
+					Movie.Read_trj(trj2.TrimEnd('2'));
+					int steps = Movie.imax;
+					Assert.True(steps > 0);
+					Assert.Equal("[編集ファイル],clt", File.ReadLines(trj2).First());
+					mw.title = ""; mw.c_Inc = 0;	// no model open: the title comes from the .trj2
+					mw.open_model(trj2, false);
+					Assert.Equal("clt", mw.title);
+					Assert.Equal(built, new[] { mw.c_Inc, mw.EleInc, mw.SprInc });
+					Movie.Read_trj(trj2);
+					Assert.Equal(steps, Movie.imax);
+				}
+				finally { mw.ver = "N"; mw.AUTO_filename = ""; }
 			}
 		}
 

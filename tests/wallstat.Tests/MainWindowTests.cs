@@ -21,6 +21,7 @@ namespace wallstat.Tests
 			mw.sep = ',';
 			mw.ver = "N";
 			mw.ver2 = "";
+			calc.verify = 0;	// as in a new process: no grade check under way (an earlier test's check leaves it at 13)
 			return new mw();
 		}
 
