@@ -21,7 +21,12 @@ namespace wallstat.Tests
 			mw.sep = ',';
 			mw.ver = "N";
 			mw.ver2 = "";
-			calc.verify = 0;	// as in a new process: no grade check under way (an earlier test's check leaves it at 13)
+			// as in a new process: no grade check under way (an earlier test's check leaves it at 13), no viewer, no run read
+			// (a batch run's Application.Exit leaves the viewer without its window)
+			calc.verify = 0;
+			if (Movie.Movieins != null) Movie.Movieins.Dispose();
+			Movie.Movieins = null;
+			mw.Read_Nmax = 0;
 			return new mw();
 		}
 
