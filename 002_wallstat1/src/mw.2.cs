@@ -32,11 +32,8 @@ namespace wallstat1 {
 			alloc_model();
 			string dir = path;
 			if (csv) {
-				// parm.csv is read by edit's own [parm] section, from a file of a header line, two floor lines and the records
-				string parm = Path.Combine(path, "parm.csv"), tmp = Path.Combine(Path.GetTempPath(), "wallstat1_parm.txt");
-				string[] rec = File.Exists(parm) ? File.ReadAllLines(parm, Encoding.Default) : new string[0];
-				File.WriteAllLines(tmp, new[] { "csv,1,0", "0,0", "0,0", "[parm]," + rec.Length }.Concat(rec), Encoding.Default);
-				input.edit(tmp);
+				string parm = Path.Combine(path, "parm.csv");
+				read_parm(File.Exists(parm) ? File.ReadAllLines(parm, Encoding.Default) : new string[0]);
 				title = Path.GetFileName(path);
 			} else {
 				input.edit(path);
@@ -76,6 +73,13 @@ namespace wallstat1 {
 			alloc("roof_x roof_y roof_z roof_EleID", 100, 100);
 			alloc("spec_v", 100, 12);
 			if (x == null) input.init_array(N_node, N_spring); // edit reads mw.x[1]
+		}
+
+		/// <summary>Parameter records (sign,type,values...,name) read by edit's own [parm] section, from a file of a header line, two floor lines and the records.</summary>
+		static void read_parm(string[] rec) {
+			string tmp = Path.Combine(Path.GetTempPath(), "wallstat1_parm.txt");
+			File.WriteAllLines(tmp, new[] { "csv,1,0", "0,0", "0,0", "[parm]," + rec.Length }.Concat(rec), Encoding.Default);
+			input.edit(tmp);
 		}
 
 		// nodes and springs: the readers' own tables (edge's edge_count, input.fix) hold at most 9999 nodes
@@ -228,16 +232,21 @@ namespace wallstat1 {
 					if (Parm_Sign[i] != null) sw.WriteLine(Parm_Sign[i] + "," + parm_type[i] + "," + parm_value[i].Remove(parm_value[i].Length - 1));
 		}
 
-		/// <summary>The plan of each storey side by side: members (columns as squares), walls, braces, dampers, CLT panels (floors as outlines), and in red the walls and braces no node was found for.</summary>
-		void draw_plan() {
-			int n = Math.Max(floor_number, 1), W = Math.Max(PictureBox1.Width, 250 * n), H = Math.Max(PictureBox1.Height, 300);
-			double x1 = 0, x2 = 1, y1 = 0, y2 = 1;
+		/// <summary>The plan's extent (frames and CLT panels; 0 to 1 with neither) and its scale in pixels per m for n storeys side by side in W x H.</summary>
+		static double plan_scale(int W, int H, int n, out double x1, out double x2, out double y1, out double y2) {
+			x1 = 0; x2 = 1; y1 = 0; y2 = 1;
 			if (f_Inc + c_Inc > 0) {
 				var fx = f_x1.Skip(1).Take(f_Inc).Concat(f_x2.Skip(1).Take(f_Inc)).Concat(c_x1.Skip(1).Take(c_Inc)).Concat(c_x2.Skip(1).Take(c_Inc));
 				var fy = f_y1.Skip(1).Take(f_Inc).Concat(f_y2.Skip(1).Take(f_Inc)).Concat(c_y1.Skip(1).Take(c_Inc)).Concat(c_y2.Skip(1).Take(c_Inc));
 				x1 = fx.Min(); x2 = fx.Max(); y1 = fy.Min(); y2 = fy.Max();
 			}
-			double s = Math.Min((W / n - 60) / Math.Max(x2 - x1, 0.1), (H - 90) / Math.Max(y2 - y1, 0.1));
+			return Math.Min((W / n - 60) / Math.Max(x2 - x1, 0.1), (H - 90) / Math.Max(y2 - y1, 0.1));
+		}
+
+		/// <summary>The plan of each storey side by side: members (columns as squares), walls, braces, dampers, CLT panels (floors as outlines), and in red the walls and braces no node was found for.</summary>
+		void draw_plan() {
+			int n = Math.Max(floor_number, 1), W = Math.Max(PictureBox1.Width, 250 * n), H = Math.Max(PictureBox1.Height, 300);
+			double x1, x2, y1, y2, s = plan_scale(W, H, n, out x1, out x2, out y1, out y2);
 			Bitmap bmp = new Bitmap(W, H);
 			using (Graphics g = Graphics.FromImage(bmp)) {
 				g.Clear(Color.White);

@@ -4,15 +4,13 @@ using System.Drawing;
 using System.Linq;
 namespace wallstat1 {
 	public partial class mw {
-		/// <summary>Redraws the plan with dimension lines: under each storey the X span of the frames, at its left the Y span, in m (the scale draw_plan uses).</summary>
+		/// <summary>Redraws the plan with dimension lines: under each storey the X span of the frames, at its left the Y span, in m, at draw_plan's scale.</summary>
 		public static void dimeLine() {
 			mwins.draw_plan();
-			if (f_Inc == 0) return;
-			double[] fx = f_x1.Skip(1).Take(f_Inc).Concat(f_x2.Skip(1).Take(f_Inc)).ToArray(), fy = f_y1.Skip(1).Take(f_Inc).Concat(f_y2.Skip(1).Take(f_Inc)).ToArray();
-			double x1 = fx.Min(), x2 = fx.Max(), y1 = fy.Min(), y2 = fy.Max();
+			if (f_Inc + c_Inc == 0) return;
 			Image bmp = mwins.PictureBox1.Image;
 			int n = Math.Max(floor_number, 1), W = bmp.Width, H = bmp.Height;
-			double s = Math.Min((W / n - 60) / Math.Max(x2 - x1, 0.1), (H - 90) / Math.Max(y2 - y1, 0.1));
+			double x1, x2, y1, y2, s = plan_scale(W, H, n, out x1, out x2, out y1, out y2);
 			using (Graphics g = Graphics.FromImage(bmp))
 				for (int k = 1; k <= n; k++) {
 					float ox = (k - 1) * W / n + 30, oy = H - 30, X = ox + (float)((x2 - x1) * s), Y = oy - (float)((y2 - y1) * s);

@@ -52,9 +52,7 @@ namespace wallstat1 {
 
 			alloc_model();
 			File.WriteAllLines(F("parm.csv"), xml_parm, Encoding.Default);
-			string tmp = Path.Combine(Path.GetTempPath(), "wallstat1_parm.txt");
-			File.WriteAllLines(tmp, new[] { "csv,1,0", "0,0", "0,0", "[parm]," + xml_parm.Length }.Concat(xml_parm), Encoding.Default);
-			input.edit(tmp);
+			read_parm(xml_parm);
 			w_ex_ParmID = Parm_list.IndexOf("701");
 			w_in_ParmID = Parm_list.IndexOf("702");
 			last_fl_ParmID = Parm_list.IndexOf("801");
