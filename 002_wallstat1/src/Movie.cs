@@ -84,11 +84,14 @@ namespace wallstat1 {
 
 		/// <summary>
 		/// Reads the trj the solver wrote (-o; its format is at the top of stubs/solver/Program.cs) into the statics the calc window's
-		/// charts, the result window and the viewer use; the floor weights become calc.wi. A missing or unreadable file leaves no
-		/// run (imax 0, floor_number_r 0), so the charts and the viewer show nothing.
+		/// charts, the result window and the viewer use; the floor weights become calc.wi, the springs' forces and deformations
+		/// mw.en and mw.un. A missing or unreadable file leaves no run (imax 0, floor_number_r 0, en and un 0), so the charts and
+		/// the viewer show nothing.
 		/// </summary>
 		public static void Read_trj(string path) {
 			imax = 0; yield_step = 0; ultimate_step = 0; mw.Read_Nmax = 0; nodes = new int[0, 2];
+			Array.Clear(mw.en, 0, mw.en.Length);
+			Array.Clear(mw.un, 0, mw.un.Length);
 			try {
 				string[] L = File.ReadAllLines(path, Encoding.Default);
 				Func<string, string[]> F = key => L.First(l => l.StartsWith(key + ",")).Split(',');
@@ -105,6 +108,17 @@ namespace wallstat1 {
 				int a = Array.FindIndex(L, l => l.StartsWith("nodes,")), M = int.Parse(L[a].Split(',')[1]);
 				int[,] nd = new int[M, 2];
 				for (int n = 0; n < M; n++) { string[] f = L[a + 1 + n].Split(','); nd[n, 0] = int.Parse(f[1]); nd[n, 1] = int.Parse(f[5]); }
+				// each spring's axial force and deformation at the row of the largest drift: the demands of the check tables
+				int c = Array.FindIndex(L, l => l.StartsWith("springs,"));
+				int S = c < 0 ? 0 : int.Parse(L[c].Split(',')[1]);
+				for (int n = 0; n < S; n++)
+				{
+					string[] f = L[c + 1 + n].Split(',');
+					int id = int.Parse(f[1]);
+					if (id > mw.SprInc) continue;	// a run of another model
+					mw.en[id] = D(f[2]);
+					mw.un[id] = D(f[3]);
+				}
 				int b = Array.FindIndex(L, l => l.StartsWith("steps,")), K = int.Parse(L[b].Split(',')[1]);
 				double[][] r = Enumerable.Range(b + 1, K).Select(i => L[i].Split(',').Select(D).ToArray()).ToArray();
 				x0 = new double[K + 1, N + 1]; y0 = new double[K + 1, N + 1]; Qx = new double[K + 1, N + 1]; Qy = new double[K + 1, N + 1];
@@ -131,6 +145,8 @@ namespace wallstat1 {
 				result.direction = Math.Abs(x0_max[1]) >= Math.Abs(y0_max[1]) ? 1 : 2;
 			} catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is FormatException || ex is InvalidOperationException || ex is IndexOutOfRangeException) {
 				imax = 0; floor_number_r = 0; mw.Read_Nmax = 0; nodes = new int[0, 2];
+				Array.Clear(mw.en, 0, mw.en.Length);
+				Array.Clear(mw.un, 0, mw.un.Length);
 			}
 			result.wave_name = out_wave;
 			result.model_name = mw.title;

@@ -237,6 +237,8 @@ namespace wallstat1 {
                     if (mw.ver == "gartevex") {
                         System.Media.SystemSounds.Asterisk.Play();
                     }
+                    // the run the reports read (計算書出力)
+                    Output.trj_x1 = trj;
                     // These static paths are cleared only after Movie.Read_trj and file_combine
                     // have used them.
                     trj = "";

@@ -16,6 +16,21 @@ namespace wallstat1 {
 		/// <summary>RcBeam's deflection table (two groups of five columns): the small centred table.</summary>
 		static private void BeamTableFun(string[,] table, ref aa w) { TableFun_small(table, ref w); }
 
+		/// <summary>The windows the report code draws through, the viewer and the parameter window (opened when closed), and the parameter strengths the check tables read.</summary>
+		void report_views()
+		{
+			mw.parm_strength();
+			if (Movie.Movieins == null || Movie.Movieins.IsDisposed)
+			{
+				new Movie();
+			}
+			Movie.Movieins.Show();
+			if (Parm.Parmins == null || Parm.Parmins.IsDisposed)
+			{
+				new Parm();
+			}
+		}
+
 		void offer_open(string path) {
 			if (MessageBox.Show("帳票の書き出しが完了しました。\nファイルを開きますか？", "書き出し完了", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				try { Process.Start(path); } catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + path + "\""); }   // Mono opens no document itself
@@ -30,9 +45,7 @@ namespace wallstat1 {
 		/// the last run (Output.trj_x1) read as out_excel_CLT does; with no run read the model is drawn and checked unloaded.
 		/// </summary>
 		string html_report(string file, int route, bool ver6) {
-			mw.parm_strength();
-			if (Movie.Movieins == null || Movie.Movieins.IsDisposed) new Movie();
-			Movie.Movieins.Show();
+			report_views();
 			diagram(Output.trj_x1);
 			string path = Environment.CurrentDirectory + @"\" + file;
 			aa a = new aa { writer = new StreamWriter(path, false, Encoding.UTF8) };
@@ -106,7 +119,6 @@ namespace wallstat1 {
 					break;
 				case "接合部のモデル化":
 					// the skeleton curve of each parameter a tension joint spring (type 2001) uses, from the parameter window
-					if (Parm.Parmins == null || Parm.Parmins.IsDisposed) new Parm();
 					Parm.Parmins.Show();
 					Parm.Parmins.comboBox1_Updata();
 					foreach (int id in Enumerable.Range(1, mw.SprInc).Where(s => mw.typ[s] == 2001).Select(s => mw.ParmID[s]).Distinct()) {

@@ -19,8 +19,9 @@ namespace wallstat1
     {
         /// <summary>
         /// Loads a trajectory file and fills the result window's summary text. Nothing is loaded
-        /// unless the path exists and a matching "_応力.csv" stress file sits beside it; with an
-        /// empty or missing path only the stored directory and the define flag change.
+        /// unless the path exists and a matching stress file sits beside it ("_応力.csv", or
+        /// "_stress.csv" as a run outside a Japanese culture names it); with an empty or missing
+        /// path only the stored directory and the define flag change.
         /// </summary>
         public void diagram(string trjname)
         {
@@ -40,8 +41,13 @@ namespace wallstat1
                 mw.result.BringToFront();
                 // Both stem lengths are tried because the extension may be five characters
                 // ("trj2") or four; dropping 5 from "a.trj2" and 4 from "a.trj" both give "a", so
-                // the stress file is "a_応力.csv".
-                if (File.Exists(trjname.Substring(0, trjname.Length - 5) + "_応力.csv") || File.Exists(trjname.Substring(0, trjname.Length - 4) + "_応力.csv"))
+                // the stress file is "a_応力.csv" (or "a_stress.csv").
+                string stress = "_応力.csv";
+                if (!File.Exists(trjname.Substring(0, trjname.Length - 5) + stress) && !File.Exists(trjname.Substring(0, trjname.Length - 4) + stress))
+                {
+                    stress = "_stress.csv";
+                }
+                if (File.Exists(trjname.Substring(0, trjname.Length - 5) + stress) || File.Exists(trjname.Substring(0, trjname.Length - 4) + stress))
                 {
                     // Cleared before reading so the check below can tell whether Read_trj set an
                     // input wave for this file rather than keeping a value from an earlier load.
@@ -85,11 +91,11 @@ namespace wallstat1
                     // the text anywhere in the path, not only the extension.
                     if (trjname.Contains("trj2"))
                     {
-                        Movie.Calc_max(trjname.Substring(0, trjname.Length - 5) + "_応力.csv", 0);
+                        Movie.Calc_max(trjname.Substring(0, trjname.Length - 5) + stress, 0);
                     }
                     else
                     {
-                        Movie.Calc_max(trjname.Substring(0, trjname.Length - 4) + "_応力.csv", 0);
+                        Movie.Calc_max(trjname.Substring(0, trjname.Length - 4) + stress, 0);
                     }
                     result.result_max = mw.result.calc_resultText;
                     Movie.a_flag = true;

@@ -14,7 +14,7 @@ namespace wallstat1
     {
         private void out_excel_CLT()
         {
-            mw.parm_strength();
+            report_views();
             Microsoft.Office.Interop.Excel.Application excelApp = null;
             Microsoft.Office.Interop.Excel.Workbooks xlBooks = null;
             Microsoft.Office.Interop.Excel.Sheets Sheets = null;

@@ -47,16 +47,47 @@ namespace wallstat1 {
 		}
 
 		/// <summary>
-		/// The bilinear values the check tables read for each parameter (kN, m), from the skeleton curve of a wall or brace
-		/// record (type 5 or 6: P1,P2,P3,?,d1,d2,d3 after its type, as Parm draws it): yield Qy = P1 at Dy = d1, ultimate
-		/// Qu = P3 at Du = d3, initial stiffness K = P1 / d1, Dv = Qu / K and ductility myu = Du / Dv. Other records give 0.
+		/// The bilinear values the check tables read for each parameter (kN, m): yield Qy at Dy, ultimate Qu at Du, initial
+		/// stiffness K = Qy / Dy, Dv = Qu / K and ductility myu = Du / Dv. A wall or brace record (type 5 or 6) gives them from
+		/// its skeleton curve (P1,P2,P3,?,d1,d2,d3 after its type, as Parm draws it): Qy = P1 at Dy = d1, Qu = P3 at Du = d3. A
+		/// joint record (type 2, and the CLT joints 2001, 2002, 2101-2103, 2200-2202, in type 2's five values: Qy,Dy,Qu,Du,?)
+		/// gives them in that order. Other records give 0.
 		/// </summary>
-		public static void parm_strength() {
-			for (int i = 1; i <= parm_N; i++) {
-				Qy[i] = Qu[i] = Dy[i] = Du[i] = K[i] = Dv[i] = myu[i] = 0;
-				if (parm_type[i] != 5 && parm_type[i] != 6) continue;
-				double[] v = parm_value[i].Split(',').Take(7).Select(double.Parse).ToArray();
-				Qy[i] = v[0]; Qu[i] = v[2]; Dy[i] = v[4]; Du[i] = v[6]; K[i] = v[0] / v[4]; Dv[i] = Qu[i] / K[i]; myu[i] = Du[i] / Dv[i];
+		public static void parm_strength()
+		{
+			for (int i = 1; i <= parm_N; i++)
+			{
+				Qy[i] = 0;
+				Qu[i] = 0;
+				Dy[i] = 0;
+				Du[i] = 0;
+				K[i] = 0;
+				Dv[i] = 0;
+				myu[i] = 0;
+				int t = parm_type[i];
+				if (t == 5 || t == 6)
+				{
+					string[] v = parm_value[i].Split(',');
+					Qy[i] = double.Parse(v[0]);
+					Qu[i] = double.Parse(v[2]);
+					Dy[i] = double.Parse(v[4]);
+					Du[i] = double.Parse(v[6]);
+				}
+				else if (t == 2 || t == 2001 || t == 2002 || (t >= 2101 && t <= 2103) || (t >= 2200 && t <= 2202))
+				{
+					string[] v = parm_value[i].Split(',');
+					Qy[i] = double.Parse(v[0]);
+					Dy[i] = double.Parse(v[1]);
+					Qu[i] = double.Parse(v[2]);
+					Du[i] = double.Parse(v[3]);
+				}
+				else
+				{
+					continue;
+				}
+				K[i] = Qy[i] / Dy[i];
+				Dv[i] = Qu[i] / K[i];
+				myu[i] = Du[i] / Dv[i];
 			}
 		}
 	}

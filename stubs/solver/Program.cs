@@ -35,7 +35,10 @@
 // Trj (-o), one record a line:
 //   wave,<record name> / dt,<output interval s> / div,<outInterval> / floors,N / height,<level heights 0..N>
 //   weight,<floor weights 1..N kN> / yield,<first row with a storey drift angle of 1/120 or more, else 0>
-//   ultimate,<the same for 1/30> / nodes,M then node,id,x,y,z,level per node / steps,K then per row
+//   ultimate,<the same for 1/30> / nodes,M then node,id,x,y,z,level per node / springs,S then per spring
+//   spring,id,en,un: its axial force (kN) and deformation (m), tension positive, at the output row of the largest storey
+//   drift angle: un is the displacement of its j end relative to its i end (each end moves as its level) along the spring,
+//   en = k un with k = (kx + ky) L2 / (dx2 + dy2) (0 for a vertical spring) / steps,K then per row
 //   t,drift X 1..N,drift Y 1..N,shear X 1..N,shear Y 1..N,ground X,ground Y
 // Member csv (-mn): storey,max |drift X|,max |drift Y|,max |shear X|,max |shear Y|.
 using System;
@@ -166,7 +169,7 @@ namespace solver
 				if (ux.Concat(uy).Any(v => double.IsNaN(v) || Math.Abs(v) > 1e6)) { blown = true; Console.WriteLine("the response diverged at " + t.ToString("0.000", inv) + " s"); break; }
 			}
 			if (trial) Console.WriteLine(stable && !blown ? "OK" : "NG");
-			Write(outCsv, trj, mn, rows, N, z, w, nodes, level, wave, outDt, outInt);
+			Write(outCsv, trj, mn, rows, N, z, w, nodes, springs, level, wave, outDt, outInt);
 		}
 
 		// natural circular frequencies: [0] the first, [1] the highest
@@ -230,7 +233,7 @@ namespace solver
 			return r;
 		}
 
-		static void Write(string csv, string trj, string mn, List<double[]> rows, int N, double[] z, double[] w, List<double[]> nodes, Dictionary<int, int> level, string wave, double outDt, int outInt)
+		static void Write(string csv, string trj, string mn, List<double[]> rows, int N, double[] z, double[] w, List<double[]> nodes, List<double[]> springs, Dictionary<int, int> level, string wave, double outDt, int outInt)
 		{
 			string F(double v) => v.ToString("G6", inv);
 			using (var o = new StreamWriter(csv, false, enc))
@@ -253,6 +256,38 @@ namespace solver
 				o.WriteLine("yield," + Reach(1.0 / 120)); o.WriteLine("ultimate," + Reach(1.0 / 30));
 				o.WriteLine("nodes," + nodes.Count);
 				foreach (var n in nodes) o.WriteLine("node," + (int)n[0] + "," + F(n[1]) + "," + F(n[2]) + "," + F(n[3]) + "," + level[(int)n[0]]);
+				// the level displacements (relative to the ground) at the row of the largest storey drift angle
+				int top = 0;
+				double worst = -1;
+				for (int k = 0; k < rows.Count; k++)
+				{
+					for (int j = 1; j <= N; j++)
+					{
+						double ang = Math.Max(Math.Abs(rows[k][40 + 4 * (j - 1)]), Math.Abs(rows[k][41 + 4 * (j - 1)])) / Math.Max(z[j] - z[j - 1], 1e-6);
+						if (ang > worst)
+						{
+							worst = ang;
+							top = k;
+						}
+					}
+				}
+				double[] Ux = new double[N + 1], Uy = new double[N + 1];
+				for (int j = 1; j <= N && rows.Count > 0; j++)
+				{
+					Ux[j] = Ux[j - 1] + rows[top][40 + 4 * (j - 1)];
+					Uy[j] = Uy[j - 1] + rows[top][41 + 4 * (j - 1)];
+				}
+				var at = nodes.ToDictionary(n => (int)n[0]);
+				o.WriteLine("springs," + springs.Count);
+				foreach (var s in springs)
+				{
+					double[] a = at[(int)s[1]], b = at[(int)s[2]];
+					int la = level[(int)s[1]], lb = level[(int)s[2]];
+					double dx = b[1] - a[1], dy = b[2] - a[2], dz = b[3] - a[3], L = Math.Sqrt(dx * dx + dy * dy + dz * dz), h2 = dx * dx + dy * dy;
+					double un = L > 0 ? ((Ux[lb] - Ux[la]) * dx + (Uy[lb] - Uy[la]) * dy) / L : 0;
+					double en = h2 > 0 ? (s[3] + s[4]) * L * L / h2 * un : 0;
+					o.WriteLine("spring," + (int)s[0] + "," + F(en) + "," + F(un));
+				}
 				o.WriteLine("steps," + rows.Count);
 				foreach (var r in rows)
 				{

@@ -14,11 +14,11 @@ namespace wallstat.Tests
 	{
 		static string Dir => MainWindowTests.Dir;
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-		static object Get(calc c, string name) => typeof(calc).GetField(name, Any).GetValue(c);
-		static void Call(calc c, string name) => typeof(calc).GetMethod(name, Any).Invoke(c, new object[name.EndsWith("_Click") ? 2 : 0]);
+		internal static object Get(object c, string name) => c.GetType().GetField(name, Any).GetValue(c);
+		internal static void Call(object c, string name) => c.GetType().GetMethod(name, Any).Invoke(c, new object[name.EndsWith("_Click") ? 2 : 0]);
 
 		// answers each modal dialog the program opens, in turn, from a timer on the UI thread
-		static void Answer(params Action<Form>[] acts)
+		internal static void Answer(params Action<Form>[] acts)
 		{
 			int k = 0;
 			Timer t = new Timer { Interval = 200 };

@@ -14,44 +14,87 @@ namespace wallstat.Tests
 	// the contents window's reports of the example model, written through its own writer (the offer to open is a dialog)
 	public class ReportTests
 	{
-		static string Write(contents c, int type, params string[] items)
+		// 計算開始 in the calc window (high speed, no trial), answered OK: returns once the run is read back
+		static void Run()
 		{
-			c.set_contents(type);
-			var tv = (TreeView)typeof(contents).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
-			foreach (string item in items) Find(tv.Nodes, item).Checked = true;
-			string path = (string)typeof(contents).GetMethod("html_report", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { "report" + type + ".html", 3, type == 4 });
-			return File.ReadAllText(path);
+			using (calc c = new calc())
+			{
+				c.Show();
+				((ComboBox)GradeTests.Get(c, "comboBox3")).SelectedIndex = 1;
+				((CheckBox)GradeTests.Get(c, "checkBox4")).Checked = true;
+				GradeTests.Answer(d => d.DialogResult = DialogResult.OK);
+				GradeTests.Call(c, "button14_Click");
+				Stopwatch w = Stopwatch.StartNew();
+				while (Output.trj_x1 == null && w.Elapsed.TotalSeconds < 300) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+				Assert.NotNull(Output.trj_x1);
+			}
+		}
+
+		// 印刷 of the contents window with these items ticked, answered no to the offer to open: the report written
+		static string Print(params string[] items)
+		{
+			using (contents c = new contents())
+			{
+				c.Show();
+				var tv = (TreeView)GradeTests.Get(c, "treeView1");
+				foreach (string item in items) Find(tv.Nodes, item).Checked = true;
+				GradeTests.Answer(d => d.DialogResult = DialogResult.No);
+				GradeTests.Call(c, "button3_Click");
+				return File.ReadAllText(Path.Combine(MainWindowTests.Dir, mw.ver == "N" ? "calcVer6.html" : "calcCLT.html"));
+			}
 		}
 
 		static TreeNode Find(TreeNodeCollection nodes, string text) =>
 			nodes.Cast<TreeNode>().Select(n => n.Text == text ? n : Find(n.Nodes, text)).FirstOrDefault(n => n != null);
 
-		[Fact]
-		public void EachReportTypeHoldsTheModelsFigures()
+		static Bitmap Figure(string html, string caption) => new Bitmap(new MemoryStream(Convert.FromBase64String(
+			Regex.Match(html, "base64,([^\"]+)\"></div>\\s*<div class=\"fig\"><p>図 " + caption + "</p>").Groups[1].Value)));
+
+		static bool OneColour(Bitmap b) => Enumerable.Range(0, b.Width * b.Height / 16).All(k => b.GetPixel(k * 4 % b.Width, k * 4 / b.Width * 4) == b.GetPixel(0, 0));
+
+		// the 1st storey's X wall at the origin (1.82 m of plywood_2.5, P1 = 3.0 kN a 0.91 m: 6.0 kN allowed): its force and ratio
+		static double[] WallRow(string html)
 		{
+			Match r = Regex.Match(html.Replace("\r", ""), "<td>1階<br>X方向壁<br>X:0<br>Y:0</td>\n +<td>6.0</td>\n +<td>([^<]+)</td>\n +<td>([^<]+)</td>");
+			Assert.True(r.Success);
+			return new[] { double.Parse(r.Groups[1].Value), double.Parse(r.Groups[2].Value) };
+		}
+
+		[Fact]
+		public void ThePrintHoldsTheModelAndItsLastRun()
+		{
+			string fewer = Path.Combine(Path.GetTempPath(), "wallstat_fewer.txt");
+			// the example less one of its three X walls on the first storey
+			File.WriteAllLines(fewer, File.ReadAllLines(MainWindowTests.Example).Where(l => l != "0,3.64,0,1.82,3.64,2.8,301").Select(l => l == "[wall],15" ? "[wall],14" : l));
 			using (mw m = MainWindowTests.Start())
 			{
 				m.Show();
 				mw.open_model(MainWindowTests.Example, false);
-				var c = new contents();
-				foreach (int type in new[] { 2, 3 })
-				{
-					string html = Write(c, type, "1.2. 建築物概要", "4. 略伏図と略軸組図", "7.1.1. 解析モデル概要");
-					Assert.Contains("地上2階", html);
-					Assert.Contains("5.6 m", html);
-					// the plan with its dimension lines (3.64 m each way), as the main window shows it after the report, and the 3D view
-					Assert.Contains(m.PictureBox1ToBase64(), html);
-					Assert.Equal(2, Regex.Matches(html, "data:image/png;base64").Count);
-				}
-				// the 3D view (the frame lines) is not the bare background
-				var view = new Bitmap(new MemoryStream(Convert.FromBase64String(Regex.Matches(Write(c, 3, "7.1.1. 解析モデル概要"), "base64,([^\"]+)")[0].Groups[1].Value)));
-				Assert.Contains(Enumerable.Range(0, view.Width * view.Height / 16), k => view.GetPixel(k * 4 % view.Width, k * 4 / view.Width * 4) != view.GetPixel(0, 0));
-				string ver6 = Write(c, 4, "1. 略伏図と略軸組図", "2.1.1 長期荷重時", "2.3 壁の検定", "2.4 接合部検定");
-				Assert.Contains(m.PictureBox1ToBase64(), ver6);
-				Assert.Contains("<h3>2.1.1 長期荷重時</h3>", ver6);
-				Assert.Equal(2, Regex.Matches(ver6, "data:image/png;base64").Count);
-				// a 1.82 m wall of plywood_2.5 (P1 = 3.0 kN a 0.91 m) allows 6.0 kN
-				Assert.Contains("<td>1階<br>X方向壁<br>X:0<br>Y:0</td>\n                <td>6.0</td>", ver6.Replace("\r", ""));
+				// the CLT report: the storeys, the plan with its dimension lines (3.64 m each way) and the 3D view (the frame lines)
+				mw.ver = "CLT";
+				string clt = Print("1.2. 建築物概要", "4. 略伏図と略軸組図", "7.1.1. 解析モデル概要");
+				mw.ver = "N";
+				Assert.Contains("地上2階", clt);
+				Assert.Contains("5.6 m", clt);
+				Assert.Contains(m.PictureBox1ToBase64(), clt);
+				Assert.False(OneColour(Figure(clt, "解析モデル")));
+				// no run: the model's allowable strengths and no force
+				Assert.Equal(new double[] { 0, 0 }, WallRow(Print("2.3 壁の検定")));
+
+				// after a run: the run's wall forces, finite ratios, the drift figure and the curves
+				Run();
+				string ver6 = Print("2.3 壁の検定", "2.4 接合部検定", "3.1. 層間変形角", "4.1.5. 層せん断力-層間変形関係");
+				double[] wall = WallRow(ver6);
+				Assert.True(wall[0] > 0);
+				Assert.InRange(wall[1], (wall[0] - 0.05) / 6.0, (wall[0] + 0.05) / 6.0);	// the force is shown to 0.1 kN
+				Assert.DoesNotMatch("<td>[^<]*(NaN|Infinity|∞)", ver6);
+				Assert.False(OneColour(Figure(ver6, "層間変形角")));
+				Assert.False(OneColour(Figure(ver6, "X方向 1階")));
+
+				// fewer walls take more of the force each
+				mw.open_model(fewer, false);
+				Run();
+				Assert.True(WallRow(Print("2.3 壁の検定"))[1] > wall[1]);
 			}
 		}
 
@@ -87,28 +130,6 @@ namespace wallstat.Tests
 			}
 			var text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }).StandardOutput.ReadToEnd();
 			Assert.Contains("地上2階", text);
-		}
-
-		[Fact]
-		public void AReportWithNoRunReadDrawsTheModelUnloaded()
-		{
-			using (mw m = MainWindowTests.Start())
-			{
-				mw.open_model(MainWindowTests.Example, false);
-				var c = new contents();
-				// no run (null): nothing is read and the result window stays closed; a run that is not there is not read either
-				Output.trj_x1 = null;
-				Assert.Contains("地上2階", Write(c, 3, "1.2. 建築物概要"));
-				Assert.False(mw.result.Visible);
-				Output.trj_x1 = Path.Combine(MainWindowTests.Dir, "missing.trj");
-				Assert.Contains("地上2階", Write(c, 3, "1.2. 建築物概要"));
-				Assert.False(mw.result.Visible);
-				// an empty name is no path: the code throws before the report is begun
-				Output.trj_x1 = "";
-				var e = Assert.Throws<TargetInvocationException>(() => Write(c, 3, "1.2. 建築物概要"));
-				Assert.IsType<ArgumentException>(e.InnerException);
-				Output.trj_x1 = null;
-			}
 		}
 	}
 }
