@@ -38,12 +38,17 @@ namespace wallstat1 {
         private Button button4;
         public Make_model(){
             InitializeComponent();
+            read_settings();
+            show_settings();
         }
         private void button3_Click(object sender, EventArgs e){
-            // Reset restores the default settings, and the values below are copied back into the
-            // statics and the controls.
+            // Reset restores the default settings, and they are copied back into the statics and the
+            // controls, as at start (read_settings) and when the dialog opens.
             Properties.Settings.Default.Reset();
-
+            read_settings();
+            show_settings();
+        }
+        public static void read_settings(){
             cB1 = Properties.Settings.Default.cB1;
             cB2 = Properties.Settings.Default.cB2;
             cB3 = Properties.Settings.Default.cB3;
@@ -55,7 +60,11 @@ namespace wallstat1 {
             fnt1 = Properties.Settings.Default.fnt1;
             fnt2 = Properties.Settings.Default.fnt2;
             mw.drift = Properties.Settings.Default.drift;
-
+            wm6 = Properties.Settings.Default.wm6;
+            wm6name = Properties.Settings.Default.wm6name;
+            wm6id = Properties.Settings.Default.wm6id;
+        }
+        private void show_settings(){
             checkBox1.Checked = cB1;
             checkBox2.Checked = cB2;
             checkBox3.Checked = cB3;
@@ -63,6 +72,9 @@ namespace wallstat1 {
             checkBox5.Checked = cB5;
             checkBox7.Checked = cB7;
             checkBox8.Checked = cB8;
+            checkBox6.Checked = wm6;
+            textBox4.Text = wm6name;
+            textBox5.Text = wm6id;
             // The stored index must lie within the combo box items, or setting it throws.
             comboBox1.SelectedIndex = name;
             textBox1.Text = fnt1.ToString();

@@ -16,6 +16,7 @@ namespace wallstat1 {
 			mw.sep = ',';
 			mw.ver = Properties.Settings.Default.ver;
 			mw.ver2 = Properties.Settings.Default.ver2;
+			Make_model.read_settings();
 			mw.AMP = ""; mw.WAVE_time = ""; mw.WAVE_direction = "";
 			for (int i = 0; i < args.Length; i++) {
 				string v = i + 1 < args.Length ? args[i + 1] : "";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace wallstat.Tests
 {
-	// the wall check (standard) on the example house, and the weight settings file (weight2)
+	// the wall check (standard) on the example house, the weight settings file (weight2) and the settings dialog (Make_model)
 	public class WallCheckTests
 	{
 		static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -110,6 +110,48 @@ namespace wallstat.Tests
 				Assert.Contains("1,1,居室の床,3-5,", File.ReadAllLines(file));
 			}
 			finally { File.WriteAllBytes(file, before); }
+		}
+
+		// 設定 for a new user (no user.config): OK saves the options and keeps every other setting (ver "N" too); a new start
+		// (user.config read anew, then what Program.Main reads) and the dialog give them back
+		[Fact]
+		public void SettingsSavedByOkComeBackAtTheNextStart()
+		{
+			var s = (System.Configuration.ApplicationSettingsBase)typeof(mw).Assembly.GetType("wallstat1.Properties.Settings").GetProperty("Default").GetValue(null);
+			s.Save();   // the file just written is the test run's user.config
+			string file = Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config",
+				SearchOption.AllDirectories).OrderBy(File.GetLastWriteTimeUtc).Last();
+			try
+			{
+				File.Delete(file);
+				s.Reload();
+				using (Make_model f = new Make_model())
+				{
+					Field<CheckBox>(f, "checkBox4").Checked = true;
+					Field<TextBox>(f, "textBox3").Text = "7";
+					Field<CheckBox>(f, "checkBox6").Checked = true;
+					Field<TextBox>(f, "textBox5").Text = "ID-7";
+					Click(f, "button1_Click");
+				}
+				Make_model.cB4 = Make_model.wm6 = false; mw.drift = 0;
+				s.Reload();
+				Make_model.read_settings();
+				Assert.True(Make_model.cB4 && Make_model.wm6);
+				Assert.Equal(0.007, mw.drift, 6);
+				Assert.Equal("N", s["ver"]);
+				using (Make_model f = new Make_model())
+				{
+					Assert.True(Field<CheckBox>(f, "checkBox4").Checked && Field<CheckBox>(f, "checkBox6").Checked);
+					Assert.Equal("7", Field<TextBox>(f, "textBox3").Text);
+					Assert.Equal("ID-7", Field<TextBox>(f, "textBox5").Text);
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+				s.Reload();
+				Make_model.read_settings();
+			}
 		}
 	}
 }

@@ -1,5 +1,5 @@
 namespace wallstat1.Properties {
-    // The user settings the forms read and save (Make_model, calc); ver/ver2 give mw.ver/mw.ver2 at start.
+    // The user settings the forms read and save (Make_model, calc); ver/ver2 give mw.ver/mw.ver2 at start, and Make_model.read_settings the dialog's options to its statics and mw.drift.
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
         private static Settings defaultInstance = (Settings)global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings());
         public static Settings Default { get { return defaultInstance; } }
@@ -20,5 +20,8 @@ namespace wallstat1.Properties {
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("")] public string wm6id { get { return (string)this["wm6id"]; } set { this["wm6id"] = value; } }
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("N")] public string ver { get { return (string)this["ver"]; } set { this["ver"] = value; } }
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("")] public string ver2 { get { return (string)this["ver2"]; } set { this["ver2"] = value; } }
+        // Mono's Save writes a setting never assigned (still at its default) as an empty value, so "N" would come back as "":
+        // each value is assigned before the save, and the file keeps every setting.
+        public override void Save() { foreach (global::System.Configuration.SettingsPropertyValue v in PropertyValues) v.PropertyValue = v.PropertyValue; base.Save(); }
     }
 }
