@@ -4,7 +4,8 @@ namespace wallstat1 {
 	/// (else rows are added to what the files hold); mod15: exterior lines, openings and other walls give glass and partition walls
 	/// (wall2.csv); mod3: wall, opening and brace ends within val3 mm of the half-module grid move onto it; mod4: heights within
 	/// val4 mm of a level move onto it (off: a brace's top under a beam, as the file gives it, reaches the beam's level); x_minf, y_minf, z_min (m) are taken off the
-	/// roof vertices: 0, as the set keeps the file's coordinates.
+	/// roof vertices: x_minf, y_minf 0, as the set keeps the file's plan coordinates; z_min is the file's first level, which import_xml
+	/// takes off every height of the set.
 	/// </summary>
 	public static class CEDXM {
 		public static bool mod15 = true, mod3 = true, mod4, mod5 = true;

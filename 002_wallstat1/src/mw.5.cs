@@ -38,7 +38,8 @@ namespace wallstat1 {
 		/// beam on it, whose underside the file gives) and then beams (横架材, nodes up to beam_eleinc; 種類 code 1 = sill, type 3),
 		/// built by flm. Then, as the readers' data needs: walls (on the file's coordinates and the frame's nodes), braces, weights
 		/// (a file without 地震用重量 leaves no weight1.csv), xy_shift onto the module grid, the floor diagonals on that grid
-		/// (xmlfloor writes them back in the file's coordinates), roofs; then the set opens as a CSV set.
+		/// (xmlfloor writes them back in the file's coordinates), roofs; then every height of the set is taken off the file's first
+		/// level (the base height CEDXM出力 adds, CEDXM.z_min), and the set opens as a CSV set, with the file's levels as its storeys.
 		/// </summary>
 		public static void import_xml(string file) {
 			string dir = Application.StartupPath;
@@ -56,8 +57,8 @@ namespace wallstat1 {
 			w_ex_ParmID = Parm_list.IndexOf("701");
 			w_in_ParmID = Parm_list.IndexOf("702");
 			last_fl_ParmID = Parm_list.IndexOf("801");
-			floor_number = lv.Length - 1;
-			for (int i = 0; i < lv.Length; i++) w_floor[i] = lv[i];
+			Action levels = () => { floor_number = lv.Length - 1; for (int i = 0; i < lv.Length; i++) w_floor[i] = lv[i]; };
+			levels();
 			double[] o = grid == null ? new double[2] : pt(grid, "座標");
 			XmlElement span = (XmlElement)grid?.SelectSingleNode("番付間距離");
 			input.start_x = o[0] * 1000; input.start_y = o[1] * 1000;
@@ -89,13 +90,25 @@ namespace wallstat1 {
 
 			input.xmlwall(file);
 			input.xmlbrace(file);
+			// the model stands on the file's first level (CEDXM出力's base height): the levels, weight1.csv's heights and the roof are taken off it
+			CEDXM.z_min = lv[0];
+			for (int i = 0; i < lv.Length; i++) lv[i] = Math.Round(lv[i] - CEDXM.z_min, 6);
+			levels();
 			if (doc.SelectNodes("//CADIF/物件情報/地震用重量/重量").Count > 0) input.xmlweight(file);
 			input.xy_shift();
 			input.xmlfloor(file);
 			input.xmlroof(file);
+			foreach (string n in new[] { "frame1.csv", "wall1.csv", "wall2.csv", "brace1.csv", "damper1.csv" }) {
+				int k = n == "frame1.csv" ? 1 : 0; // the heights: fields 3 and 6 of frame1.csv, 2 and 5 of the others
+				if (File.Exists(F(n))) File.WriteAllLines(F(n), File.ReadAllLines(F(n), Encoding.Default).Select(l => string.Join(",", l.Split(',').Select((v, j) =>
+					j == 2 + k || j == 5 + k ? Math.Round(double.Parse(v) - CEDXM.z_min, 6).ToString() : v))), Encoding.Default);
+			}
 			open_model(dir, true);
 			title = Path.GetFileNameWithoutExtension(file);
 			module = mod;
+			// the set's parameter read leaves one storey at 0 (a set takes its storeys from weight1.csv, which a file without 地震用重量 does not give)
+			levels();
+			write_model();
 			if (mwins == null) return;
 			mwins.mwText = title;
 			mwins.draw_plan();

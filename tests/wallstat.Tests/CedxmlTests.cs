@@ -84,6 +84,9 @@ namespace wallstat.Tests
 				try { mw.import_xml(xml); } finally { CEDXM.mod15 = true; }
 				Assert.Equal(frames, mw.f_Inc);
 			}
+			// both storeys at the example's heights (the export's base height of 600 mm taken off again), 7 walls on the 1st, 8 on the 2nd
+			Assert.Equal(new[] { 0, 2.8, 5.6 }, mw.w_floor.Take(mw.floor_number + 1));
+			Assert.Equal(new[] { 7, 8 }, new[] { 1, 2 }.Select(k => Enumerable.Range(1, mw.w_Inc).Count(i => mw.w_z1[i] == mw.w_floor[k - 1] && mw.w_z2[i] == mw.w_floor[k])));
 			Assert.Equal(15, Vertical());
 			Assert.Equal(0, mw.w_er_Inc);
 			// each wall type comes back by its name, with the multiplier the export wrote
