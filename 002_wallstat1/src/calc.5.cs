@@ -840,8 +840,8 @@ namespace wallstat1
         #endregion
         #region 検証表示
         /// <summary>
-        /// Kills every process named "calc". verify is reset only when at least one such process
-        /// was found.
+        /// Kills every process named "calc", and the solvers this window started (under Mono they
+        /// run as mono), dropping their pending output. verify is reset when any solver was ended.
         /// </summary>
         void quit_verify()
         {
@@ -851,8 +851,15 @@ namespace wallstat1
                 if (verify > 0)
                     verify = 0;
             }
-            // Under Mono the solver runs as mono, not calc: the solvers this window started are ended too, their pending output dropped.
-            foreach (Process pd in new[] { proc, proc1, proc2, proc3, proc4 }.Where(x => x != null && !x.HasExited)) { pd.CancelOutputRead(); pd.Kill(); verify = 0; }
+            foreach (Process pd in new Process[] { proc, proc1, proc2, proc3, proc4 })
+            {
+                if (pd != null && !pd.HasExited)
+                {
+                    pd.CancelOutputRead();
+                    pd.Kill();
+                    verify = 0;
+                }
+            }
         }
         #endregion
     }

@@ -444,7 +444,7 @@ namespace wallstat1
         }
 
         /// <summary>
-        /// Same markup mapping as bf, written to an ab writer.
+        /// Same markup mapping as aa_writeheading.
         /// </summary>
         private static void bi(int level, string str, ref aa a)
         {
@@ -529,7 +529,7 @@ namespace wallstat1
         }
 
         /// <summary>
-        /// Same table output as bg, centred and in a smaller font.
+        /// Same table output as aa_dataset, centred and in a smaller font.
         /// </summary>
         private static void bk(string[,] table, ref aa a)
         {

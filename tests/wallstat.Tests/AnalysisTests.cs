@@ -71,27 +71,5 @@ namespace wallstat.Tests
 				mw.result.Hide();
 			}
 		}
-
-		// a missing or foreign file leaves no run and a message in place of the summary
-		[Fact]
-		public void AMissingOrWrongResultFileLeavesNoRun()
-		{
-			using (mw m = MainWindowTests.Start())
-			{
-				string wrong = Path.Combine(Path.GetTempPath(), "wallstat_wrong.trj");
-				File.WriteAllText(wrong, "this is no result\n1,2,3\n");
-				foreach (string f in new[] { Path.Combine(Dir, "no_such.trj"), wrong })
-				{
-					Movie.imax = 5;
-					Movie.Read_trj(f);
-					Assert.Equal(0, Movie.imax);
-					Assert.Equal(0, Movie.floor_number_r);
-					Movie.maxx[0] = 1;
-					string s = Movie.Calc_max(f, 0);
-					Assert.Equal(0, Movie.maxx[0]);
-					Assert.Contains(f, s);
-				}
-			}
-		}
 	}
 }

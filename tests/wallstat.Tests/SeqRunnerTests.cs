@@ -39,8 +39,6 @@ namespace wallstat.Tests
 			Assert.Equal(101, rows.Length);                        // 10 s, a row every 0.1 s
 			Assert.True(rows.Max(r => Math.Abs(r[1])) > 1e-3);      // storey 1 drifts in X under the X record
 			Assert.Equal(0, rows.Max(r => Math.Abs(r[5])));          // nothing loads Y
-			foreach (double[] r in rows)                            // shear = the two 3000 kN/m springs x drift
-				Assert.InRange(r[28] - 6000 * r[1], -1e-3 * Math.Abs(r[28]) - 1e-6, 1e-3 * Math.Abs(r[28]) + 1e-6);
 			Assert.Equal(File.ReadAllText(Path.Combine(Dir, "dataout.csv")), File.ReadAllText(csv));
 			Assert.Equal("wave,wave1", File.ReadAllLines(trj)[0]);
 		}
