@@ -1,24 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
-namespace wallstat1 {
-	public partial class mw {
+namespace wallstat1
+{
+	public partial class mw
+	{
 		/// <summary>Redraws the plan with dimension lines: under each storey the X span of the frames, at its left the Y span, in m, at draw_plan's scale.</summary>
-		public static void dimeLine() {
+		public static void dimeLine()
+		{
 			mwins.draw_plan();
 			if (f_Inc + c_Inc == 0) return;
 			Image bmp = mwins.PictureBox1.Image;
 			int n = Math.Max(floor_number, 1), W = bmp.Width, H = bmp.Height;
 			double x1, x2, y1, y2, s = plan_scale(W, H, n, out x1, out x2, out y1, out y2);
 			using (Graphics g = Graphics.FromImage(bmp))
-				for (int k = 1; k <= n; k++) {
+			{
+				for (int k = 1; k <= n; k++)
+				{
 					float ox = (k - 1) * W / n + 30, oy = H - 30, X = ox + (float)((x2 - x1) * s), Y = oy - (float)((y2 - y1) * s);
-					g.DrawLines(Pens.Black, new[] { new PointF(ox, oy + 5), new PointF(ox, oy + 15), new PointF(X, oy + 15), new PointF(X, oy + 5) });
+					g.DrawLines(Pens.Black, new PointF[] { new PointF(ox, oy + 5), new PointF(ox, oy + 15), new PointF(X, oy + 15), new PointF(X, oy + 5) });
 					g.DrawString((x2 - x1).ToString("0.###") + "m", fnt, Brushes.Black, (ox + X) / 2, oy + 15);
-					g.DrawLines(Pens.Black, new[] { new PointF(ox - 5, oy), new PointF(ox - 15, oy), new PointF(ox - 15, Y), new PointF(ox - 5, Y) });
+					g.DrawLines(Pens.Black, new PointF[] { new PointF(ox - 5, oy), new PointF(ox - 15, oy), new PointF(ox - 15, Y), new PointF(ox - 5, Y) });
 					g.DrawString((y2 - y1).ToString("0.###") + "m", fnt, Brushes.Black, ox - 28, Y - 15);
 				}
+			}
 			mwins.PictureBox1.Refresh();
 		}
 
@@ -27,15 +32,17 @@ namespace wallstat1 {
 		/// width in CLTsection[1, i] and [2, i], m; grade, species, tension joints A-D and shear joints A-B by name in
 		/// CLTproperty[1..8, i]), csection_Inc of them.
 		/// </summary>
-		public static void sectionupdate() {
+		public static void sectionupdate()
+		{
 			CLTsection = new double[8, c_Inc + 1];
 			CLTproperty = new string[9, c_Inc + 1];
 			csection_Inc = 0;
-			Func<int, string> name = id => id > 0 ? parm_name[id] : "-";
-			var seen = new List<string>();
-			for (int k = 1; k <= c_Inc; k++) {
+			List<string> seen = new List<string>();
+			for (int k = 1; k <= c_Inc; k++)
+			{
 				double w = Math.Round(Math.Sqrt(Math.Pow(c_x2[k] - c_x1[k], 2) + Math.Pow(c_y2[k] - c_y1[k], 2)), 3);
-				string[] p = { name(c_ParmID[k]), c_species[k], name(T_ParmID[k, 1]), name(T_ParmID[k, 2]), name(T_ParmID[k, 3]), name(T_ParmID[k, 4]), name(S_ParmID[k, 1]), name(S_ParmID[k, 2]) };
+				string[] p = { section_name(c_ParmID[k]), c_species[k], section_name(T_ParmID[k, 1]), section_name(T_ParmID[k, 2]), section_name(T_ParmID[k, 3]),
+					section_name(T_ParmID[k, 4]), section_name(S_ParmID[k, 1]), section_name(S_ParmID[k, 2]) };
 				string key = c_b[k] + "," + w + "," + string.Join(",", p);
 				if (seen.Contains(key)) continue;
 				seen.Add(key);
@@ -44,6 +51,12 @@ namespace wallstat1 {
 				CLTsection[2, csection_Inc] = w;
 				for (int j = 0; j < 8; j++) CLTproperty[j + 1, csection_Inc] = p[j];
 			}
+		}
+
+		/// <summary>sectionupdate's name of parameter id: its parm_name, "-" for none.</summary>
+		static string section_name(int id)
+		{
+			return id > 0 ? parm_name[id] : "-";
 		}
 
 		/// <summary>
