@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -11,24 +11,76 @@ namespace wallstat1
 	{
 		public static calc calcins;
 		public static string ARG = "";
-		public static string str1, str2, str3, str4;
-		public static int mode1, mode2, mode3, mode4, verify1, verify2, verify3, verify4, load_N, di, t, soil1, Qu_min, ult_Qu_min;
-		public static bool axial, cB6, verify_finish;
+		public static string str1;
+		public static string str2;
+		public static string str3;
+		public static string str4;
+		public static int mode1;
+		public static int mode2;
+		public static int mode3;
+		public static int mode4;
+		public static int verify1;
+		public static int verify2;
+		public static int verify3;
+		public static int verify4;
+		public static int load_N;
+		public static int di;
+		public static int t;
+		public static int soil1;
+		public static int Qu_min;
+		public static int ult_Qu_min;
+		public static bool axial;
+		public static bool cB6;
+		public static bool verify_finish;
 		public static bool[] v_finish = new bool[100];
-		public static double dt, Z, p, q, g1, Rt, C0, Ds, Fe, Fs, Qu_angle, safe_angle, damage_angle;
-		public static double[] dx1 = new double[100], dx2 = new double[100], dy1 = new double[100], dy2 = new double[100];
-		public static int[] y1 = new int[100], y2 = new int[100];
-		public static string[] load_name = new string[100], load_x = new string[100], load_y = new string[100], load_z = new string[100];
-		public static int[] load_type_x = new int[100], load_type_y = new int[100], load_type_z = new int[100];
-		public static double[] phase_x = new double[100], phase_y = new double[100], phase_z = new double[100];
-		Process proc, proc1, proc2, proc3, proc4;
+		public static double dt;
+		public static double Z;
+		public static double p;
+		public static double q;
+		public static double g1;
+		public static double Rt;
+		public static double C0;
+		public static double Ds;
+		public static double Fe;
+		public static double Fs;
+		public static double Qu_angle;
+		public static double safe_angle;
+		public static double damage_angle;
+		public static double[] dx1 = new double[100];
+		public static double[] dx2 = new double[100];
+		public static double[] dy1 = new double[100];
+		public static double[] dy2 = new double[100];
+		public static int[] y1 = new int[100];
+		public static int[] y2 = new int[100];
+		public static string[] load_name = new string[100];
+		public static string[] load_x = new string[100];
+		public static string[] load_y = new string[100];
+		public static string[] load_z = new string[100];
+		public static int[] load_type_x = new int[100];
+		public static int[] load_type_y = new int[100];
+		public static int[] load_type_z = new int[100];
+		public static double[] phase_x = new double[100];
+		public static double[] phase_y = new double[100];
+		public static double[] phase_z = new double[100];
+		Process proc;
+		Process proc1;
+		Process proc2;
+		Process proc3;
+		Process proc4;
 		wave_select select_wave = new wave_select();
 		// the grade levels, highest first: a model is S<level> when its worst storey drift angle is 1/<level> or less
 		static readonly int[] grade_levels = { 180, 150, 120, 90, 60, 50, 40, 30, 20 };
 
 		// slots 1 and 4 of the grade runs: the same flow as setPB2/setPB3 on their own charts and files
-		void setPB1() { setPBn(ref str1, mode1, chart3, chart4, ref verify1, ref lname1, ref load1, ref trj1, ref dataout1, ref mn1, ref proc1, dataReceived1, process_Exited1); }
-		void setPB4() { setPBn(ref str4, mode4, chart9, chart10, ref verify4, ref lname4, ref load4, ref trj4, ref dataout4, ref mn4, ref proc4, dataReceived4, process_Exited4); }
+		void setPB1()
+		{
+			setPBn(ref str1, mode1, chart3, chart4, ref verify1, ref lname1, ref load1, ref trj1, ref dataout1, ref mn1, ref proc1, dataReceived1, process_Exited1);
+		}
+
+		void setPB4()
+		{
+			setPBn(ref str4, mode4, chart9, chart10, ref verify4, ref lname4, ref load4, ref trj4, ref dataout4, ref mn4, ref proc4, dataReceived4, process_Exited4);
+		}
 
 		void setPBn(ref string s, int m, Chart c1, Chart c2, ref int v, ref string lname, ref string ld, ref string tr, ref string dout, ref string mnf, ref Process pr, DataReceivedEventHandler rec, EventHandler ex)
 		{
@@ -36,8 +88,10 @@ namespace wallstat1
 			bool ja = mw.culture.ToLower().Contains("ja");
 			if (m == 1)//パーセント
 			{
-				if (c1 == chart3) progressBar1.Value = (int)double.Parse(s.Substring(s.Length - 6, 4));
-				if (full) wave_now(double.Parse(s.Substring(s.Length - 6, 5)) / 100 * t_max, c2);
+				if (c1 == chart3)
+					progressBar1.Value = (int)double.Parse(s.Substring(s.Length - 6, 4));
+				if (full)
+					wave_now(double.Parse(s.Substring(s.Length - 6, 5)) / 100 * t_max, c2);
 			}
 			else if (m == 2)//最大
 			{
@@ -46,22 +100,35 @@ namespace wallstat1
 				{
 					int floor = int.Parse(s.Substring(0, s.IndexOf("F")));
 					bool x = s.Contains("dx");
-					if (x && floor == 1) count++;
+					if (x && floor == 1)
+						count++;
 					double[] max = x ? x_max : y_max;
-					if (initial == 0) { max[floor] = 0; initial = 1; }
+					if (initial == 0)
+					{
+						max[floor] = 0;
+						initial = 1;
+					}
 					string r = s.Remove(0, s.IndexOf(":") + 1);
 					double d = double.Parse(r.Substring(0, r.IndexOf("m")));
 					r = r.Remove(0, r.IndexOf(":") + 1);
-					if (Math.Abs(d) > max[floor]) max[floor] = Math.Abs(d);
+					if (Math.Abs(d) > max[floor])
+						max[floor] = Math.Abs(d);
 					c1.Series[x ? plot_x[floor] : plot_y[floor]].Points.Add(new DataPoint(d * 1000, double.Parse(r.Substring(0, r.IndexOf("k")))));
 				}
 			}
 			else if (m == 3)
 			{
-				if (verify <= 12 && verify > 0) verify++;
+				if (verify <= 12 && verify > 0)
+					verify++;
 				if (!full || verify <= 0)
 				{
-					try { dir.Delete(true); } catch { }
+					try
+					{
+						dir.Delete(true);
+					}
+					catch
+					{
+					}
 					return;
 				}
 				label25.Text = "";
@@ -72,16 +139,25 @@ namespace wallstat1
 				v = verify;
 				if (verify > 12)
 				{
-					tr = ""; dout = ""; mnf = "";
+					tr = "";
+					dout = "";
+					mnf = "";
 					progressBar1.Value = 100;
 					if (!verify_finish && v_finish[9] && v_finish[10] && v_finish[11] && v_finish[12])
 					{
 						label23.Text = "判定終了";
 						verify_finish = true;
-						if (grade_value >= 20) grade_output("S");
+						if (grade_value >= 20)
+							grade_output("S");
 						else
 						{
-							try { dir.Delete(true); } catch { }
+							try
+							{
+								dir.Delete(true);
+							}
+							catch
+							{
+							}
 							label23.Text = "判定終了。1/20rad以上のため評価対象外です。";
 						}
 					}
@@ -119,7 +195,8 @@ namespace wallstat1
 			ARG = ARG + " -g " + mw.floor_number.ToString();
 			for (int i = 1; i <= mw.floor_number; i++)
 				ARG = ARG + " " + x1[i] + " " + x2[i] + " " + y1[i] + " " + y2[i] + " " + dx1[i].ToString("F3") + " " + dx2[i].ToString("F3") + " " + dy1[i].ToString("F3") + " " + dy2[i].ToString("F3");
-			if (mw.ufo && comboBox2.SelectedIndex == 2) ARG = ARG + " -anker " + textBox2.Text;
+			if (mw.ufo && comboBox2.SelectedIndex == 2)
+				ARG = ARG + " -anker " + textBox2.Text;
 			return " -l \"" + ld + "\"" + amp;
 		}
 
@@ -127,7 +204,11 @@ namespace wallstat1
 		Process grade_start(int v, ref string ld, ref string tr, ref string dout, ref string mnf, DataReceivedEventHandler rec, EventHandler ex)
 		{
 			string l = grade_files(v, ref ld, ref tr, ref dout, ref mnf);
-			ProcessStartInfo info = new ProcessStartInfo { FileName = Application.StartupPath + "\\calc.exe", CreateNoWindow = true, UseShellExecute = false, RedirectStandardOutput = true };
+			ProcessStartInfo info = new ProcessStartInfo();
+			info.FileName = Application.StartupPath + "\\calc.exe";
+			info.CreateNoWindow = true;
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
 			info.Arguments = ARG + " -calc " + check + l;
 			Process pr = Process.Start(info);
 			pr.OutputDataReceived += rec;
@@ -147,12 +228,17 @@ namespace wallstat1
 			weight_center();
 			verify = 1;
 			verify_finish = false;
-			grade_angle = 0; grade_value = 0; maxx_max = 0; maxx_verify = 1;
+			grade_angle = 0;
+			grade_value = 0;
+			maxx_max = 0;
+			maxx_verify = 1;
 			threads = comboBox7.SelectedIndex + 1;
 			judge = "";
 			dir = Directory.CreateDirectory(Application.StartupPath + "\\" + mw.title + "_" + grade_type + "grade");
-			if (model == "") model = Application.StartupPath + "\\test.mod";
-			if (parm == "") parm = Application.StartupPath + (mw.sep == ',' ? "\\parm.csv" : "\\parm.txt");
+			if (model == "")
+				model = Application.StartupPath + "\\test.mod";
+			if (parm == "")
+				parm = Application.StartupPath + (mw.sep == ',' ? "\\parm.csv" : "\\parm.txt");
 			default1 = Application.StartupPath + "\\default1.ini";
 			// line 1 of default1.ini: the steps that cover the record (end_time) at its time step
 			string[] ini = File.ReadAllLines(default1, Encoding.Default);
@@ -187,11 +273,25 @@ namespace wallstat1
 			grade_angle = 0;
 			for (int i = 1; i <= 12; i++)
 			{
-				if (!v_finish[i] || Movie.maxx[i] <= 0 || Movie.maxx_p[i] < 1) continue;
+				if (!v_finish[i] || Movie.maxx[i] <= 0 || Movie.maxx_p[i] < 1)
+					continue;
 				double a = (mw.w_floor[Movie.maxx_p[i]] - mw.w_floor[Movie.maxx_p[i] - 1]) / Movie.maxx[i];
-				if (grade_angle == 0 || a < grade_angle) { grade_angle = a; maxx_verify = i; maxx_max = Movie.maxx[i]; }
+				if (grade_angle == 0 || a < grade_angle)
+				{
+					grade_angle = a;
+					maxx_verify = i;
+					maxx_max = Movie.maxx[i];
+				}
 			}
-			grade_value = grade_levels.FirstOrDefault(g => grade_angle >= g);
+			grade_value = 0;
+			for (int i = 0; i < grade_levels.Length; i++)
+			{
+				if (grade_angle >= grade_levels[i])
+				{
+					grade_value = grade_levels[i];
+					break;
+				}
+			}
 		}
 
 		// the end of a grade check: the grade in the status line, then the report
@@ -209,8 +309,23 @@ namespace wallstat1
 		/// </summary>
 		void file_combine(string path)
 		{
-			var model_lines = string.IsNullOrEmpty(mw.model_file) ? new string[0] : File.ReadLines(mw.model_file, Encoding.Default).Where(l => !l.StartsWith("[編集ファイル]")).TakeWhile(l => !l.StartsWith("wave,"));
-			File.WriteAllLines(path, new[] { "[編集ファイル]" + mw.sep + mw.title }.Concat(model_lines).Concat(File.ReadLines(trj, Encoding.Default)).ToArray(), Encoding.Default);
+			List<string> lines = new List<string>();
+			lines.Add("[編集ファイル]" + mw.sep + mw.title);
+			if (!string.IsNullOrEmpty(mw.model_file))
+			{
+				using (StreamReader sr = new StreamReader(mw.model_file, Encoding.Default))
+				{
+					string l = sr.ReadLine();
+					while (l != null && !l.StartsWith("wave,"))
+					{
+						if (!l.StartsWith("[編集ファイル]"))
+							lines.Add(l);
+						l = sr.ReadLine();
+					}
+				}
+			}
+			lines.AddRange(File.ReadAllLines(trj, Encoding.Default));
+			File.WriteAllLines(path, lines, Encoding.Default);
 		}
 	}
 }
