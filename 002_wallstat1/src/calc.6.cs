@@ -323,9 +323,9 @@ namespace wallstat1
                 int m = 0;
                 temp[0] = sr.ReadLine();
                 // Field 0 becomes the end time times 100000, so 30 gives 3000000. Fields 1 and 2
-                // are kept and any later fields on that line are dropped. end_time must be a whole
-                // number for int.Parse.
-                temp[0] = (int.Parse(end_time.Text) * 100000) + "," + temp[0].Split(mw.sep)[1] + "," + temp[0].Split(mw.sep)[2];
+                // are kept and any later fields on that line are dropped. end_time may hold a
+                // fraction (a wave of wave\ fills in 20.0); the step count is cut to a whole number.
+                temp[0] = (int)(double.Parse(end_time.Text) * 100000) + "," + temp[0].Split(mw.sep)[1] + "," + temp[0].Split(mw.sep)[2];
                 while (sr.Peek() > -1)
                 {
                     m++;
