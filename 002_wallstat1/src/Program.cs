@@ -449,13 +449,15 @@ namespace wallstat1
 
         /// <summary>
         /// All arrays get one extra slot because nodes and springs are indexed from 1. UnitID gets
-        /// two slots per node. The GL arrays have a fixed size that does not depend on EleInc.
+        /// two slots per node. The GL arrays have a fixed size that does not depend on EleInc; they
+        /// hold no run, so Read_Nmax (the run's step count the viewer draws them by) goes back to 0.
         /// </summary>
         public static void init_array(int EleInc, int SprInc)
         {
             mw.GL_x = new double[1000 + 1];
             mw.GL_y = new double[1000 + 1];
             mw.GL_z = new double[1000 + 1];
+            mw.Read_Nmax = 0;
             mw.UnitID = new int[EleInc * 2 + 1];
             mw.MemberID = new int[EleInc + 1];
             mw.x = new double[EleInc + 1];

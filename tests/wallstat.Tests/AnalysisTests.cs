@@ -67,6 +67,10 @@ namespace wallstat.Tests
 				using (Movie v = new Movie())
 				{
 					Assert.Equal(Movie.imax, v.hScrollBar1Maximum);
+					// a model opened after the run (more output steps than a model's graph arrays hold) is drawn without it
+					v.Show();
+					mw.open_model(MainWindowTests.Example, false);
+					Movie.CaptureBufferAsBitmap(0, 0, 1, 1);
 				}
 				mw.result.Hide();
 			}
