@@ -449,6 +449,8 @@ namespace wallstat1
             state3.Location = new Point(556, 328);
             state3.Size = new Size(76, 60);
             state3.Name = "state3";
+            this.AutoScaleDimensions = new SizeF(6F, 12F);
+            this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(1000, 680);
             this.Controls.AddRange(new Control[] { groupBox4, groupBox3, tabControl1, button14, button8, button9, button2, progressBar1, label23, label25, label27, result1, menuStrip1 });
             this.MainMenuStrip = menuStrip1;

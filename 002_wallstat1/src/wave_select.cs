@@ -21,6 +21,9 @@ namespace wallstat1 {
 				Controls.Add(boxes[i] = new ComboBox { Top = 10 + 29 * i, Left = 75, Width = 215, DropDownStyle = ComboBoxStyle.DropDownList });
 			}
 			Controls.AddRange(new Control[] { button1, button2 });
+			// scaled to the font after the controls are in (Mono scales what the form holds when the mode is set)
+			AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+			AutoScaleMode = AutoScaleMode.Font;
 			AcceptButton = button1;
 			CancelButton = button2;
 			Load += (s, e) => {
