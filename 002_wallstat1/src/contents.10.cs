@@ -34,7 +34,7 @@ namespace wallstat1 {
 			if (Movie.Movieins == null || Movie.Movieins.IsDisposed) new Movie();
 			Movie.Movieins.Show();
 			diagram(Output.trj_x1);
-			string path = Environment.CurrentDirectory + @"\" + file;
+			string path = Path.Combine(Environment.CurrentDirectory, file);
 			aa a = new aa { writer = new StreamWriter(path, false, Encoding.UTF8) };
 			a.writer.WriteLine("<!DOCTYPE html>\n<html lang=\"ja\">\n  <head>\n    <meta charset=\"utf-8\">\n      <title>" + treeView1.Nodes[0].Text + "</title>\n      <style>");
 			a.writer.WriteLine("          .pb { break-after: page; }\n          table, table td { border: solid 1px black; margin: auto;}\n          .cmt p::before { content: \"※\"; font-size: small;}");
