@@ -609,7 +609,15 @@ namespace wallstat1 {
                         dialog1.FileName,
                         Microsoft.Office.Interop.Excel.XlFixedFormatQuality.xlQualityStandard);
                     // Opens the PDF in the program registered for that file type.
-                    try { Process.Start(dialog1.FileName); } catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + dialog1.FileName + "\""); }   // Mono opens no document itself
+                    // Mono opens no document itself
+                    try
+                    {
+                        Process.Start(dialog1.FileName);
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                        Process.Start("xdg-open", "\"" + dialog1.FileName + "\"");
+                    }
 
                 }
                 //オブジェクトの開放

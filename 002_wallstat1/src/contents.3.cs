@@ -2277,7 +2277,15 @@ namespace wallstat1
             if (excelSaveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 xlBook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, excelSaveFileDialog.FileName, XlFixedFormatQuality.xlQualityStandard);
-                try { System.Diagnostics.Process.Start(excelSaveFileDialog.FileName); } catch (System.ComponentModel.Win32Exception) { System.Diagnostics.Process.Start("xdg-open", "\"" + excelSaveFileDialog.FileName + "\""); }   // Mono opens no document itself
+                // Mono opens no document itself
+                try
+                {
+                    System.Diagnostics.Process.Start(excelSaveFileDialog.FileName);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + excelSaveFileDialog.FileName + "\"");
+                }
             }
 
             // COM objects are released in reverse order of acquisition (range, cells, sheet,

@@ -22,6 +22,13 @@ namespace wallstat1.Properties {
         [global::System.Configuration.UserScopedSetting, global::System.Configuration.DefaultSettingValue("")] public string ver2 { get { return (string)this["ver2"]; } set { this["ver2"] = value; } }
         // Mono's Save writes a setting never assigned (still at its default) as an empty value, so "N" would come back as "":
         // each value is assigned before the save, and the file keeps every setting.
-        public override void Save() { foreach (global::System.Configuration.SettingsPropertyValue v in PropertyValues) v.PropertyValue = v.PropertyValue; base.Save(); }
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsPropertyValue v in PropertyValues)
+            {
+                v.PropertyValue = v.PropertyValue;
+            }
+            base.Save();
+        }
     }
 }
