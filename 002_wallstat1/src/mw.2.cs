@@ -41,7 +41,7 @@ namespace wallstat1
 		public static void open_model(string path, bool csv)
 		{
 			model_file = csv ? "" : path;
-			Output.trj_x1 = !csv && Path.GetExtension(path) == ".trj2" ? path : null;	// the run the reports read: a .trj2 holds its own, another model has none yet
+			Output.trj_x1 = !csv && Path.GetExtension(path) == ".trj2" ? path : null;   // the run the reports read: a .trj2 holds its own, another model has none yet
 			alloc_model();
 			string dir = path;
 			if (csv)

@@ -95,7 +95,8 @@ namespace Microsoft.Office.Interop.Excel
                 // A private profile keeps the conversion from handing off to a LibreOffice already open.
                 string profile = new Uri(Path.Combine(dir, "profile")).AbsoluteUri;
                 var info = new ProcessStartInfo("libreoffice",
-                    $"-env:UserInstallation={profile} --headless --convert-to pdf --outdir \"{dir}\" \"{xlsx}\"") { UseShellExecute = false };
+                    $"-env:UserInstallation={profile} --headless --convert-to pdf --outdir \"{dir}\" \"{xlsx}\"")
+                { UseShellExecute = false };
                 using (var process = Process.Start(info))
                     process.WaitForExit();
                 string pdf = Path.Combine(dir, "book.pdf");

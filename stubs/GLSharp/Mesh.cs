@@ -67,7 +67,7 @@ namespace GLSharp
 		public List<float[]> Vertexes = new List<float[]>();
 		public List<Material> Materials = new List<Material>();
 		public List<Primitive> Primitives = new List<Primitive>();
-		List<float[]> normals;	// one face normal per primitive
+		List<float[]> normals;  // one face normal per primitive
 
 		/// <summary>Computes a face normal for every primitive (Newell's method).</summary>
 		public void GenNormals()

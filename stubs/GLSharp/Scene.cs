@@ -109,7 +109,7 @@ namespace GLSharp
 			context.MakeCurrent(windowInfo);
 			Scene.Render();
 			GL.Finish();
-			Bitmap bmp = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format32bppRgb);	// the window shows no alpha
+			Bitmap bmp = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format32bppRgb);   // the window shows no alpha
 			var data = bmp.LockBits(new Rectangle(0, 0, w, h), System.Drawing.Imaging.ImageLockMode.WriteOnly, bmp.PixelFormat);
 			GL.ReadBuffer(ReadBufferMode.Back);
 			GL.PixelStore(PixelStoreParameter.PackAlignment, 4);

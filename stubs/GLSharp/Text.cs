@@ -72,7 +72,7 @@ namespace GLSharp
 				}
 				BitmapData data = bmp.LockBits(new Rectangle(0, 0, p.Width, p.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				int row = p.Width * 4;
-				for (int y = 0; y < p.Height; y++)	// GDI+ rows run top-down, DrawPixels bottom-up
+				for (int y = 0; y < p.Height; y++)  // GDI+ rows run top-down, DrawPixels bottom-up
 					System.Runtime.InteropServices.Marshal.Copy(data.Scan0 + y * data.Stride, p.Bgra, (p.Height - 1 - y) * row, row);
 				bmp.UnlockBits(data);
 			}

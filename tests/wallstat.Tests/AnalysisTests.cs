@@ -31,7 +31,7 @@ namespace wallstat.Tests
 				calc c = new calc();
 				try
 				{
-					c.Show();	// calc_Load → input_wave → the trial run, then the full run; the end writes the row and exits
+					c.Show();   // calc_Load → input_wave → the trial run, then the full run; the end writes the row and exits
 					Stopwatch w = Stopwatch.StartNew();
 					while (!File.Exists(rows) && w.Elapsed.TotalSeconds < 300) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 					Assert.True(File.Exists(rows), "the run did not end");

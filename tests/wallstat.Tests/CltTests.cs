@@ -97,7 +97,7 @@ namespace wallstat.Tests
 					int steps = Movie.imax;
 					Assert.True(steps > 0);
 					Assert.Equal("[編集ファイル],clt", File.ReadLines(trj2).First());
-					mw.title = ""; mw.c_Inc = 0;	// no model open: the title comes from the .trj2
+					mw.title = ""; mw.c_Inc = 0;    // no model open: the title comes from the .trj2
 					mw.open_model(trj2, false);
 					Assert.Equal("clt", mw.title);
 					Assert.Equal(built, new[] { mw.c_Inc, mw.EleInc, mw.SprInc });

@@ -105,7 +105,7 @@ namespace wallstat.Tests
 			int nodes = mw.EleInc;
 			string empty = Path.Combine(Path.GetTempPath(), "wallstat_empty.txt");
 			File.WriteAllText(empty, "");
-			Assert.Throws<NullReferenceException>(() => mw.open_model(empty, false));	// edit reads the header line of a file that has none
+			Assert.Throws<NullReferenceException>(() => mw.open_model(empty, false));   // edit reads the header line of a file that has none
 			Assert.Equal(nodes, mw.EleInc);
 		}
 	}

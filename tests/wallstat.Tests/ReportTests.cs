@@ -86,7 +86,7 @@ namespace wallstat.Tests
 				string ver6 = Print("2.3 壁の検定", "2.4 接合部検定", "3.1. 層間変形角", "4.1.5. 層せん断力-層間変形関係");
 				double[] wall = WallRow(ver6);
 				Assert.True(wall[0] > 0);
-				Assert.InRange(wall[1], (wall[0] - 0.05) / 6.0, (wall[0] + 0.05) / 6.0);	// the force is shown to 0.1 kN
+				Assert.InRange(wall[1], (wall[0] - 0.05) / 6.0, (wall[0] + 0.05) / 6.0);    // the force is shown to 0.1 kN
 				Assert.DoesNotMatch("<td>[^<]*(NaN|Infinity|∞)", ver6);
 				Assert.False(OneColour(Figure(ver6, "層間変形角")));
 				Assert.False(OneColour(Figure(ver6, "X方向 1階")));
