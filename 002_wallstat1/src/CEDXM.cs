@@ -1,4 +1,5 @@
-namespace wallstat1 {
+namespace wallstat1
+{
 	/// <summary>
 	/// Options of the CEDXM import (mw.import_xml), read by the input.xml* readers. mod5: each CSV of the set is written anew
 	/// (else rows are added to what the files hold); mod15: exterior lines, openings and other walls give glass and partition walls
@@ -7,8 +8,16 @@ namespace wallstat1 {
 	/// roof vertices: x_minf, y_minf 0, as the set keeps the file's plan coordinates; z_min is the file's first level, which import_xml
 	/// takes off every height of the set.
 	/// </summary>
-	public static class CEDXM {
-		public static bool mod15 = true, mod3 = true, mod4, mod5 = true;
-		public static double val3 = 10, val4 = 50, x_minf, y_minf, z_min;
+	public static class CEDXM
+	{
+		public static bool mod15 = true;
+		public static bool mod3 = true;
+		public static bool mod4;
+		public static bool mod5 = true;
+		public static double val3 = 10;
+		public static double val4 = 50;
+		public static double x_minf;
+		public static double y_minf;
+		public static double z_min;
 	}
 }

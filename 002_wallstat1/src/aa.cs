@@ -1,8 +1,11 @@
 using System.IO;
-namespace wallstat1 {
-	public partial class contents {
+namespace wallstat1
+{
+	public partial class contents
+	{
 		/// <summary>State of the HTML report writers: the open file and the table being filled.</summary>
-		public struct aa {
+		public struct aa
+		{
 			public StreamWriter writer;
 			public string[,] dataset;
 		}

@@ -1,9 +1,13 @@
-namespace wallstat1 {
-	public partial class contents {
+namespace wallstat1
+{
+	public partial class contents
+	{
 		/// <summary>State of the Excel report writer: the sheet and its row counters.</summary>
-		public struct ad {
+		public struct ad
+		{
 			public Microsoft.Office.Interop.Excel.Worksheet xlSheet;
-			public int currentRow, pageRow;
+			public int currentRow;
+			public int pageRow;
 		}
 	}
 }
