@@ -38,7 +38,7 @@ namespace wallstat1
 		public static double[,] y0 = new double[1, 1];
 		public static double[,] x0A = new double[1, 1];
 		public static double[,] y0A = new double[1, 1];
-		static int[,] nodes = new int[0, 2];	// the run's nodes: id, level
+		static int[,] nodes = new int[0, 2];    // the run's nodes: id, level
 		static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 		public int combo3index;
 		GLSharp.GLHost host = new GLSharp.GLHost(new model_view());
@@ -208,7 +208,7 @@ namespace wallstat1
 				int i = nodes[n, 0];
 				int L = nodes[n, 1];
 				if (i > mw.EleInc)
-					continue;	// a run of another model
+					continue;   // a run of another model
 				mw.x[i] = mw.x0[i] + (k > 0 && L > 0 ? m * x0A[k, L] : 0);
 				mw.y[i] = mw.y0[i] + (k > 0 && L > 0 ? m * y0A[k, L] : 0);
 			}
@@ -263,7 +263,7 @@ namespace wallstat1
 					string[] f = L[c + 1 + n].Split(',');
 					int id = int.Parse(f[1]);
 					if (id > mw.SprInc)
-						continue;	// a run of another model
+						continue;   // a run of another model
 					mw.en[id] = double.Parse(f[2], inv);
 					mw.un[id] = double.Parse(f[3], inv);
 				}
@@ -416,7 +416,7 @@ namespace wallstat1
 						rows[count] = lines[i].Split(',');
 						count++;
 					}
-				int N = (rows[0].Length - 41) / 4;	// every value is followed by a comma
+				int N = (rows[0].Length - 41) / 4;  // every value is followed by a comma
 				if (N < 1)
 					throw new FormatException("no storey columns: " + path);
 				double[,] m = new double[N + 1, 4];

@@ -111,7 +111,7 @@ namespace wallstat1
 			InitGL();
 			DrawGeometryOnly();
 			DrawPlanarShadow(DrawGeometryOnly, 0);
-			if (on_off1.LineFrame)	// the frame lines the reports show: each member's axis, unlit black
+			if (on_off1.LineFrame)  // the frame lines the reports show: each member's axis, unlit black
 			{
 				GL.Disable(EnableCap.Lighting);
 				GL.Color3(0.0, 0.0, 0.0);
@@ -124,7 +124,7 @@ namespace wallstat1
 				GL.End();
 				GL.Enable(EnableCap.Lighting);
 			}
-			GL.PushAttrib(AttribMask.LightingBit);	// Draw2D's red marker material stays out of the next frame's members
+			GL.PushAttrib(AttribMask.LightingBit);  // Draw2D's red marker material stays out of the next frame's members
 			Draw2D();
 			GL.PopAttrib();
 		}
