@@ -121,7 +121,7 @@ namespace wallstat1
 					{
 						mw.Side_ParmID[mw.EleInc] = int.Parse(data[12]);
 					}
-					else if(mw.x[mw.EleInc-1]>mw.x[mw.EleInc]||mw.y[mw.EleInc-1]>mw.y[mw.EleInc]||mw.z[mw.EleInc-1]>mw.z[mw.EleInc])
+					else if(double.Parse(data[1])>double.Parse(data[4])||double.Parse(data[2])>double.Parse(data[5])||double.Parse(data[3])>double.Parse(data[6]))
 					{
 						mw.Side_ParmID[mw.EleInc] = int.Parse(data[12]);
 						mw.Side_ParmID[mw.EleInc-1] = int.Parse(data[13]);
@@ -2069,9 +2069,9 @@ namespace wallstat1
 			wall.Close();
 			
 			//部材間距離算出
-			for(i=j;i<mw.EleInc;i++)
+			for(i=j+1;i<mw.EleInc;i++)
 			{
-				for(ff=i+1;ff<mw.EleInc;ff++)
+				for(ff=i+1;ff<mw.EleInc+1;ff++)
 				{
 					if((mw.x[ff]-mw.x[i])*(mw.x[ff]-mw.x[i])+(mw.y[ff]-mw.y[i])*(mw.y[ff]-mw.y[i])+(mw.z[ff]-mw.z[i])*(mw.z[ff]-mw.z[i])<0.0000001)
 					{

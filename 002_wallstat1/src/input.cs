@@ -270,6 +270,7 @@ namespace wallstat1
                 // As in flm, only a single '#' line is skipped before parsing.
                 if (dat_buf[0].ToCharArray()[0] == '#')
                 {
+                    if (sr.Peek() < 0) break;
                     dat_buf = sr.ReadLine().Split(mw.sep);
                 }
                 if (dat_buf.Length < 13)
