@@ -300,7 +300,7 @@ namespace wallstat1
                                         // underside of member kk, within 0.3, taken as f_z1[kk]
                                         // minus that member's depth f_h[kk]. The first such member
                                         // wins.
-                                        if (Math.Abs(mw.f_z2[k] - mw.f_z1[kk] + mw.f_h[kk]) < 0.3)
+                                        if (Math.Abs(Math.Max(mw.f_z1[k], mw.f_z2[k]) - mw.f_z1[kk] + mw.f_h[kk]) < 0.3)
                                         {
                                             hantei = kk;
                                             hantei2 = true;
@@ -314,15 +314,15 @@ namespace wallstat1
                                     // member's underside, so the column height leaves out the
                                     // member depth. For example, with f_z2=2.9, f_h=0.24 and
                                     // base_h=600, this gives (2.9-0.24)*1000+600 = 3260.
-                                    sw2.WriteLine("	<上端><Z>" + ((mw.f_z2[k] - mw.f_h[hantei]) * 1000 + base_h).ToString("F0") + "</Z></上端>");
+                                    sw2.WriteLine("	<上端><Z>" + ((Math.Max(mw.f_z1[k], mw.f_z2[k]) - mw.f_h[hantei]) * 1000 + base_h).ToString("F0") + "</Z></上端>");
                                 }
                                 else
                                 {
-                                    sw2.WriteLine("	<上端><Z>" + ((mw.f_z2[k] * 1000 + base_h)).ToString("F0") + "</Z></上端>");
+                                    sw2.WriteLine("	<上端><Z>" + ((Math.Max(mw.f_z1[k], mw.f_z2[k]) * 1000 + base_h)).ToString("F0") + "</Z></上端>");
                                 }
-                                // The bottom height is always taken from f_z1, whichever end of
-                                // the column is lower.
-                                sw2.WriteLine("	<下端><Z>" + ((mw.f_z1[k] * 1000 + base_h)).ToString("F0") + "</Z></下端>");
+                                // The bottom height is taken from whichever end of the column is
+                                // lower.
+                                sw2.WriteLine("	<下端><Z>" + ((Math.Min(mw.f_z1[k], mw.f_z2[k]) * 1000 + base_h)).ToString("F0") + "</Z></下端>");
                                 sw2.WriteLine("</柱材>");
                                 break;
                             }
