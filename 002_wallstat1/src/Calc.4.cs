@@ -84,7 +84,7 @@ namespace wallstat1
 
                     for (j = i; j < Movie.floor_number_r + 1; j++)
                     {
-                        sigma_w[i] += wi[i];
+                        sigma_w[i] += wi[j];
                     }
                 }
             }
