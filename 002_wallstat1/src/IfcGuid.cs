@@ -15,22 +15,22 @@ namespace wallstat1
             // ToByteArray stores the first three Guid fields little-endian, so their bytes are
             // reassembled in reverse order here.
             UInt64[] block = new [] {
-                (UInt64)(data[3] << 24 | data[2] << 16 | data[1] << 8 | data[0]),
-                (UInt64)(data[5] << 8 | data[4]),
-                (UInt64)(data[7] << 8 | data[6]),
-                data[8],
-                data[9],
-                (UInt64)(data[10] << 8 | data[11] | data[12] << 24 | data[13] << 16 | data[14] << 8 | data[15])
+                data[3],
+                (UInt64)(data[2] << 16 | data[1] << 8 | data[0]),
+                (UInt64)(data[5] << 16 | data[4] << 8 | data[7]),
+                (UInt64)(data[6] << 16 | data[8] << 8 | data[9]),
+                (UInt64)(data[10] << 16 | data[11] << 8 | data[12]),
+                (UInt64)(data[13] << 16 | data[14] << 8 | data[15])
             };
 
-            // Block digit counts 6+4+4+2+2+4 fill exactly 22 characters.
+            // Block digit counts 2+4+4+4+4+4 fill exactly 22 characters.
             char[] result = new char[22];
             int pos = 0;
-            convert(block[0], 6, ref result, ref pos);
+            convert(block[0], 2, ref result, ref pos);
             convert(block[1], 4, ref result, ref pos);
             convert(block[2], 4, ref result, ref pos);
-            convert(block[3], 2, ref result, ref pos);
-            convert(block[4], 2, ref result, ref pos);
+            convert(block[3], 4, ref result, ref pos);
+            convert(block[4], 4, ref result, ref pos);
             convert(block[5], 4, ref result, ref pos);
             return new string(result);
         }
