@@ -70,7 +70,7 @@ namespace wallstat1
                                         
                                         if (mw.typ[j] == 1001)
                                         {
-                                            b1 = mw.h[mw.S_i[i]];
+                                            b1 = mw.h[i];
                                         }
                                         else
                                         {
@@ -592,8 +592,8 @@ namespace wallstat1
                 y3[i] = edge2[i];
             }
 
-            System.Array.Sort(x3); /* 配列 */
-            System.Array.Sort(y3); /* 配列 */
+            System.Array.Sort(x3, 1, k1); /* 配列 */
+            System.Array.Sort(y3, 1, k2); /* 配列 */
 
 
             int m1 = 0, m2 = 0;
@@ -606,10 +606,9 @@ namespace wallstat1
             m2 = m2 + 1; yy[m2] = y1;
             for (i = 1; i <= k1; i++)
             {
-                // Lines closer than 0.001 to the previous sorted value are merged. x3[0] keeps 0
-                // and is sorted in with the edges, so with all edges positive it is the value the
-                // first edge is compared with.
-                if (Math.Abs(x3[i] - x3[i - 1]) > 0.001)
+                // Lines closer than 0.001 to the previous sorted value are merged. x3[0] is not
+                // sorted in with the edges, and the first edge is always kept.
+                if (i == 1 || Math.Abs(x3[i] - x3[i - 1]) > 0.001)
                 {
                     m1 = m1 + 1;
                     xx[m1] = x3[i];
@@ -617,7 +616,7 @@ namespace wallstat1
             }
             for (i = 1; i <= k2; i++)
             {
-                if (Math.Abs(y3[i] - y3[i - 1]) > 0.001)
+                if (i == 1 || Math.Abs(y3[i] - y3[i - 1]) > 0.001)
                 {
                     m2 = m2 + 1;
                     yy[m2] = y3[i];
