@@ -650,7 +650,7 @@ namespace wallstat1
                 mw.S_i[mw.SprInc] = mw.EleInc - 4;
                 mw.S_j[mw.SprInc] = mw.EleInc - 8;
                 mw.ParmID[mw.SprInc] = mw.c_ParmID[j]; mw.typ[mw.SprInc] = mw.parm_type[mw.c_ParmID[j]];
-                mw.p2[mw.SprInc] = mw.SprInc - 2 - 2;
+                mw.p2[mw.SprInc] = mw.SprInc + 1;
                 c_clt[j] = mw.SprInc;
                 if ((mw.c_x2[j] - mw.c_x1[j]) * (mw.c_x2[j] - mw.c_x1[j]) < (mw.c_y2[j] - mw.c_y1[j]) * (mw.c_y2[j] - mw.c_y1[j]))
                 {   // condition if two column width are not same to each other
@@ -901,7 +901,7 @@ namespace wallstat1
                             else
                             {
                                 mw.typ[mw.SprInc] = 2201;
-                                mw.S_t[mw.SprInc] = mw.p_Fcv[j2_up_26[i]] * mw.P_d[j, 4] * (D1c - mw.T_d[j, 4]) * mw.c_b[j] * (D1c - mw.T_d[j, 4]) / D1c * .83 * .83;
+                                mw.S_t[mw.SprInc] = mw.p_Fcv[j2_up_26[i]] * mw.P_d[j, 4] * (D1c - mw.T_d[j, 4]) * mw.c_b[j] * (D1c - mw.T_d[j, 4]) / D1c * .83;
                                 mw.mr[mw.SprInc] = mw.p_Ec[j2_up_26[i], 0] * mw.P_d[j, 4] * (D1c - mw.T_d[j, 4]) * mw.c_b[j] / z4_up[i] / 30 * (D1c - mw.T_d[j, 4]) / D1c * (D1c - mw.T_d[j, 4]) / D1c * .83 * .83;
                             }
                         }
@@ -942,7 +942,7 @@ namespace wallstat1
                         mw.SprInc += 1;
                         mw.S_i[mw.SprInc] = j3_up[i];
                         mw.S_j[mw.SprInc] = j8;
-                        mw.p2[mw.SprInc] = t1; mw.p1[mw.SprInc] = 1;
+                        mw.p2[mw.SprInc] = t1; mw.p1[mw.SprInc] = -1;
                         if (mw.ParmID[mw.SprInc] == 0)
                         {
                             if (j3_up_26[i] == -1)
