@@ -32,8 +32,9 @@ namespace wallstat1
             //  Loop through the levels
             for (k = 0; k <= mw.layer_number; k++)
             {
-                // These start outside any real index. A level where no panel qualifies keeps kmin
-                // above kmax and jmin above jmax, so the scans for that level do nothing.
+                // These start outside any real index. A level where no panel or floor edge
+                // qualifies keeps kmin above kmax and jmin above jmax, so the scans for that level
+                // do nothing.
                 kmax = -1000;
                 kmin = 1000;
                 jmax = -1000;
@@ -177,8 +178,8 @@ namespace wallstat1
                 {
                     if (mw.f_exist[i] && Math.Abs(mw.w_floor[k] - mw.f_z1[i]) < 0.001 && Math.Abs(mw.w_floor[k] - mw.f_z2[i]) < 0.001)
                     {
-                        // Only kmax and jmax are widened here, so floor edges do not extend the
-                        // scan range below the panels' minimum.
+                        // Floor edges widen the scan range in both directions, so their lines are
+                        // scanned even where they lie outside the panels.
                         if (Math.Round(mw.f_x1[i] / mw.module) > kmax)
                         {
                             kmax = (int)(Math.Round(mw.f_x1[i] / mw.module));
@@ -194,6 +195,22 @@ namespace wallstat1
                         if (Math.Round(mw.f_y2[i] / mw.module) > jmax)
                         {
                             jmax = (int)(Math.Round(mw.f_y2[i] / mw.module));
+                        }
+                        if (Math.Round(mw.f_x1[i] / mw.module) < kmin)
+                        {
+                            kmin = (int)(Math.Round(mw.f_x1[i] / mw.module));
+                        }
+                        if (Math.Round(mw.f_x2[i] / mw.module) < kmin)
+                        {
+                            kmin = (int)(Math.Round(mw.f_x2[i] / mw.module));
+                        }
+                        if (Math.Round(mw.f_y1[i] / mw.module) < jmin)
+                        {
+                            jmin = (int)(Math.Round(mw.f_y1[i] / mw.module));
+                        }
+                        if (Math.Round(mw.f_y2[i] / mw.module) < jmin)
+                        {
+                            jmin = (int)(Math.Round(mw.f_y2[i] / mw.module));
                         }
                         m_grid[(int)(Math.Round(mw.f_x1[i] / mw.module)), (int)(Math.Round(mw.f_y1[i] / mw.module))] += 1;
                         m_grid[(int)(Math.Round(mw.f_x2[i] / mw.module)), (int)(Math.Round(mw.f_y2[i] / mw.module))] += 1;
