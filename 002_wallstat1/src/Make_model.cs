@@ -85,6 +85,10 @@ namespace wallstat1 {
 
         }
         private void button1_Click(object sender, EventArgs e){
+            int f1, f2;
+            double d;
+            if (!int.TryParse(textBox1.Text, out f1) || !int.TryParse(textBox2.Text, out f2) ||
+                !double.TryParse(textBox3.Text, out d) || f1 <= 0 || f2 <= 0) return;
             cB1 = checkBox1.Checked;
             cB2 = checkBox2.Checked;
             cB3 = checkBox3.Checked;
@@ -96,12 +100,12 @@ namespace wallstat1 {
             wm6name = textBox4.Text;
             wm6id = textBox5.Text;
             name = comboBox1.SelectedIndex;
-            // All text is parsed before any setting is written, so an empty or non-numeric entry
-            // throws here and leaves the saved settings untouched.
-            fnt1 = int.Parse( textBox1.Text );
-            fnt2 = int.Parse(textBox2.Text);
+            // All text is parsed and checked before any value is written, so an empty, non-numeric
+            // or non-positive size entry returns above and leaves the statics and saved settings untouched.
+            fnt1 = f1;
+            fnt2 = f2;
             // The box holds the drift limit times 1000, so entering 5 stores 0.005.
-            mw.drift = double.Parse(textBox3.Text) / 1000;
+            mw.drift = d / 1000;
 
             Properties.Settings.Default.cB1 = cB1;
             Properties.Settings.Default.cB2 = cB2;
