@@ -259,18 +259,14 @@ namespace wallstat1
             //中層パネル壁：幅寸法係数
             mw.c_bk5[i] = 0.75;
 
-            int j;
             double L;
             double mm = 10.0;
 
-            for (j = 1; j <= mw.c_Inc; j++)
-            {
-                double lx = Math.Max(mw.c_x1[j], mw.c_x2[j]) - Math.Min(mw.c_x1[j], mw.c_x2[j]);
-                double ly = Math.Max(mw.c_y1[j], mw.c_y2[j]) - Math.Min(mw.c_y1[j], mw.c_y2[j]);
-                double lz = Math.Max(mw.c_z1[j], mw.c_z2[j]) - Math.Min(mw.c_z1[j], mw.c_z2[j]);
-                L = GetMedian(lx, ly, lz);
-                if (mm > L) L = mm;
-            }
+            double lx = Math.Max(mw.c_x1[i], mw.c_x2[i]) - Math.Min(mw.c_x1[i], mw.c_x2[i]);
+            double ly = Math.Max(mw.c_y1[i], mw.c_y2[i]) - Math.Min(mw.c_y1[i], mw.c_y2[i]);
+            double lz = Math.Max(mw.c_z1[i], mw.c_z2[i]) - Math.Min(mw.c_z1[i], mw.c_z2[i]);
+            L = GetMedian(lx, ly, lz);
+            if (mm > L) mm = L;
             mw.c_m[i] = Math.Ceiling(mm / 0.12);                       //幅はみ出し枚数
 
             mw.c_b2[i] = 0.12;   //《CLTパネル》短期基準せん断力許容面内せん断強度計算用CLTパネル幅
