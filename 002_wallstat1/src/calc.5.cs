@@ -606,13 +606,20 @@ namespace wallstat1
                             wave_a[i, 0] = wave_ax[i];
                         }
                     }
+                    else
+                    {
+                        for (int i = 0; i < imax; i++)
+                        {
+                            wave_a[i, 0] = 0;
+                        }
+                    }
                     break;
                     #endregion
             }
             // The second argument is the step count up to the end time: 20 s / 0.01 = 2000. c
-            // stays 1 in both design-level cases, so the 0.2 factor of the second case is not
-            // passed here.
-            label30.Text = wave.calc_SI(o1 * c * 100, (int)(double.Parse(end_time.Text) / dt));
+            // stays 1 in both design-level cases, so the 0.2 factor of the second case is
+            // applied here separately.
+            label30.Text = wave.calc_SI(o1 * c * (w == 1 ? 0.2 : 1) * 100, (int)(double.Parse(end_time.Text) / dt));
             #endregion
         }
         /// <summary>
