@@ -125,6 +125,7 @@ namespace wallstat1
                 load_name[i] = load_name[i].Split('.')[0];
                 waves.Items.Add(load_name[i]);
             }
+            waves.SelectedIndex = 0;
             if (mw.ufo)
             {
                 comboBox2.Items.Clear();
