@@ -146,8 +146,7 @@ namespace wallstat1
                     while (sr.Peek() > -1)
                     {
                         ss = sr.ReadLine().Split(mw.sep);
-                        // Only this file skips blank first fields; in the other two files a blank
-                        // line makes double.Parse throw.
+                        // Lines with a blank first field are skipped, as in the other two files.
                         if (ss[0] != "" && ss[0] != null)
                         {
                             wave_in[i, 0] = double.Parse(ss[0]);
@@ -181,6 +180,7 @@ namespace wallstat1
                 while (sr2.Peek() > -1)
                 {
                     ss = sr2.ReadLine().Split(mw.sep);
+                    if (ss[0] == "" || ss[0] == null) continue;
                     wave_in[i, 1] = double.Parse(ss[0]);
                     i++;
                 }
@@ -201,6 +201,7 @@ namespace wallstat1
                 while (sr3.Peek() > -1)
                 {
                     ss = sr3.ReadLine().Split(mw.sep);
+                    if (ss[0] == "" || ss[0] == null) continue;
                     wave_in[i, 2] = double.Parse(ss[0]);
                     i++;
                 }
