@@ -154,6 +154,10 @@ namespace wallstat1
 
                             if (System.Math.Abs(mw.z0[mw.S_j[i]] - mw.z0[mw.S_i[i]]) > 0.010000 & mw.typ[i] == 1000)
                             {
+                                if (!(System.Math.Min(mw.z0[mw.S_i[i]], mw.z0[mw.S_j[i]]) <= mw.w_floor[j + 1] & System.Math.Max(mw.z0[mw.S_i[i]], mw.z0[mw.S_j[i]]) >= mw.w_floor[j]))
+                                {
+                                    continue;
+                                }
 
                                 if ((a.currentRow - 1) % a.pageRow == 0)
                                 {
@@ -179,7 +183,7 @@ namespace wallstat1
                                     a.xlSheet.Cells[a.currentRow + 1, 10] = "曲げ圧縮\n曲げ引張\nせん断\nOKorNG";
                                 }
 
-                                if (mw.b[mw.S_i[i]] > mw.h[mw.S_i[i]])
+                                if (mw.b[mw.S_i[i]] >= mw.h[mw.S_i[i]])
                                 {
                                     if (System.Math.Min(mw.z0[mw.S_i[i]], mw.z0[mw.S_j[i]]) <= mw.w_floor[j + 1] & System.Math.Max(mw.z0[mw.S_i[i]], mw.z0[mw.S_j[i]]) >= mw.w_floor[j])
                                     {
@@ -231,7 +235,7 @@ namespace wallstat1
                                 }
 
                                 double BXans = System.Math.Sqrt(Ix / mmc);
-                                double Pp = mm / BXans;
+                                double Pp = mm * 1000.0 / BXans;
 
                                 a.xlSheet.Cells[a.currentRow + 1, 5] =
                                 System.Math.Round(mmc, 2) + "\n" + System.Math.Round(mmc, 2) + "\n" +
@@ -488,7 +492,7 @@ namespace wallstat1
 
                                     if (k == flng)
                                     {
-                                        a.currentRow -= k;
+                                        a.currentRow -= k - 1;
                                         k = 1;
                                         ns += 1;
                                     }
@@ -651,7 +655,7 @@ namespace wallstat1
                                             a.xlSheet.Cells[a.currentRow, 3 + 6 * ns] = a.xlSheet.Cells[a.currentRow, 3 + 6 * ns];
                                             break;
                                         case 2:
-                                            a.xlSheet.Cells[a.currentRow, 3 + 6 * ns] = a.xlSheet.Cells[a.currentRow, 3 + 6 * ns] + "\n" + Fai1.ToString("0.00");
+                                            a.xlSheet.Cells[a.currentRow, 3 + 6 * ns] = (k1 == 1 ? "壁-基礎" : k1 == 2 ? "壁-屋根" : "壁-床or壁") + "\n" + Fai1.ToString("0.00");
                                             break;
 
                                         case 3:
