@@ -249,6 +249,10 @@ namespace wallstat1
                         {
                             if (Math.Abs(mw.z0[mw.S_j[j]] - mw.z0[mw.S_i[j]]) > 0.01 && mw.typ[j] == 1000)
                             {
+                                if (Math.Min(mw.z0[mw.S_i[j]], mw.z0[mw.S_j[j]]) > mw.w_floor[l + 1] || Math.Max(mw.z0[mw.S_i[j]], mw.z0[mw.S_j[j]]) < mw.w_floor[l])
+                                {
+                                    continue;
+                                }
                                 // Repeats the two-row header whenever the next row starts a new
                                 // printed page, using the 50-row grid applied at the end.
                                 if ((currentRow - 1) % pageRow == 0)
@@ -273,8 +277,8 @@ namespace wallstat1
                                 }
                                 // The wall direction comes from which side is larger: b > h means
                                 // an X-direction wall, b < h a Y-direction wall. When b == h, no
-                                // location label is written and no row advance happens for that
-                                // spring. The z test keeps springs whose vertical span overlaps
+                                // location label is written for that spring, but the row still
+                                // advances. The z test keeps springs whose vertical span overlaps
                                 // floor band l.
                                 if (mw.b[mw.S_i[j]] > mw.h[mw.S_i[j]] && Math.Min(mw.z0[mw.S_i[j]], mw.z0[mw.S_j[j]]) <= mw.w_floor[l + 1] && Math.Max(mw.z0[mw.S_i[j]], mw.z0[mw.S_j[j]]) >= mw.w_floor[l])
                                 {
@@ -285,6 +289,10 @@ namespace wallstat1
                                 {
                                     currentRow = currentRow + 1;
                                     xlSheet.Cells[currentRow + 1, 1] = (l + 1) + "階\nY方向壁\nX:" + mw.x0[mw.S_i[j]] + "\nY:" + mw.y0[mw.S_i[j]];
+                                }
+                                if (mw.b[mw.S_i[j]] == mw.h[mw.S_i[j]])
+                                {
+                                    currentRow = currentRow + 1;
                                 }
                                 xlSheet.Cells[currentRow + 1, 2] = Math.Round(mw.b[mw.S_i[j]] * 1000, 2) + "×" + Math.Round(mw.h[mw.S_i[j]] * 1000, 2) + "\n" + mw.species[j] + "\nⅢ(未)\nなし\n-";
                                 // L is the 3-D distance between the spring's two nodes, in model
@@ -326,7 +334,7 @@ namespace wallstat1
                                 // HS is the radius of gyration sqrt(I / A). With the numbers
                                 // above, sqrt(5.625e8 / 300,000) ≈ 43.3 mm.
                                 double HS = Math.Sqrt(Zey / A);
-                                double ramda = L / HS;
+                                double ramda = L * 1000 / HS;
                                 xlSheet.Cells[currentRow + 1, 5] = Math.Round(A, 2) + "\n" + Math.Round(A, 2) + "\n" + Math.Round(Zex, 2) + "\n" + Math.Round(Zex, 2);
                                 double Fc = mw.c_Fc[mw.ParmID[j], 0] / 1000000 / 3 * 2;
                                 double Ft = mw.c_Ft[mw.ParmID[j], 0] / 1000000 / 3 * 2;
@@ -442,12 +450,12 @@ namespace wallstat1
                                 {
                                     xlSheet.Cells[currentRow + 1, 9] = Math.Round(T, 2) + "\n" + "-" + "\n" + Math.Round(massmax / 1000000, 2) + "\n" + Math.Round(Qx, 2);
                                 }
-                                double SigmaC;
+                                double SigmaT;
                                 // Each ratio is axial stress over strength plus bending stress
                                 // over Cb·Fb. The factor 1000 turns the kN forces into N so they
                                 // divide cleanly by mm² and N/mm².
-                                double SigmaT = Cpr / A * 1 / K / Fc * 1000 + massmax / Zex * 1 / (1 * Cb * Fb);
-                                SigmaC = T / A * 1 / Ft * 1000 + massmax / Zex * 1 / (1 * Cb * Fb);
+                                double SigmaC = Cpr / A * 1 / K / Fc * 1000 + massmax / Zex * 1 / (1 * Cb * Fb);
+                                SigmaT = T / A * 1 / Ft * 1000 + massmax / Zex * 1 / (1 * Cb * Fb);
                                 // Shear ratio, with Qx in kN scaled to N. For example, Qx = 30 kN,
                                 // A = 300,000 mm² and Fs = 1.0 give 30,000 / 300,000 = 0.10.
                                 double Shear = Qx / A / Fs * 1000;
@@ -574,11 +582,11 @@ namespace wallstat1
                                     i++;
                                     currentRow = currentRow + 1;
                                     // When the counter reaches `column`, currentRow is pulled back
-                                    // by i rows and column2 is incremented. Later rows then go
+                                    // by i - 1 rows and column2 is incremented. Later rows then go
                                     // into the next 6-column block at the same height.
                                     if (i == column)
                                     {
-                                        currentRow = currentRow - i;
+                                        currentRow = currentRow - i + 1;
                                         i = 1;
                                         column2++;
                                     }
@@ -947,9 +955,9 @@ namespace wallstat1
                     double buf1 = mw.CLTsection[1, i_] * 1000;
                     double buf2 = mw.CLTsection[2, i_] * 1000;
                     xlSheet.Cells[currentRow, 3] = $"{buf1} × {buf2}";
-                    string CLT1 = mw.parm_name[(int)mw.CLTsection[2, i_]] + "\n" + mw.parm_name[(int)mw.CLTsection[3, i_]] + "\n" + mw.parm_name[(int)mw.CLTsection[4, i_]] + "\n" + mw.parm_name[(int)mw.CLTsection[5, i_]];
+                    string CLT1 = mw.CLTproperty[3, i_] + "\n" + mw.CLTproperty[4, i_] + "\n" + mw.CLTproperty[5, i_] + "\n" + mw.CLTproperty[6, i_];
                     xlSheet.Cells[currentRow, 4] = CLT1;
-                    string CLT2 = mw.parm_name[(int)mw.CLTsection[6, i_]] + "\n" + mw.parm_name[(int)mw.CLTsection[7, i_]];
+                    string CLT2 = mw.CLTproperty[7, i_] + "\n" + mw.CLTproperty[8, i_];
                     xlSheet.Cells[currentRow, 5] = CLT2;
                     currentRow++;
                 }
@@ -1692,9 +1700,6 @@ namespace wallstat1
                         Movie.Movieins.combo4index = ip3;
                         perspectivechange(mw.floor_number);
                         Movie.Movieins.Movie_refresh();
-                        Movie.Movieins.combo2index = 3;
-                        Movie.Movieins.comboBox2_UpDate();
-                        Movie.Movieins.comboBox4_UpDate();
                         figure_path1 = tmp_gls_import1();
                         string figure_path_1 = figure_path1;
                         currentRow = insert_figurepptx1(figure_path_1, xlSheet, currentRow++, 1, 0.35f);
@@ -1702,6 +1707,9 @@ namespace wallstat1
                     }
                 }
                 xlSheet.Cells[currentRow++, 1] = "X方向";
+                Movie.Movieins.combo2index = 3;
+                Movie.Movieins.comboBox2_UpDate();
+                Movie.Movieins.comboBox4_UpDate();
                 xlSheet.Cells[currentRow++, 1] = "Y方向(直交方向)";
                 on_off1.SprAxial = false;
                 on_off1.SprAxialV = false;
@@ -1988,9 +1996,6 @@ namespace wallstat1
                         Movie.Movieins.combo4index = ip3;
                         perspectivechange(mw.floor_number);
                         Movie.Movieins.Movie_refresh();
-                        Movie.Movieins.combo2index = 3;
-                        Movie.Movieins.comboBox2_UpDate();
-                        Movie.Movieins.comboBox4_UpDate();
                         figure_path1 = tmp_gls_import1();
                         string figure_path_1 = figure_path1;
                         currentRow = (currentRow / (pageRow / 2) + 1) * (pageRow / 2) + 1;
@@ -1999,6 +2004,9 @@ namespace wallstat1
                     }
                 }
                 xlSheet.Cells[currentRow++, 1] = "X方向";
+                Movie.Movieins.combo2index = 3;
+                Movie.Movieins.comboBox2_UpDate();
+                Movie.Movieins.comboBox4_UpDate();
                 xlSheet.Cells[currentRow++, 1] = "Y方向(直交方向)";
                 on_off1.SprAxial = false;
                 on_off1.SprAxialV = false;
@@ -2126,7 +2134,7 @@ namespace wallstat1
             {
                 Console.WriteLine("断面計算書を生成");
                 xlSheet = Sheets[10] as Microsoft.Office.Interop.Excel.Worksheet;
-                currentRow = 1;
+                currentRow = treeView1.Nodes[0].Nodes[7].Checked == true ? currentRow + 1 : 1;
                 xWriteLine(1, "8. 断面計算書", xlSheet, currentRow++,1);
             }
             if (treeView1.Nodes[0].Nodes[8].Nodes[0].Checked == true)
