@@ -318,7 +318,7 @@ namespace wallstat1
                             var I = mw.h[mw.S_i[c]] * 1000 * Math.Pow((mw.b[mw.S_i[c]] * 1000), 3) / 12;
                             var ix = Math.Sqrt(I / A);
 //細長比
-                            var lamda = kensaku / ix;
+                            var lamda = kensaku * 1000 / ix;
 
 
 
