@@ -161,7 +161,7 @@ namespace wallstat1
                         if (mw.en[spring] < 0d)
                             demand = 0d;
                         else
-                            demand = mw.en[spring];
+                            demand = Ptype == 1 ? mw.un[spring] * 1000d : mw.en[spring];
                         double capacity;
                         if (Ptype == 1)
                             capacity = mw.Du[mw.ParmID[spring]] * 1000d;
@@ -350,10 +350,10 @@ namespace wallstat1
                             continue;
                         int node = mw.S_i[spring];
                         int end = mw.S_j[spring];
-                        // The wall belongs to this storey when its vertical extent overlaps
-                        // [w_floor[floor], w_floor[floor + 1]]. Because the ends are inclusive, a
-                        // wall crossing a level can be listed in two storeys.
-                        bool onFloor = Math.Min(mw.z0[node], mw.z0[end]) <= mw.w_floor[floor + 1] && Math.Max(mw.z0[node], mw.z0[end]) >= mw.w_floor[floor];
+                        // The wall belongs to the storey whose range [w_floor[floor],
+                        // w_floor[floor + 1]) contains its lower end, so each wall is listed in
+                        // one storey only.
+                        bool onFloor = Math.Min(mw.z0[node], mw.z0[end]) < mw.w_floor[floor + 1] && Math.Min(mw.z0[node], mw.z0[end]) >= mw.w_floor[floor];
                         bool alongX = mw.b[node] > mw.h[node];
                         // Square sections, where b equals h, have no X or Y direction and are
                         // skipped.
@@ -400,7 +400,7 @@ namespace wallstat1
                         // that adjustment.
                         if (!hanging)
                             radius = Math.Sqrt(inertia / area);
-                        double slenderness = length / radius;
+                        double slenderness = length * 1000d / radius;
 
                         double ck = Math.Sqrt(mw.c_Ec[parm, 0] * inertia / mw.c_G[parm, 0] / modulus);
                         double cs = Math.Sqrt(length * mw.b[node] * 1000d) / (mw.h[node] * 1000d);
@@ -484,9 +484,8 @@ namespace wallstat1
                         double compressionRatio = compression / area / eta / fc * 1000d + moment / modulus / (cb * fb);
                         double tensionRatio = tension / area / ft * 1000d + moment / modulus / (cb * fb);
                         double shearRatio = shear / area / fs * 1000d;
-                        // The order written is tension then compression, which differs from the
-                        // order of the column header.
-                        table[r, 9] = Math.Round(tensionRatio, 2) + "<br>" + Math.Round(compressionRatio, 2) + "<br>" + Math.Round(shearRatio, 2)
+                        // The order written is compression then tension, as in the column header.
+                        table[r, 9] = Math.Round(compressionRatio, 2) + "<br>" + Math.Round(tensionRatio, 2) + "<br>" + Math.Round(shearRatio, 2)
                             + (tensionRatio < 1d && compressionRatio < 1d && shearRatio < 1d ? "<br>OK" : "<br>NG");
                     }
                 }
@@ -551,12 +550,12 @@ namespace wallstat1
                         table[r, 3] = Math.Round(radius, 2) + "<br>" + Math.Round(slenderness, 2) + "<br>" + Math.Round(strength, 2);
 
                         // Column capacity is in kN, divided by 1.5 for Ptype 0. Wall capacity uses
-                        // strength × area / 3, with no /1000.
+                        // strength × area / 3, with strength converted from N/m², in kN.
                         double allowable;
                         if (columns)
                             allowable = strength * area / (Ptype == 0 ? 1.5 : 1d) / 1000d;
                         else
-                            allowable = strength * area / 3d;
+                            allowable = strength / 1e+06 * area / 3d / 1000d;
                         // The demand is always read from load slot 2 of t_px1, whichever Ptype is
                         // chosen.
                         double ratio = mw.t_px1[spring, 2] / allowable;
@@ -636,10 +635,10 @@ namespace wallstat1
                         double inertia = mw.b[node] * 1000d * Math.Pow(mw.h[node] * 1000d, 3d) / 12d;
                         double area = mw.b[node] * 1000d * (mw.h[node] * 1000d);
                         double safety = Ptype == 0 ? 1.5 : 1d;
-                        // Moment and shear are read at index end, using the end node number as the
-                        // index into my1, py1 and pz1.
-                        double moment = Math.Abs(mw.my1[end]);
-                        double shear = Math.Max(Math.Abs(mw.py1[end]), Math.Abs(mw.pz1[end]));
+                        // Moment and shear are read at index spring, using the spring number as the
+                        // index into my1, my2, py1 and pz1; the moment is the larger end moment.
+                        double moment = Math.Max(Math.Abs(mw.my1[spring]), Math.Abs(mw.my2[spring]));
+                        double shear = Math.Max(Math.Abs(mw.py1[spring]), Math.Abs(mw.pz1[spring]));
                         double fb = mw.f_Fb[mw.ParmID[spring]];
                         double fs = mw.f_Fs[mw.ParmID[spring]];
                         // Deflection is the larger vertical displacement of the two ends, measured
