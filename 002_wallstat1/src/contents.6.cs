@@ -102,11 +102,11 @@ namespace wallstat1
                                     if (Math.Min(mw.f_x1[m], mw.f_x2[m]) <= Math.Min(mw.x0[mw.S_i[r]], mw.x0[mw.S_j[r]]) && Math.Max(mw.f_x1[m], mw.f_x2[m]) >= Math.Max(mw.x0[mw.S_i[r]], mw.x0[mw.S_j[r]]))
                                     {
                                         double GetMax;
-                                        // The deflection is the absolute gap between z0 and z at
-                                        // index r, so its sign is lost.
-                                        GetMax = Math.Abs(mw.z0[r] - mw.z[r]); // 変形量
-                                        // count is the number of beam and frame matches. It sizes
-                                        // the table below, not the number of rows written later.
+                                        // The deflection is the larger absolute gap between z0 and z
+                                        // at the beam's two end nodes, so its sign is lost.
+                                        GetMax = Math.Max(Math.Abs(mw.z0[mw.S_i[r]] - mw.z[mw.S_i[r]]), Math.Abs(mw.z0[mw.S_j[r]] - mw.z[mw.S_j[r]])); // 変形量
+                                        // count is the number of beam and frame matches. It is
+                                        // counted again below with the row test that sizes the table.
                                         count = (int)(count + 1);
                                         // 変形量の最大値を採取する
                                         if (input.f_beanZ1[m] < GetMax)
@@ -127,6 +127,12 @@ namespace wallstat1
                     }
                 }
 
+                count = 0;
+                for (r = 1; r <= mw.floor_number; r++)
+                    for (int m1 = 1; m1 <= mw.f_Inc; m1++)
+                        for (m = 1; m <= mw.SprInc; m++)
+                            if (mw.typ[m] == 1 && mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z0[mw.S_i[m]] == mw.w_floor[r] && mw.z0[mw.S_j[m]] == mw.w_floor[r])
+                                count = (int)(count + 1);
 
                 // 梁につきダブルならば、半分に分離
                 table = new string[(int)(Math.Ceiling((double)(count / 2d)) + 1.0), 10];
@@ -162,7 +168,7 @@ namespace wallstat1
                                 // beam's both end nodes, sit exactly on floor r. The match uses
                                 // exact double equality, so any rounding difference leaves the
                                 // beam out.
-                                if (mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z[mw.S_i[count]] == mw.w_floor[r] && mw.z[mw.S_j[count]] == mw.w_floor[r])
+                                if (mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z0[mw.S_i[count]] == mw.w_floor[r] && mw.z0[mw.S_j[count]] == mw.w_floor[r])
                                 {
 
                                     m = (int)(m + 1);
@@ -191,7 +197,7 @@ namespace wallstat1
                                     table[m + 1, 2 + 5 * kount] = limit.ToString();
 
                                     // 実際のたわみ量
-                                    double distance = input.f_beanZ0[m1] - input.f_beanZ1[m1];
+                                    double distance = Math.Max(0, input.f_beanZ1[m1] - input.f_beanZ0[m1]);
                                     table[m + 1, 3 + 5 * kount] = distance.ToString();
 
                                     // The ratio is deflection over limit. When both ends share x
