@@ -356,18 +356,22 @@ namespace wallstat1
 						if (Math.Abs(mw.z0[mw.S_j[ID]] - mw.z0[mw.S_i[ID]]) > 0.01 && mw.typ[ID] == 1000)
 						{
 							// b greater than h lists the wall as X-direction and b less than h
-							// lists it as Y-direction. When b equals h neither branch advances p,
-							// and the columns written below go into the current row.
-							if (mw.b[mw.S_i[ID]] > mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) <= mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) >= mw.w_floor[fl])
+							// lists it as Y-direction. When b equals h, or the wall lies outside
+							// the band, the spring is skipped.
+							if (mw.b[mw.S_i[ID]] > mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) < mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) > mw.w_floor[fl])
 							{
 								p++;
 								sttr[p + 1, 0] = fl + 1 + "階<br>X方向壁<br>" + "X:" + mw.x0[mw.S_i[ID]] + "<br>Y:" + mw.y0[mw.S_i[ID]] + "";
 							}
 
-							if (mw.b[mw.S_i[ID]] < mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) <= mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) >= mw.w_floor[fl])
+							else if (mw.b[mw.S_i[ID]] < mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) < mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) > mw.w_floor[fl])
 							{
 								p++;
 								sttr[p + 1, 0] = fl + 1 + "階<br>Y方向壁<br>" + "X:" + mw.x0[mw.S_i[ID]] + "<br>Y:" + mw.y0[mw.S_i[ID]] + "";
+							}
+							else
+							{
+								continue;
 							}
 
 							// Member sizes are stored in metres and shown in mm.
@@ -407,9 +411,9 @@ namespace wallstat1
 									break;
 							}
 							// Radius of gyration sqrt(I/A) in mm. The slenderness below divides lo
-							// in metres by it.
+							// in mm by it.
 							double radius = Math.Sqrt(I / Z);
-							double lj = lo / radius;
+							double lj = lo * 1000 / radius;
 							//A(mm2)
 							sttr[p + 1, 4] = Math.Round(Z, 2) + "<br>" + Math.Round(Z, 2) + "<br>" + Math.Round(i, 2) + "<br>" + Math.Round(i, 2);
 
@@ -536,12 +540,12 @@ namespace wallstat1
 							//判定
 							if (ftdash < 1 && fcdash < 1 && fjdash < 1)
 							{
-								sttr[p + 1, 9] = Math.Round(ftdash, 2) + "<br>" + Math.Round(fcdash, 2) + "<br>"
+								sttr[p + 1, 9] = Math.Round(fcdash, 2) + "<br>" + Math.Round(ftdash, 2) + "<br>"
 											+ Math.Round(fjdash, 2) + "<br>OK";
 							}
 							else
 							{
-								sttr[p + 1, 9] = Math.Round(ftdash, 2) + "<br>" + Math.Round(fcdash, 2) + "<br>"
+								sttr[p + 1, 9] = Math.Round(fcdash, 2) + "<br>" + Math.Round(ftdash, 2) + "<br>"
 											+ Math.Round(fjdash, 2) + "<br>NG";
 							}
 						}
@@ -742,10 +746,14 @@ namespace wallstat1
 								sttr[p + 1, 0] = fl + 1 + "階<br>X方向壁<br>" + "X:" + mw.x0[mw.S_i[ID]] + "<br>Y:" + mw.y0[mw.S_i[ID]];
 							}
 
-							if (mw.b[mw.S_i[ID]] < mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) <= mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) >= mw.w_floor[fl])
+							else if (mw.b[mw.S_i[ID]] < mw.h[mw.S_i[ID]] && Math.Min(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) <= mw.w_floor[fl + 1] && Math.Max(mw.z0[mw.S_i[ID]], mw.z0[mw.S_j[ID]]) >= mw.w_floor[fl])
 							{
 								p++;
 								sttr[p + 1, 0] = fl + 1 + "階<br>Y方向壁<br>" + "X:" + mw.x0[mw.S_i[ID]] + "<br>Y:" + mw.y0[mw.S_i[ID]];
+							}
+							else
+							{
+								continue;
 							}
 
 							input.convert_ID(ID);
@@ -766,7 +774,7 @@ namespace wallstat1
 							double Z = 1.0 * 1000 * 1000 * mw.b[mw.S_i[ID]] * mw.h[mw.S_i[ID]];
 							double I = mw.h[mw.S_i[ID]] * 1000 * Math.Pow(mw.b[mw.S_i[ID]] * 1000, 3) / 12;
 							double radius = Math.Sqrt(I / Z);
-							double lj = lo / radius;
+							double lj = lo * 1000 / radius;
 							double i = mw.h[mw.S_i[ID]] * 1000 * Math.Pow(mw.b[mw.S_i[ID]] * 1000, 2) / 6;
 							switch (Direction)
 							{
@@ -878,12 +886,12 @@ namespace wallstat1
 							//判定
 							if (ftdash < 1 && fcdash < 1 && fjdash < 1)
 							{
-								sttr[p + 1, 9] = Math.Round(ftdash, 2) + "<br>" + Math.Round(fcdash, 2) + "<br>"
+								sttr[p + 1, 9] = Math.Round(fcdash, 2) + "<br>" + Math.Round(ftdash, 2) + "<br>"
 											+ Math.Round(fjdash, 2) + "<br>OK";
 							}
 							else
 							{
-								sttr[p + 1, 9] = Math.Round(ftdash, 2) + "<br>" + Math.Round(fcdash, 2) + "<br>"
+								sttr[p + 1, 9] = Math.Round(fcdash, 2) + "<br>" + Math.Round(ftdash, 2) + "<br>"
 											+ Math.Round(fjdash, 2) + "<br>NG";
 							}
 						}
@@ -1634,7 +1642,7 @@ namespace wallstat1
 				for (ID = 1; ID <= mw.SprInc; ID++)
 				{
 					// Columns are type 10 or 1200 springs with a vertical extent. The counting
-					// pass filters type 1200 by height, but the row loop below does not.
+					// pass and the row loop below both filter type 1200 by height.
 					if ((Math.Abs(mw.z0[mw.S_j[ID]] - mw.z0[mw.S_i[ID]]) > 0.01 && mw.typ[ID] == 10) || (Math.Abs(mw.z0[mw.S_j[ID]] - mw.z0[mw.S_i[ID]]) > 0.01 && mw.typ[ID] == 1200))
 					{
 						p++;
@@ -1662,7 +1670,7 @@ namespace wallstat1
 						// A column belongs to floor fl when its top is above w_floor[fl-1] and at
 						// most w_floor[fl]. This needs w_floor[0] to be set.
 						if ((Math.Abs(mw.z0[mw.S_j[ID]] - mw.z0[mw.S_i[ID]]) > 0.01 && mw.typ[ID] == 10 && top <= mw.w_floor[fl] && top > mw.w_floor[fl - 1])
-							|| (mw.typ[ID] == 1200 && top <= mw.w_floor[fl] && top > mw.w_floor[fl - 1]))
+							|| (Math.Abs(mw.z0[mw.S_j[ID]] - mw.z0[mw.S_i[ID]]) > 0.01 && mw.typ[ID] == 1200 && top <= mw.w_floor[fl] && top > mw.w_floor[fl - 1]))
 						{
 							p++;
 							if (mw.b[mw.S_i[ID]] >= mw.h[mw.S_i[ID]])
@@ -1878,10 +1886,9 @@ namespace wallstat1
 								ks = 1;
 							}
 
-							// Forces are read at index S_j[ID], the j-node number, not at the
-							// spring ID.
-							double M = Math.Max(Math.Abs(mw.my1[mw.S_j[ID]]), Math.Abs(mw.my1[mw.S_j[ID]]));
-							double Q = Math.Max(Math.Abs(mw.py1[mw.S_j[ID]]), Math.Abs(mw.pz1[mw.S_j[ID]]));
+							// Forces are read at the spring ID, taking the larger end moment.
+							double M = Math.Max(Math.Abs(mw.my1[ID]), Math.Abs(mw.my2[ID]));
+							double Q = Math.Max(Math.Abs(mw.py1[ID]), Math.Abs(mw.pz1[ID]));
 							double fbBase = mw.f_Fb[mw.ParmID[ID]];
 							double fsBase = mw.f_Fs[mw.ParmID[ID]];
 							// Deflection is the larger vertical movement of the two end nodes, in
@@ -2159,6 +2166,11 @@ namespace wallstat1
 
 										aa = 1;
 										aa = mw.Du[mw.ParmID[ID]]/ aa*1000;
+										// The demand for ultimate checks is the deformation un in mm.
+										if (N > 0)
+										{
+											N = Math.Abs(mw.un[ID] * 1000);
+										}
 										break;
 									default:
 										if (mw.en[ID] < 0)
