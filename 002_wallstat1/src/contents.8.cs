@@ -90,9 +90,9 @@ namespace wallstat1
                             Math.Min(mw.f_y1[j], mw.f_y2[j]) <= Math.Min(mw.y0[mw.S_i[i]], mw.y0[mw.S_j[i]]) && Math.Max(mw.f_y1[j], mw.f_y2[j]) >= Math.Max(mw.y0[mw.S_i[i]], mw.y0[mw.S_j[i]]) &&
                             Math.Min(mw.f_x1[j], mw.f_x2[j]) <= Math.Min(mw.x0[mw.S_i[i]], mw.x0[mw.S_j[i]]) && Math.Max(mw.f_x1[j], mw.f_x2[j]) >= Math.Max(mw.x0[mw.S_i[i]], mw.x0[mw.S_j[i]]))
                         {
-                            // Deflection is the absolute vertical shift of node i from its initial
-                            // height.
-                            double a1 = Math.Abs(mw.z0[i]-mw.z[i]);
+                            // Deflection is the absolute vertical shift of the spring's i-end node
+                            // from its initial height.
+                            double a1 = Math.Abs(mw.z0[mw.S_i[i]]-mw.z[mw.S_i[i]]);
 
                             count += 1;
                             if (input.f_beanZ1[j] < a1)
@@ -108,6 +108,12 @@ namespace wallstat1
                     }
                 }
             }
+            count = 0;
+            for (int f = 1; f <= mw.floor_number; f++)
+                for (int k = 1; k <= mw.f_Inc; k++)
+                    for (i = 1; i <= mw.SprInc; i++)
+                        if (mw.typ[i] == 1 && mw.f_z1[k] == mw.w_floor[f] && mw.f_z2[k] == mw.w_floor[f] && mw.z0[mw.S_i[i]] == mw.w_floor[f] && mw.z0[mw.S_j[i]] == mw.w_floor[f])
+                            count += 1;
             // Each row holds two beams side by side (columns 0-4 and 5-9), so rows are half the
             // matched count rounded up, plus one header row; e.g. count 7 gives 4 + 1 = 5 rows.
             Beam = new string[(int)(Math.Ceiling((float)count / 2) + 1), 10];
@@ -141,10 +147,9 @@ namespace wallstat1
                     {
                         if (mw.typ[i] == 1)
                         {
-                            // This pass matches beams lying exactly on floor level j, a different
-                            // test from the bounding-box test that sized the table, so the two
-                            // counts need not agree.
-                            if (mw.f_z1[k] == mw.w_floor[j] && mw.f_z2[k] == mw.w_floor[j] && mw.z[mw.S_i[i]] == mw.w_floor[j] && mw.z[mw.S_j[i]] == mw.w_floor[j])
+                            // This pass matches beams lying exactly on floor level j, the same
+                            // test that was used to count the rows when sizing the table.
+                            if (mw.f_z1[k] == mw.w_floor[j] && mw.f_z2[k] == mw.w_floor[j] && mw.z0[mw.S_i[i]] == mw.w_floor[j] && mw.z0[mw.S_j[i]] == mw.w_floor[j])
                             {
                                 count = count + 1;
 
@@ -170,10 +175,10 @@ namespace wallstat1
 
                                 // Deflection is the spread between the smallest and largest
                                 // vertical shift found on the member.
-                                Beam[count + 1, 5 * sp + 3] = (input.f_beanZ0[k] - input.f_beanZ1[k]).ToString();
+                                Beam[count + 1, 5 * sp + 3] = Math.Max(0, input.f_beanZ1[k] - input.f_beanZ0[k]).ToString();
                                 // The check ratio is actual over allowable; a zero-length span
                                 // makes s10 zero and the ratio infinite or NaN.
-                                Beam[count + 1, 5 * sp+4] = ((input.f_beanZ0[k] - input.f_beanZ1[k]) / s10).ToString();
+                                Beam[count + 1, 5 * sp+4] = (Math.Max(0, input.f_beanZ1[k] - input.f_beanZ0[k]) / s10).ToString();
                             }
                         }
                     }
