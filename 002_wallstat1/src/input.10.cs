@@ -26,11 +26,11 @@ namespace wallstat1
                 // number.
                 Last++;
                 lines = objReader2.ReadLine().Split(mw.sep);
-                // A line starting with '#' is replaced by the line after it. That extra line is
-                // not counted in Last, so later error line numbers are shifted.
-                if (lines[0].ToCharArray()[0] == '#')
+                // A line starting with '#' is skipped. It is still counted in Last, so later
+                // error line numbers match the file.
+                if (lines[0].Length > 0 && lines[0][0] == '#')
                 {
-                    lines = objReader2.ReadLine().Split(mw.sep);
+                    continue;
                 }
 
 
