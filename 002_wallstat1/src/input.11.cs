@@ -29,11 +29,9 @@ namespace wallstat1
             {
                 line = line + 1;
                 ss = fin.ReadLine().Split(mw.sep);
-                // A line starting with '#' is replaced by the next line, so a single comment line
-                // is skipped. The replacement line is not itself checked for '#'. An empty line
-                // splits into a one-element array with an empty first field, so it falls into the
-                // short-line report below.
-                if (ss[0].Length > 0 && ss[0][0] == '#') { ss = fin.ReadLine().Split(mw.sep); }//wall.in兼容以“#”开头的注释
+                // A line starting with '#' is skipped. An empty line splits into a one-element
+                // array with an empty first field, so it falls into the short-line report below.
+                if (ss[0].Length > 0 && ss[0][0] == '#') { continue; }//wall.in兼容以“#”开头的注释
                 // Fewer than seven fields means coordinates or the parameter name are missing. The
                 // line is reported, nothing is reserved, and reading goes on.
                 if (ss.Length < 7) { MessageBox.Show("[wall] File Read Error Line:" + line); }
@@ -100,7 +98,8 @@ namespace wallstat1
                         mw.w2_z2[mw.w2_Inc] = double.Parse(ss[5]);
                         mw.w2_ParmID[mw.w2_Inc] = mw.Parm_list.IndexOf(ss[6]);
                         // A seven-field wall has no diagonal data, so diag and zm are set to zero.
-                        // ch_i is not touched here.
+                        // ch_i falls back to 1, the default diagonal pairing.
+                        ch_i = 1;
                         mw.w2_diag[mw.w2_Inc] = 0;
                         mw.w2_zm[mw.w2_Inc] = 0;
                     }
@@ -457,11 +456,13 @@ namespace wallstat1
                         mw.w_er_y2[mw.w_er_Inc] = y2;
                         mw.w_er_z2[mw.w_er_Inc] = z2;
                         // With PBCAD set to 1, an unmatched horizontal wall is not logged as an
-                        // error. Its two reserved slots are handed back, so the next wall reuses
-                        // them.
+                        // error. Its two reserved slots are cleared and handed back, so the next
+                        // wall reuses them.
                         if (mw.PBCAD == 1 && Math.Abs(z1 - z2) < 0.001)
                         {
                             mw.w_er_Inc--;
+                            mw.S_i[mw.SprInc] = 0; mw.S_j[mw.SprInc] = 0;
+                            mw.S_i[mw.SprInc - 1] = 0; mw.S_j[mw.SprInc - 1] = 0;
                             mw.SprInc--;
                             mw.SprInc--;
                         }
