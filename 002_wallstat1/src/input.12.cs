@@ -36,12 +36,11 @@ namespace wallstat1
 
                 B1 = wall.ReadLine().Split(mw.sep);
 
-                // A line that starts with '#' is replaced by the line after it, so only one
-                // comment line is skipped at a time. That next line is counted under the same line
-                // number.
-                if (B1[0].ToCharArray()[0] == '#')
+                // A line that starts with '#' is skipped, and the line after it is read on the
+                // next pass under its own line number.
+                if (B1[0].Length > 0 && B1[0].ToCharArray()[0] == '#')
                 {
-                    B1 = wall.ReadLine().Split(mw.sep);
+                    continue;
 
                 }
                 // A line with fewer than 7 fields is only reported. No counters move and no
@@ -103,6 +102,7 @@ namespace wallstat1
 
                     else
                     {
+                        pw = 1;
                         TH1 = double.Parse(B1[0]);
                         T1 = double.Parse(B1[1]);
                         T2 = double.Parse(B1[2]);
@@ -538,6 +538,10 @@ namespace wallstat1
                         // the connection case stay reserved.
                         if (mw.PBCAD == 1 && Math.Abs(T2 - B[1]) < 0.001)
                         {
+                            mw.S_i[mw.SprInc] = 0;
+                            mw.S_j[mw.SprInc] = 0;
+                            mw.S_i[mw.SprInc - 1] = 0;
+                            mw.S_j[mw.SprInc - 1] = 0;
                             mw.w_er_Inc--;
                             mw.SprInc--;
                             mw.SprInc--;
