@@ -35,12 +35,10 @@ namespace wallstat1
                 m = m + 1;
                 aa = f.ReadLine().Split(mw.sep);
 
-                // A row starting with '#' is a comment, and the next line is read in its place.
-                // Only one comment line is consumed per pass, and m does not count the skipped
-                // line.
-                if (aa[0].ToCharArray()[0] == '#')
+                // A row starting with '#' is a comment and is skipped; m still counts it.
+                if (aa[0].Length > 0 && aa[0].ToCharArray()[0] == '#')
                 {
-                    aa = f.ReadLine().Split(mw.sep);
+                    continue;
                 }
 
                 // A row with fewer than 7 fields reserves no springs, so the spring count stays
@@ -57,9 +55,8 @@ namespace wallstat1
                     mw.SprInc = mw.SprInc + 2;
                     k = 0;
 
-                    // Column 8 holds the orientation variant (1, 2 or 3), and an empty column
-                    // means 1. In a 7-field row i1 is not reset, so it keeps the variant from the
-                    // previous row that had one.
+                    // Column 8 holds the orientation variant (1, 2 or 3), and an empty or missing
+                    // column means 1.
                     if (aa.Length > 7)
                     {
                         xxi = double.Parse(aa[0]);
@@ -79,6 +76,7 @@ namespace wallstat1
                     }
                     else
                     {
+                        i1 = 1;
                         xxi = double.Parse(aa[0]);
                         yyi = double.Parse(aa[1]);
                         zzi = double.Parse(aa[2]);
@@ -399,7 +397,7 @@ namespace wallstat1
                                 // With PBCAD set to 1, an unmatched horizontal wall is discarded
                                 // completely. The error entry is undone and both reserved spring
                                 // slots are released, so the next row reuses them.
-                                if (mw.PBCAD == 1 && Math.Abs(zzi - zzj) < 0.001) { mw.w_er_Inc--; mw.SprInc--; mw.SprInc--; };
+                                if (mw.PBCAD == 1 && Math.Abs(zzi - zzj) < 0.001) { mw.w_er_Inc--; mw.S_i[mw.SprInc] = 0; mw.S_j[mw.SprInc] = 0; mw.S_i[mw.SprInc - 1] = 0; mw.S_j[mw.SprInc - 1] = 0; mw.SprInc--; mw.SprInc--; };
                             }
                         }
                     }
