@@ -25,11 +25,9 @@ namespace wallstat1 {
             while (sr.Peek() > -1) {
                 lm++;
                 txt_list = sr.ReadLine().Split(mw.sep);
-                // A comment line is skipped by reading the next line in its place. Two comment
-                // lines in a row leave the second one to be parsed as data, and lm does not count
-                // the line that was skipped.
+                // A comment line is skipped, and lm still counts it.
                 if (txt_list[0].Length > 0 && txt_list[0].ToCharArray()[0] == '#') {
-                    txt_list = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 // Lines with fewer than seven fields are reported and skipped. Any field that is
                 // not numeric makes double.Parse throw, and the reader is then left open.
@@ -40,9 +38,7 @@ namespace wallstat1 {
                     // runs corner 1 to corner 2, and the second runs along the other diagonal.
                     mw.SprInc += 2;
                     joint = 0;
-                    // An eighth column sets v2. The value carries over from earlier lines and
-                    // starts at 1, so a line with exactly seven columns reuses the previous line's
-                    // v2.
+                    // An eighth column sets v2. A line with exactly seven columns uses v2 = 1.
                     if (txt_list.Length > 7) {
                         x1 = double.Parse(txt_list[0]);
                         y1 = double.Parse(txt_list[1]);
@@ -58,6 +54,7 @@ namespace wallstat1 {
                             v2 = int.Parse(txt_list[7]);
                         }
                     } else {
+                        v2 = 1;
                         x1 = double.Parse(txt_list[0]);
                         y1 = double.Parse(txt_list[1]);
                         z1 = double.Parse(txt_list[2]);
@@ -350,9 +347,11 @@ namespace wallstat1 {
                         mw.w_er_z2[mw.w_er_Inc] = z2;
                         // With PBCAD equal to 1, a horizontal wall (z1 equal to z2) that failed to
                         // attach is dropped entirely: the error entry and both reserved spring
-                        // slots are taken back.
+                        // slots are cleared and taken back.
                         if ((mw.PBCAD == 1) && (Math.Abs(z1 - z2) < 0.001)) {
                             mw.w_er_Inc--;
+                            mw.S_i[mw.SprInc] = 0; mw.S_j[mw.SprInc] = 0;
+                            mw.S_i[mw.SprInc - 1] = 0; mw.S_j[mw.SprInc - 1] = 0;
                             mw.SprInc--;
                             mw.SprInc--;
                         }
