@@ -22,8 +22,8 @@ namespace wallstat1
             // find them.
             System.IO.StreamReader sr = new System.IO.StreamReader(wall_file, System.Text.Encoding.Default);
 
-            // j counts physical lines read so far and is used only in the error message, so a
-            // skipped '#' line is not counted.
+            // j counts physical lines read so far, '#' lines included, and is used only in the
+            // error message.
             j=0;
             while (sr.Peek() > -1)
                 {
@@ -33,11 +33,10 @@ namespace wallstat1
                 m= sr.ReadLine().Split(mw.sep);
                 
 
-                // Only one comment line is skipped here. The line after a '#' line is parsed as
-                // data, even if it is also a comment.
-                if (m[0].ToCharArray()[0] == '#')
+                // A '#' line is a comment and is skipped.
+                if (m[0].Length > 0 && m[0].ToCharArray()[0] == '#')
                 {
-                    m = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 
                 // Rows with fewer than seven fields are reported and skipped before any spring
@@ -77,6 +76,7 @@ namespace wallstat1
                     }
                     else
                     {
+                        wall_type = 1;
                         xs = double.Parse(m[0]);
                         ys = double.Parse(m[1]);
                         zs = double.Parse(m[2]);
@@ -463,6 +463,8 @@ namespace wallstat1
                             if (Math.Abs(zs - ze) < 0.001)
                             {
                                 mw.w_er_Inc--;
+                                mw.S_i[(mw.SprInc)] = 0; mw.S_j[(mw.SprInc)] = 0;
+                                mw.S_i[(mw.SprInc - 1)] = 0; mw.S_j[(mw.SprInc - 1)] = 0;
                                 mw.SprInc--; mw.SprInc--;
                             }
                         }
