@@ -306,8 +306,8 @@ namespace wallstat1
             sr.Close();
 		
 		    //外壁要素と雲柱要素がある位置の節点は連結する
-		    for(i=unit_end;i<mw.EleInc;i++){	
-			    for(j=i+1;j<mw.EleInc;j++){
+		    for(i=unit_end+1;i<=mw.EleInc;i++){	
+			    for(j=i+1;j<=mw.EleInc;j++){
 		  		    if((mw.x[j]-mw.x[i])*(mw.x[j]-mw.x[i])+(mw.y[j]-mw.y[i])*(mw.y[j]-mw.y[i])+(mw.z[j]-mw.z[i])*(mw.z[j]-mw.z[i])<0.001){
 					    //バネ要素増加
 					    mw.SprInc++;
@@ -341,16 +341,14 @@ namespace wallstat1
             l = 0;
             while (sr.Peek() > -1)
             {
-                // l counts physical lines read, not including a skipped comment line, so reported
-                // line numbers can lag behind the file.
+                // l counts physical lines read, including skipped lines.
                 l++;
                 s = sr.ReadLine().Split(mw.sep);
 
-                // Only a single leading '#' line is skipped, and the line read next is used
-                // without being checked. An empty line fails at ToCharArray()[0].
-                if (s[0].ToCharArray()[0] == '#')
+                // Lines starting with '#' are skipped. A blank line is reported as short.
+                if (s[0].Length > 0 && s[0].ToCharArray()[0] == '#')
                 {
-                    s = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 if (s.Length < 7)
                 {
@@ -580,9 +578,9 @@ namespace wallstat1
             {
                 s = sr.ReadLine().Split(mw.sep);
 
-                if (s[0].ToCharArray()[0] == '#')
+                if (s[0].Length > 0 && s[0].ToCharArray()[0] == '#')
                 {
-                    s = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 if (s.Length < 4)
                 {
@@ -654,9 +652,9 @@ namespace wallstat1
             {
                 s = sr.ReadLine().Split(mw.sep);
 
-                if (s[0].ToCharArray()[0] == '#')
+                if (s[0].Length > 0 && s[0].ToCharArray()[0] == '#')
                 {
-                    s = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 if (s.Length < 4)
                 {
@@ -725,9 +723,9 @@ namespace wallstat1
             {
                 s = sr.ReadLine().Split(mw.sep);
 
-                if (s[0].ToCharArray()[0] == '#')
+                if (s[0].Length > 0 && s[0].ToCharArray()[0] == '#')
                 {
-                    s = sr.ReadLine().Split(mw.sep);
+                    continue;
                 }
                 if (s.Length < 4)
                 {
