@@ -95,10 +95,10 @@ namespace wallstat1
                 wallstat1.mw.m_Inc0 = 0; wallstat1.mw.o_Inc0 = 0;
                 wallstat1.mw.c_Inc0 = 0; wallstat1.mw.r_max0 = 0;
             }
-            // These flags are reallocated on every call, so the corner/top flags of appended
-            // models are lost. Frame indices must stay below 5000.
-            wallstat1.mw.corner_f = new bool[5000];
-            wallstat1.mw.top_f = new bool[5000];
+            // These flags are reallocated when the model is replaced or not yet allocated, so
+            // appending keeps the existing flags. Frame indices must stay below 5000.
+            if (add == 0 || wallstat1.mw.corner_f == null) wallstat1.mw.corner_f = new bool[5000];
+            if (add == 0 || wallstat1.mw.top_f == null) wallstat1.mw.top_f = new bool[5000];
 
             // Header line: col[1] holds the storey count and col[2] the module. col[0] is ignored.
             col = sr.ReadLine().Split(wallstat1.mw.sep);
@@ -756,7 +756,6 @@ namespace wallstat1
                 }
 
                 //-------------------weight
-                weight.detail = false;
                 if (col[0] == "[area]")
                 {
                     // Mass records: two corners, a weight in col 6 and an optional type in col 7
@@ -1011,11 +1010,11 @@ namespace wallstat1
                 wallstat1.mw.m_x1[No] = wallstat1.mw.x_min;
                 wallstat1.mw.m_y1[No] = wallstat1.mw.y_min;
                 // The top box starts at the midpoint below the roof level. Its upper bound is
-                // computed from the first floor height plus 5.
+                // computed from the roof level plus 5.
                 wallstat1.mw.m_z1[No] = (wallstat1.mw.w_floor[wallstat1.mw.floor_number - 1] + wallstat1.mw.w_floor[wallstat1.mw.floor_number]) / 2;
                 wallstat1.mw.m_x2[No] = wallstat1.mw.x_max;
                 wallstat1.mw.m_y2[No] = wallstat1.mw.y_max;
-                wallstat1.mw.m_z2[No] = wallstat1.mw.w_floor[1] / 2 + 5;
+                wallstat1.mw.m_z2[No] = wallstat1.mw.w_floor[wallstat1.mw.floor_number] + 5;
                 wallstat1.mw.m_g[No] = wallstat1.mw.w_weight[wallstat1.mw.floor_number] / (wallstat1.mw.x_max - wallstat1.mw.x_min) / (wallstat1.mw.y_max - wallstat1.mw.y_min);
                 wallstat1.mw.m_type[No] = 1;
             }
