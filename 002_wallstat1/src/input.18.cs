@@ -166,24 +166,29 @@ namespace wallstat1
             // The count is incremented before the store, so bx, by and bz are filled from index 1.
             // X and Y are offsets from mox and moy, divided by 1000 to match the metres typed into
             // the box. Z is stored as an absolute height.
+            // The text is read with the current culture's decimal separator before any count is
+            // incremented. If it does not parse, nothing is stored and the dialog stays open.
+            double value;
+            if (!double.TryParse(textBox1.Text, out value))
+            {
+                return;
+            }
             if (mw.base_direction == 0)
             {
                 mw.bx_N++;
-                // double.Parse throws on empty or non-numeric text and uses the current culture's
-                // decimal separator. If it throws, the count has already been incremented.
-                mw.bx[mw.bx_N] = mw.mox / 1000 + double.Parse(textBox1.Text);
+                mw.bx[mw.bx_N] = mw.mox / 1000 + value;
 
             }
             else if (mw.base_direction == 1)
             {
                 mw.by_N++;
-                mw.by[mw.by_N] = mw.moy / 1000 + double.Parse(textBox1.Text);
+                mw.by[mw.by_N] = mw.moy / 1000 + value;
 
             }
             else if (mw.base_direction == 2)
             {
                 mw.bz_N++;
-                mw.bz[mw.bz_N] = double.Parse(textBox1.Text);
+                mw.bz[mw.bz_N] = value;
             }
             // Both buttons clear base_input before closing, so input mode ends whether the value
             // is accepted or not.
