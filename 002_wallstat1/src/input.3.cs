@@ -113,11 +113,11 @@ namespace wallstat1{
                     if(!f||!h){
                         f=false;
                         for(a=1; a<=column_eleinc; a++){
-                            // The bottom can rise to any column node above flr[0] and below the
-                            // top. Matches are not compared with each other, so the last one in
-                            // index order wins.
-                            if(mw.z[a]<yc_floor && mw.z[a]>flr[0] && Math.Abs(mw.x[a]-X2)<0.0001 && Math.Abs(mw.y[a]-Y2)<0.0001)yf_floor=mw.z[a];
-                            if(mw.z[a]<yc_floor && mw.z[a]>flr[0] && Math.Abs(mw.x[a]-X1)<0.0001 && Math.Abs(mw.y[a]-Y1)<0.0001)yf_floor=mw.z[a];
+                            // The bottom can rise to any column node above the floor's lower level
+                            // and below the top. Matches are not compared with each other, so the
+                            // last one in index order wins.
+                            if(mw.z[a]<yc_floor && mw.z[a]>flr[int.Parse(floors[i].InnerXml)-1] && Math.Abs(mw.x[a]-X2)<0.0001 && Math.Abs(mw.y[a]-Y2)<0.0001)yf_floor=mw.z[a];
+                            if(mw.z[a]<yc_floor && mw.z[a]>flr[int.Parse(floors[i].InnerXml)-1] && Math.Abs(mw.x[a]-X1)<0.0001 && Math.Abs(mw.y[a]-Y1)<0.0001)yf_floor=mw.z[a];
                         }
                     }
                     //---耐力壁の高さが梁のフランジ下端になるまで伸ばす処理　ここまで---
@@ -207,7 +207,7 @@ namespace wallstat1{
                         mw.parm_use[mw.parm_N]=true;
                         mw.parm_name[mw.parm_id[mw.parm_N]]=name;
                         mw.parm_type[mw.parm_id[mw.parm_N]]=5;
-                        mw.Parm_Sign[mw.parm_N]=(letter1+1).ToString();
+                        mw.Parm_Sign[mw.parm_id[mw.parm_N]]=(letter1+1).ToString();
                         mw.ParmID[mw.SprInc]=letter1+1;
                         StreamWriter sw=new StreamWriter(Application.StartupPath + @"\parm.csv", true ,System.Text.Encoding.Default );
                         // A new type is written as type 5, with its three strength values scaled
