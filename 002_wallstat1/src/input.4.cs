@@ -338,7 +338,7 @@ namespace wallstat1
                                     // (x_1,y_2) to (x_2,y_1), giving crossed braces.
                                     mw.SprInc = mw.SprInc + 2;
                                     check1[i, j, l] = true;
-                                    for (k3 = 1; k3 < mw.EleInc; k3++)
+                                    for (k3 = 1; k3 <= mw.EleInc; k3++)
                                     {
                                         if (((x_1 - mw.x[(int)k3]) * (x_1 - mw.x[(int)k3]) +
                                         (y_1 - mw.y[(int)k3]) * (y_1 - mw.y[(int)k3]) +
