@@ -124,9 +124,10 @@ namespace wallstat1
                         }
                     }
 
-                    // Array indices cannot be negative, so a1 or b1 below zero throws here. Index
+                    // Array indices cannot be negative, so flag is indexed with a1 and b1 offset
+                    // by 100. Index
                     // 0 of x, y and zz is never used, because o is incremented before each write.
-                    flag[a1, b1, last_k] = false;
+                    flag[a1 + 100, b1 + 100, last_k] = false;
                 }
             }
 
@@ -181,9 +182,9 @@ namespace wallstat1
                             {
                                 // The flag keeps a corner to one panel. Once used, it is skipped
                                 // for larger spans too.
-                                if (!flag[a1, b1, last_k])
+                                if (!flag[a1 + 100, b1 + 100, last_k])
                                 {
-                                    flag[a1, b1, last_k] = true;
+                                    flag[a1 + 100, b1 + 100, last_k] = true;
 
                                     // w_Inc is advanced before writing, so panels occupy index 1
                                     // upward and the arrays must have room beyond the current
