@@ -42,11 +42,11 @@ namespace wallstat1
                                 if (System.Math.Abs(((mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]]) - (mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]])) * ((mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]]) - (mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]])) + ((mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]]) - (mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]])) * ((mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]]) - (mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]])) + ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]])) * ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]]))) < 0.00001)
                                 {
                                     // This requires j's start to lie strictly between i's ends on
-                                    // at least one axis, with each range read from i's start
-                                    // coordinate to its end coordinate. A point exactly on an end
+                                    // at least one axis, whichever of i's ends is the greater
+                                    // on it. A point exactly on an end
                                     // of i is never counted, so touching ends are left to the
                                     // linking pass further down.
-                                    if ((mw.x[mw.S_i[j]] > mw.x[mw.S_i[i]] && mw.x[mw.S_i[j]] < mw.x[mw.S_j[i]]) || (mw.y[mw.S_i[j]] > mw.y[mw.S_i[i]] && mw.y[mw.S_i[j]] < mw.y[mw.S_j[i]]) || ((mw.z[mw.S_i[j]] > mw.z[mw.S_i[i]] && mw.z[mw.S_i[j]] < mw.z[mw.S_j[i]])))
+                                    if ((mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_j[i]]) < 0)
                                     {
                                         if (mw.p1[j] == 0)
                                         {
@@ -148,10 +148,16 @@ namespace wallstat1
                                                 mw.p1[mw.SprInc] = 0;
                                                 mw.p2[mw.SprInc] = j;
                                                 mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                // int.Parse throws FormatException if Parm_Sign is
-                                                // not integer text. The typ 2 branch below instead
-                                                // uses TryParse with a fallback of "301".
-                                                mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                // If Parm_Sign is not integer text, Parm_Sign2 falls
+                                                // back to "301", as in the typ 2 branch below.
+                                                if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
+                                                {
+                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                }
+                                                else
+                                                {
+                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301";
+                                                }
                                                 mw.typ[mw.SprInc] = 3;
                                             }
                                             else
@@ -200,10 +206,9 @@ namespace wallstat1
                                                 mw.z[mw.EleInc] = mw.z[mw.EleInc - 1];
                                                 mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                 mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                // The twin copies the split node's mg, which came
-                                                // from member i. Its unit and section, however, come
+                                                // The twin takes its mg, like its unit and section,
                                                 // from member j.
-                                                mw.mg[mw.EleInc] = mw.mg[mw.EleInc - 1];
+                                                mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
                                                 mw.SprInc = mw.SprInc + 1;
                                                 SprOrg = SprOrg + 1;
                                                 // The typ 3 spring runs from the split node (EleInc
@@ -244,7 +249,7 @@ namespace wallstat1
                                 {
                                     // This is the same strict between-the-ends test, applied to
                                     // j's end point.
-                                    if ((mw.x[mw.S_j[j]] > mw.x[mw.S_i[i]] && mw.x[mw.S_j[j]] < mw.x[mw.S_j[i]]) || (mw.y[mw.S_j[j]] > mw.y[mw.S_i[i]] && mw.y[mw.S_j[j]] < mw.y[mw.S_j[i]]) || (mw.z[mw.S_j[j]] > mw.z[mw.S_i[i]] && mw.z[mw.S_j[j]] < mw.z[mw.S_j[i]]))
+                                    if ((mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_j[j]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_j[j]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_j[j]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_j[j]] - mw.z[mw.S_j[i]]) < 0)
                                     {
                                         // This only splits i if j's end is still free (p2 == 0).
                                         // An end already attached to a split node is never used
@@ -322,10 +327,17 @@ namespace wallstat1
                                                 mw.p2[mw.SprInc] = j;
                                                 // The typ 3 spring for a skewed j takes its
                                                 // parameter from j's start node even in this
-                                                // end-point case. Parm_Sign must be integer text
-                                                // here, or int.Parse throws.
+                                                // end-point case. A non-numeric Parm_Sign falls
+                                                // back to "301".
                                                 mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
+                                                {
+                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                }
+                                                else
+                                                {
+                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301";
+                                                }
                                                 mw.typ[mw.SprInc] = 3;
                                             }
                                             else
@@ -361,7 +373,7 @@ namespace wallstat1
                                                 mw.z[mw.EleInc] = mw.z[mw.EleInc - 1];
                                                 mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                 mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                mw.mg[mw.EleInc] = mw.mg[mw.EleInc - 1];
+                                                mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
                                                 mw.SprInc = mw.SprInc + 1;
                                                 SprOrg = SprOrg + 1;
                                                 mw.S_i[mw.SprInc] = mw.EleInc - 1;
@@ -486,7 +498,14 @@ namespace wallstat1
                                                     mw.p1[mw.SprInc] = 0;
                                                     mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
+                                                    {
+                                                        mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    }
+                                                    else
+                                                    {
+                                                        mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301";
+                                                    }
                                                     mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
@@ -509,15 +528,15 @@ namespace wallstat1
                                                         mw.typ[mw.SprInc] = 2;
                                                     }
                                                     mw.EleInc = mw.EleInc + 1;
-                                                    // The twin here takes i's unit, whereas the first
-                                                    // pass gives the twin j's unit.
-                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[i]];
+                                                    // The twin takes j's unit and mass, as in the first
+                                                    // pass.
+                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[j]];
                                                     mw.x[mw.EleInc] = mw.x[mw.S_i[i]];
                                                     mw.y[mw.EleInc] = mw.y[mw.S_i[i]];
                                                     mw.z[mw.EleInc] = mw.z[mw.S_i[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
                                                     mw.SprInc = mw.SprInc + 1;
                                                     mw.S_i[mw.SprInc] = mw.S_i[i];
                                                     mw.S_j[mw.SprInc] = mw.EleInc;
@@ -608,7 +627,14 @@ namespace wallstat1
                                                         mw.p1[mw.SprInc] = 0;
                                                         mw.p2[mw.SprInc] = j;
                                                         mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                        mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                        if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
+                                                        {
+                                                            mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                        }
+                                                        else
+                                                        {
+                                                            mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301";
+                                                        }
                                                         mw.typ[mw.SprInc] = 3;
                                                     }
                                                     else
@@ -633,13 +659,13 @@ namespace wallstat1
                                                             mw.typ[mw.SprInc] = 2;
                                                         }
                                                         mw.EleInc = mw.EleInc + 1;
-                                                        mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[i]];
+                                                        mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_j[j]];
                                                         mw.x[mw.EleInc] = mw.x[mw.S_i[i]];
                                                         mw.y[mw.EleInc] = mw.y[mw.S_i[i]];
                                                         mw.z[mw.EleInc] = mw.z[mw.S_i[i]];
                                                         mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                         mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                        mw.mg[mw.EleInc] = mw.mg[mw.S_i[i]];
+                                                        mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
                                                         mw.SprInc = mw.SprInc + 1;
                                                         mw.S_i[mw.SprInc] = mw.S_i[i];
                                                         mw.S_j[mw.SprInc] = mw.EleInc;
@@ -747,7 +773,14 @@ namespace wallstat1
                                                     mw.p1[mw.SprInc] = 0;
                                                     mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
+                                                    {
+                                                        mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    }
+                                                    else
+                                                    {
+                                                        mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301";
+                                                    }
                                                     mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
@@ -776,7 +809,7 @@ namespace wallstat1
                                                     mw.z[mw.EleInc] = mw.z[mw.S_j[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
                                                     mw.SprInc = mw.SprInc + 1;
                                                     mw.S_i[mw.SprInc] = mw.S_j[i];
                                                     mw.S_j[mw.SprInc] = mw.EleInc;
@@ -860,7 +893,7 @@ namespace wallstat1
                                                         mw.p1[mw.SprInc] = 0;
                                                         mw.p2[mw.SprInc] = j;
                                                         mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                        // Unlike the matching skewed case at i's start, this
+                                                        // As in the matching skewed case at i's start, this
                                                         // branch tolerates non-numeric Parm_Sign and falls
                                                         // back to "301".
                                                         if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _))
@@ -899,7 +932,7 @@ namespace wallstat1
                                                         mw.z[mw.EleInc] = mw.z[mw.S_j[i]];
                                                         mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                         mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                        mw.mg[mw.EleInc] = mw.mg[mw.S_j[i]];
+                                                        mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
                                                         mw.SprInc = mw.SprInc + 1;
                                                         mw.S_i[mw.SprInc] = mw.S_j[i];
                                                         mw.S_j[mw.SprInc] = mw.EleInc;
