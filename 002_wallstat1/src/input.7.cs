@@ -56,10 +56,9 @@ namespace wallstat1
                                         * ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]])))) < 0.00001)
                                     {
                                         // Strict between-ness on any one axis keeps the point
-                                        // inside the span, not at an end. It assumes S_i has the
-                                        // smaller coordinate on that axis; a member stored with
-                                        // its ends reversed is never split here.
-                                        if ((mw.x[mw.S_i[j]] > mw.x[mw.S_i[i]] && mw.x[mw.S_i[j]] < mw.x[mw.S_j[i]]) || (mw.y[mw.S_i[j]] > mw.y[mw.S_i[i]] && mw.y[mw.S_i[j]] < mw.y[mw.S_j[i]]) || (mw.z[mw.S_i[j]] > mw.z[mw.S_i[i]] && mw.z[mw.S_i[j]] < mw.z[mw.S_j[i]]))
+                                        // inside the span, not at an end, whichever of S_i and
+                                        // S_j is the greater on that axis.
+                                        if ((mw.x[mw.S_i[j]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_i[j]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_i[j]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_i[j]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_i[j]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_i[j]] - mw.z[mw.S_j[i]]) < 0)
                                         {
                                             // A p1 of 0 on j means its start end is still free;
                                             // once joined it becomes 1, which blocks a second
@@ -99,8 +98,9 @@ namespace wallstat1
                                                 // axes, which is treated as a crossing brace. A
                                                 // vertical j (only z differs) instead keeps isc
                                                 // false and lifts j's start by half the height h of
-                                                // member i. If no branch matches, isc keeps its
-                                                // value from the previous pair.
+                                                // member i. If no branch matches, isc stays true
+                                                // and j is handled as diagonal.
+                                                isc = true;
                                                 if (Math.Abs(mw.x[mw.S_j[j]] - mw.x[mw.S_i[j]]) > 0.0001 && Math.Abs(mw.z[mw.S_j[j]] - mw.z[mw.S_i[j]]) > 0.0001) { isc = true; }
                                                 else if (Math.Abs(mw.y[mw.S_j[j]] - mw.y[mw.S_i[j]]) > 0.0001 && Math.Abs(mw.z[mw.S_j[j]] - mw.z[mw.S_i[j]]) > 0.0001) { isc = true; }
                                                 else if (Math.Abs(mw.x[mw.S_j[j]] - mw.x[mw.S_i[j]]) > 0.0001 && Math.Abs(mw.y[mw.S_j[j]] - mw.y[mw.S_i[j]]) > 0.0001) { isc = true;}
@@ -111,11 +111,13 @@ namespace wallstat1
                                                     // Diagonal case: one type 3 spring links the new
                                                     // node to j's start, using j's side parameter.
                                                     // Parm_Sign2 for that parameter becomes Parm_Sign
-                                                    // plus 100; this Int32.Parse throws if Parm_Sign is
-                                                    // not numeric, unlike the TryParse used in the other
-                                                    // branch.
+                                                    // plus 100, or "301" if Parm_Sign is not numeric,
+                                                    // as in the other branch.
                                                     mw.SprInc = mw.SprInc + 1; SprOrg = SprOrg + 1; mw.S_i[mw.SprInc] = mw.EleInc; mw.S_j[mw.SprInc] = mw.S_i[j]; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
-                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); mw.typ[mw.SprInc] = 3;
+                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out mg)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); }
+                                                    else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
+                                                    mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
                                                 {
@@ -133,8 +135,8 @@ namespace wallstat1
                                                     }
 
                                                     // A second node is made at the same point for j's
-                                                    // unit, with j's size and the mass of the first new
-                                                    // node, so the two units meet through a spring
+                                                    // unit, with j's size and mass, so the two units meet
+                                                    // through a spring
                                                     // rather than sharing a node.
                                                     mw.EleInc = mw.EleInc + 1;
 
@@ -144,7 +146,7 @@ namespace wallstat1
                                                     mw.z[mw.EleInc] = mw.z[mw.EleInc - 1];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.EleInc - 1];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
 
                                                     // Type 3 spring between the two coincident nodes. If
                                                     // Parm_Sign is not an integer, Parm_Sign2 falls back
@@ -174,7 +176,7 @@ namespace wallstat1
                                         + ((mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]]) - (mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.z[mw.S_j[j]] - mw.z[mw.S_i[i]])) * ((mw.z[mw.S_j[i]] - mw.z[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]]) - (mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.z[mw.S_j[j]] - mw.z[mw.S_i[i]]))
                                         + ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_j[j]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]])) * ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_j[j]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]]))) < 0.0001)
                                     {
-                                        if ((mw.x[mw.S_j[j]] > mw.x[mw.S_i[i]] && mw.x[mw.S_j[j]] < mw.x[mw.S_j[i]]) || (mw.y[mw.S_j[j]] > mw.y[mw.S_i[i]] && mw.y[mw.S_j[j]] < mw.y[mw.S_j[i]]) || (mw.z[mw.S_j[j]] > mw.z[mw.S_i[i]] && mw.z[mw.S_j[j]] < mw.z[mw.S_j[i]]))
+                                        if ((mw.x[mw.S_j[j]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_j[j]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_j[j]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_j[j]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_j[j]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_j[j]] - mw.z[mw.S_j[i]]) < 0)
                                         {
                                             // p2 of 0 means j's far end is still free.
                                             if (mw.p2[j] == 0)
@@ -212,7 +214,7 @@ namespace wallstat1
                                                 if (isc == true)
                                                 {
                                                     mw.SprInc = mw.SprInc + 1; SprOrg = SprOrg + 1; mw.S_i[mw.SprInc] = mw.EleInc; mw.S_j[mw.SprInc] = mw.S_j[j]; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
-                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); mw.typ[mw.SprInc] = 3;
+                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out mg)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; } mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
                                                 {
@@ -235,7 +237,7 @@ namespace wallstat1
                                                     mw.z[mw.EleInc] = mw.z[mw.EleInc - 1];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.EleInc - 1];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
 
                                                     mw.SprInc = mw.SprInc + 1; SprOrg = SprOrg + 1; mw.S_i[mw.SprInc] = mw.EleInc - 1; mw.S_j[mw.SprInc] = mw.EleInc; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_j[j]];
@@ -319,7 +321,7 @@ namespace wallstat1
                                                     // spring counter change beyond SprInc, so the outer
                                                     // loop bound stays fixed.
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_i[i]; mw.S_j[mw.SprInc] = mw.S_i[j]; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
-                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); mw.typ[mw.SprInc] = 3;
+                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out mg)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; } mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
                                                 {
@@ -333,16 +335,16 @@ namespace wallstat1
                                                     }
 
                                                     // Copy of i's start node for j's unit, taking j's
-                                                    // size and i's mass.
+                                                    // size and mass.
                                                     mw.EleInc = mw.EleInc + 1;
 
-                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[i]];
+                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[j]];
                                                     mw.x[mw.EleInc] = mw.x[mw.S_i[i]];
                                                     mw.y[mw.EleInc] = mw.y[mw.S_i[i]];
                                                     mw.z[mw.EleInc] = mw.z[mw.S_i[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
 
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_i[i]; mw.S_j[mw.SprInc] = mw.EleInc; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
@@ -390,9 +392,9 @@ namespace wallstat1
                                                 {
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_i[i]; mw.S_j[mw.SprInc] = mw.S_j[j]; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     // Uses Side_ParmID of j's start node while the other
-                                                    // branch below uses j's far node; Int32.Parse here
-                                                    // throws on a non-numeric Parm_Sign.
-                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); mw.typ[mw.SprInc] = 3;
+                                                    // branch below uses j's far node; a non-numeric
+                                                    // Parm_Sign gives "301".
+                                                    mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]]; if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out mg)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; } mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
                                                 {
@@ -407,13 +409,13 @@ namespace wallstat1
 
                                                     mw.EleInc = mw.EleInc + 1;
 
-                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_i[i]];
+                                                    mw.UnitID[mw.EleInc] = mw.UnitID[mw.S_j[j]];
                                                     mw.x[mw.EleInc] = mw.x[mw.S_i[i]];
                                                     mw.y[mw.EleInc] = mw.y[mw.S_i[i]];
                                                     mw.z[mw.EleInc] = mw.z[mw.S_i[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
 
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_i[i]; mw.S_j[mw.SprInc] = mw.EleInc; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_j[j]];
@@ -480,7 +482,7 @@ namespace wallstat1
                                                 {
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_j[i]; mw.S_j[mw.SprInc] = mw.S_i[j]; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out mg)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (Int32.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
                                                     mw.typ[mw.SprInc] = 3;
                                                 }
                                                 else
@@ -502,7 +504,7 @@ namespace wallstat1
                                                     mw.z[mw.EleInc] = mw.z[mw.S_j[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_i[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_i[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_i[j]];
 
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_j[i]; mw.S_j[mw.SprInc] = mw.EleInc; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[j]];
@@ -572,7 +574,7 @@ namespace wallstat1
                                                     mw.z[mw.EleInc] = mw.z[mw.S_j[i]];
                                                     mw.b[mw.EleInc] = mw.b[mw.S_j[j]];
                                                     mw.h[mw.EleInc] = mw.h[mw.S_j[j]];
-                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[i]];
+                                                    mw.mg[mw.EleInc] = mw.mg[mw.S_j[j]];
 
                                                     mw.SprInc = mw.SprInc + 1; mw.S_i[mw.SprInc] = mw.S_j[i]; mw.S_j[mw.SprInc] = mw.EleInc; mw.p1[mw.SprInc] = 0; mw.p2[mw.SprInc] = j;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_j[j]];
