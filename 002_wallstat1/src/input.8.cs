@@ -71,12 +71,12 @@ namespace wallstat1
                                        ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_i[i1]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_i[i1]] - mw.x[mw.S_i[i]])) * ((mw.x[mw.S_j[i]] - mw.x[mw.S_i[i]]) * (mw.y[mw.S_i[i1]] - mw.y[mw.S_i[i]]) - (mw.y[mw.S_j[i]] - mw.y[mw.S_i[i]]) * (mw.x[mw.S_i[i1]] - mw.x[mw.S_i[i]])) < 1e-05)
                                     {
 
-                                        // Strictly-between test, done axis by axis. An axis can
-                                        // only pass when S_j's coordinate on it is greater than
-                                        // S_i's, so bar i is split only where it runs toward
-                                        // increasing x, y or z. A point exactly on bar i's end
+                                        // Strictly-between test, done axis by axis. An axis
+                                        // passes when the point's coordinate lies strictly between
+                                        // S_i's and S_j's, whichever of them is greater. A point
+                                        // exactly on bar i's end
                                         // node fails the test and is left to pass 2.
-                                        if (mw.x[mw.S_i[i1]] > mw.x[mw.S_i[i]] && mw.x[mw.S_i[i1]] < mw.x[mw.S_j[i]] || mw.y[mw.S_i[i1]] > mw.y[mw.S_i[i]] && mw.y[mw.S_i[i1]] < mw.y[mw.S_j[i]] || mw.z[mw.S_i[i1]] > mw.z[mw.S_i[i]] && mw.z[mw.S_i[i1]] < mw.z[mw.S_j[i]])
+                                        if ((mw.x[mw.S_i[i1]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_i[i1]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_i[i1]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_i[i1]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_i[i1]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_i[i1]] - mw.z[mw.S_j[i]]) < 0)
                                         {
 
                                             //bar2 _bar1 2nd begin
@@ -190,11 +190,9 @@ namespace wallstat1
                                                     mw.p2[mw.SprInc] = i1;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[i1]];
                                                     // Parm_Sign2 is set to Parm_Sign plus 100 as text.
-                                                    // For example, "205" becomes "305". int.Parse throws
-                                                    // a FormatException if Parm_Sign is not an integer
-                                                    // string. This line, unlike the one in the last
-                                                    // branch of pass 2, has no fallback.
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    // For example, "205" becomes "305"; a non-numeric
+                                                    // Parm_Sign gives "301".
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
                                                     mw.typ[mw.SprInc] = 210;
 
 
@@ -260,7 +258,7 @@ namespace wallstat1
                                     {
                                         // The strict per-axis test again, this time applied to
                                         // i1's end node.
-                                        if (mw.x[mw.S_j[i1]] > mw.x[mw.S_i[i]] && mw.x[mw.S_j[i1]] < mw.x[mw.S_j[i]] || mw.y[mw.S_j[i1]] > mw.y[mw.S_i[i]] && mw.y[mw.S_j[i1]] < mw.y[mw.S_j[i]] || mw.z[mw.S_j[i1]] > mw.z[mw.S_i[i]] && mw.z[mw.S_j[i1]] < mw.z[mw.S_j[i]])
+                                        if ((mw.x[mw.S_j[i1]] - mw.x[mw.S_i[i]]) * (mw.x[mw.S_j[i1]] - mw.x[mw.S_j[i]]) < 0 || (mw.y[mw.S_j[i1]] - mw.y[mw.S_i[i]]) * (mw.y[mw.S_j[i1]] - mw.y[mw.S_j[i]]) < 0 || (mw.z[mw.S_j[i1]] - mw.z[mw.S_i[i]]) * (mw.z[mw.S_j[i1]] - mw.z[mw.S_j[i]]) < 0)
                                         {
                                             // The split happens only if i1's end is still free (p2
                                             // == 0).
@@ -361,7 +359,7 @@ namespace wallstat1
                                                     mw.p1[mw.SprInc] = 0;
                                                     mw.p2[mw.SprInc] = i1;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[i1]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
                                                     mw.typ[mw.SprInc] = 3;
 
                                                 }
@@ -551,7 +549,7 @@ namespace wallstat1
                                                     mw.p1[mw.SprInc] = 0;
                                                     mw.p2[mw.SprInc] = i1;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[i1]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
                                                     mw.typ[mw.SprInc] = 3;
 
 
@@ -671,7 +669,7 @@ namespace wallstat1
                                                     // from i1's start node even though it joins i1's
                                                     // end.
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[i1]];
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
 
                                                     mw.typ[mw.SprInc] = 3;
 
@@ -818,9 +816,9 @@ namespace wallstat1
                                                     mw.p1[mw.SprInc] = 0;
                                                     mw.p2[mw.SprInc] = i1;
                                                     mw.ParmID[mw.SprInc] = mw.Side_ParmID[mw.S_i[i1]];
-                                                    // int.Parse throws if Parm_Sign is not numeric. Only
-                                                    // the end-to-end branch below guards against this.
-                                                    mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString();
+                                                    // A non-numeric Parm_Sign gives "301", as in
+                                                    // the end-to-end branch below.
+                                                    if (int.TryParse(mw.Parm_Sign[mw.ParmID[mw.SprInc]], out _)) { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = (int.Parse(mw.Parm_Sign[mw.ParmID[mw.SprInc]]) + 100).ToString(); } else { mw.Parm_Sign2[mw.ParmID[mw.SprInc]] = "301"; }
                                                     mw.typ[mw.SprInc] = 3;
 
 
