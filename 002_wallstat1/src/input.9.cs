@@ -15,9 +15,8 @@ namespace wallstat1
 			int i;
 			double w_x1s, w_y1s, w_z1s, w_x2s, w_y2s, w_z2s; // Coordinates 1, 2
 
-			// diag_v is set only by diagonal lines and is never reset per line. A 7-field line, or
-			// an 8-field line with input_ver "S", keeps the layout of the last diagonal line that
-			// set it.
+			// diag_v is reset to layout 1 for each line and is set from the eighth field of a
+			// diagonal line.
 			int diag_v = 1; //주열선의 코너
 			if (again == 1)
 			{
@@ -36,16 +35,14 @@ namespace wallstat1
 			{
 				lii2++;
 				SplitSpace = fw.ReadLine().Split(mw.sep);
-				// A line whose first field starts with '#' is replaced by the line after it, and
-				// that line is parsed unchecked. An empty first field makes ToCharArray()[0]
-				// throw, which ends the read.
-				if (SplitSpace[0].ToCharArray()[0] == '#')
+				// A line whose first field starts with '#' is skipped. An empty line is reported
+				// as short.
+				if (SplitSpace[0].Length > 0 && SplitSpace[0].ToCharArray()[0] == '#')
 				{
-					SplitSpace = fw.ReadLine().Split(mw.sep);
+					continue;
 				}
 				// Lines with fewer than seven fields are reported with their line count and
-				// skipped, reserving no slots. The count lii2 does not include the extra line read
-				// after a '#'.
+				// skipped, reserving no slots.
 				if (SplitSpace.Length < 7)
 				{
 					MessageBox.Show("[wall] File Read Error Line:" + lii2.ToString());
@@ -57,6 +54,7 @@ namespace wallstat1
 					// entry, it becomes 12 and this wall fills slots 11 and 12.
 					mw.SprInc += 2;
 					diag_inc = 0;
+					diag_v = 1;
 
 					// With input_ver "S", the wall record arrays and w_Inc are left untouched, but
 					// springs are still created and matched.
@@ -73,6 +71,7 @@ namespace wallstat1
 						w_x2s = Convert.ToDouble(SplitSpace[3]);
 						w_y2s = Convert.ToDouble(SplitSpace[4]);
 						w_z2s = Convert.ToDouble(SplitSpace[5]);
+						diag_v = SplitSpace[7] == "" ? 1 : Convert.ToInt32(SplitSpace[7]);
 
 						if (input_ver != "S")
 						{
@@ -515,12 +514,13 @@ namespace wallstat1
                                 mw.w_er_z2[mw.w_er_Inc] = w_z2s;
 
                                 // When PBCAD is 1 and the wall is flat, the error entry is
-                                // withdrawn and both reserved slots are released, so the next wall
-                                // reuses them. The arrays in those slots keep whatever was
-                                // written.
+                                // withdrawn and both reserved slots are cleared and released, so
+                                // the next wall reuses them.
                                 if (mw.PBCAD == 1 && Math.Abs(w_z1s - w_z2s) < 0.001) // 스터디에서는 부재에 이전 벽정보가 남아있을수 있어 그것을 제거
                                 {
                                     mw.w_er_Inc--;
+                                    mw.S_i[mw.SprInc] = 0; mw.S_j[mw.SprInc] = 0;
+                                    mw.S_i[mw.SprInc - 1] = 0; mw.S_j[mw.SprInc - 1] = 0;
                                     mw.SprInc--;
                                     mw.SprInc--;
                                 }
