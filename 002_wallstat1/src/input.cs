@@ -57,8 +57,9 @@ namespace wallstat1
                 dat_buf = sr.ReadLine().Split(mw.sep);
                 // A line starting with '#' is replaced by the line after it, so one comment line
                 // is skipped per pass.
-                if (dat_buf[0].ToCharArray()[0] == '#')
+                if (dat_buf[0].Length > 0 && dat_buf[0][0] == '#')
                 {
+                    if (sr.Peek() < 0) break;
                     dat_buf = sr.ReadLine().Split(mw.sep);
                 }
                 // A line with fewer than 13 fields is reported and no table is written, but i
@@ -236,6 +237,7 @@ namespace wallstat1
                         else if (Math.Abs(mw.f_z1[mw.f_Inc] - mw.f_z2[mw.f_Inc]) < 0.001)
                         {
                             mw.SprInc--;
+                            while (fix_N > 0 && fix[fix_N] >= mw.EleInc - 1) fix_N--;
                             mw.EleInc = mw.EleInc - 2;
                         }
                     }
@@ -268,7 +270,7 @@ namespace wallstat1
             {
                 dat_buf = sr.ReadLine().Split(mw.sep);
                 // As in flm, only a single '#' line is skipped before parsing.
-                if (dat_buf[0].ToCharArray()[0] == '#')
+                if (dat_buf[0].Length > 0 && dat_buf[0][0] == '#')
                 {
                     if (sr.Peek() < 0) break;
                     dat_buf = sr.ReadLine().Split(mw.sep);
