@@ -106,7 +106,7 @@ namespace wallstat1
 
                     // Radius of gyration. With the numbers above, √(138,240,000/28,800) ≈ 69.3 mm.
                     double Radius = Math.Sqrt(I_mom / A_area);
-                    double slenderness_ratio = L0 / Radius;
+                    double slenderness_ratio = L0 * 1000 / Radius;
 
                     double Fc = mw.c_Fc[mw.ParmID[i1], 0] / 1000000;
                     double Ft = mw.c_Ft[mw.ParmID[i1], 0] / 1000000;
