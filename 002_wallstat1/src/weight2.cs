@@ -1186,6 +1186,8 @@ namespace wallstat1
             // text reads back as written only under that code page. Passing false for append
             // replaces the whole file.
             fs = new System.IO.StreamWriter(Application.StartupPath + @"\重量設定.csv", false, System.Text.Encoding.Default);
+            try
+            {
 
             // This header must match exactly the text read_weightsetting compares against.
             fs.Write("[単位面積重量]\r\n");
@@ -1285,9 +1287,9 @@ namespace wallstat1
             max = 0;
             for (i = 0; i < typeoffloor.Rows.Count - 1;i++ )
             {
-                // Every floor row must have its load cell set before saving, because ToString on a
-                // null value throws here. The cell holds the names joined by button1_Click.
-                string[] s = typeoffloor.Rows[i].Cells[2].Value.ToString().Split(mw.sep);
+                // A floor row with a null load cell is saved with an empty load list. The cell
+                // holds the names joined by button1_Click.
+                string[] s = Convert.ToString(typeoffloor.Rows[i].Cells[2].Value).Split(mw.sep);
 
                 LoadNumber =LoadNumber + 1;
                 int j;
@@ -1303,9 +1305,9 @@ namespace wallstat1
                         memory = floorparm_id[g];
                         check = true;
                     }
-                    if (max<memory)
+                    if (max<floorparm_id[g])
                     {
-                        max = memory;
+                        max = floorparm_id[g];
                     }
                 }
 
@@ -1384,11 +1386,11 @@ namespace wallstat1
 
             // FinishingNumber counts the wall rows written.
             FinishingNumber = 0;
+            max = max + n - 1;
             n = 1;
-            max = 0;
             for (i = 0; i < typeofwall.Rows.Count - 1; i++)
             {
-                string[] s = typeofwall.Rows[i].Cells[2].Value.ToString().Split(mw.sep);
+                string[] s = Convert.ToString(typeofwall.Rows[i].Cells[2].Value).Split(mw.sep);
 
                 FinishingNumber = FinishingNumber+ 1;
                 int j;
@@ -1401,9 +1403,9 @@ namespace wallstat1
                         memory = floorparm_id[g];
                         check = true;
                     }
-                    if (max < memory)
+                    if (max < floorparm_id[g])
                     {
-                        max = memory;
+                        max = floorparm_id[g];
                     }
                 }
 
@@ -1461,7 +1463,11 @@ namespace wallstat1
                 
             }
 
+            }
+            finally
+            {
             fs.Close();
+            }
 
 
         }
