@@ -69,6 +69,9 @@ namespace wallstat_seq{
 				line = 0;
 				while (reader.Peek()> -1){
 					line++;
+					if (line >= list.Length) {
+						Array.Resize(ref list, list.Length * 2);
+					}
 					list[line] = reader.ReadLine();
 					
 				}
@@ -144,7 +147,7 @@ namespace wallstat_seq{
 			dialog.Filter = "calc LIST (*.csv)|*.csv|すべてのファイル(*.*)|*.*";
 			dialog.Title = "Please chose calc LIST";
 			if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-				this.button1.Enabled = true;
+				this.button6.Enabled = true;
 				System.IO.StreamReader reader = new System.IO.StreamReader(dialog.FileName, System.Text.Encoding.Default);
 				
 				///////////////
@@ -153,6 +156,9 @@ namespace wallstat_seq{
 				line = 0;
 				while (reader.Peek()> -1){
 					line++;
+					if (line >= list.Length) {
+						Array.Resize(ref list, list.Length * 2);
+					}
 					list[line] = reader.ReadLine();
 					
 				}
