@@ -264,8 +264,7 @@ namespace wallstat1
 				case "柱の検定":
 					check("Column", 0, route, ver6, ref w);
 					break;
-				// bu and RcBeam (the deflection table by frame) are left out: they size the table by members inside a frame's box
-				// and fill it by members exactly at a floor level, which overruns it when the joints have moved the ends
+				// bu and RcBeam (the deflection table by frame) are left out
 				case "横架材の検定":
 					check("Beam", 0, route, ver6, ref w);
 					break;
