@@ -79,10 +79,13 @@ namespace wallstat.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "wallstat_csv");
 			Directory.CreateDirectory(dir);
 			foreach (string f in Directory.GetFiles(Path.Combine(Dir, "example", "csv"))) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
-			// one more wall, off every frame
-			File.AppendAllText(Path.Combine(dir, "wall1.csv"), "0.5,0.5,0,1.5,0.5,2.8,301\n");
+			// one more wall, off every frame; comment lines: two at the head of the wall file, one at the end of the frame and wall files
+			string wall = Path.Combine(dir, "wall1.csv");
+			File.WriteAllText(wall, "# x1,y1,z1,x2,y2,z2,parm\n# m,m,m,m,m,m,-\n" + File.ReadAllText(wall) + "0.5,0.5,0,1.5,0.5,2.8,301\n# end\n");
+			File.AppendAllText(Path.Combine(dir, "frame1.csv"), "# end\n");
 			using (mw m = Start()) mw.open_model(dir, true);
 
+			Assert.Equal(28, mw.f_Inc);
 			Assert.Equal(1, mw.w_er_Inc);
 			Assert.Equal(0.5, mw.w_er_x1[1], 6);
 			// the walls' parameter signs are looked up in Parm_list
