@@ -27,6 +27,9 @@ namespace wallstat.Tests
 			var walls = Enumerable.Range(1, n).Where(j => mw.c_z2[j] - mw.c_z1[j] > 0.1).ToArray();
 			var floors = Enumerable.Range(1, n).Except(walls).ToArray();
 			Assert.Equal(new[] { 5, 1 }, new[] { walls.Length, floors.Length });
+			// each panel's width count: its width (the middle of its three sides, at most 10 m) over 0.12 m
+			foreach (int j in Enumerable.Range(1, n))
+				Assert.Equal(Math.Ceiling(Math.Min(10, new[] { mw.c_x2[j] - mw.c_x1[j], mw.c_y2[j] - mw.c_y1[j], mw.c_z2[j] - mw.c_z1[j] }.Select(Math.Abs).OrderBy(v => v).ElementAt(1)) / 0.12), mw.c_m[j]);
 			// a floor's grid: its own edges and every wall edge strictly inside it
 			Func<int, double[], double[], double, double, double[]> lines = (f, a, b, lo, hi) =>
 				walls.SelectMany(w => new[] { a[w], b[w] }).Where(v => v > lo + 1e-3 && v < hi - 1e-3).Concat(new[] { lo, hi }).Distinct().ToArray();
