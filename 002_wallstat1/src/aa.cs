@@ -4,7 +4,7 @@ namespace wallstat1
 	public partial class contents
 	{
 		/// <summary>State of the HTML report writers: the open file and the table being filled.</summary>
-		public struct aa
+		public struct html_writer
 		{
 			public StreamWriter writer;
 			public string[,] dataset;

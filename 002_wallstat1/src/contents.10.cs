@@ -20,14 +20,14 @@ namespace wallstat1
 			offer_open(html_report("calcVer6.html", route, true));
 		}
 
-		/// <summary>The wide check tables of bt and bu: the scaled, centred table of bl.</summary>
-		private static void bs(string[,] table, ref aa a)
+		/// <summary>The wide check tables of ver6_checktable and beam_deflectiontable: the scaled, centred table of html_writetable_scaled.</summary>
+		private static void ver6_writetable(string[,] table, ref html_writer a)
 		{
-			bl(table, ref a);
+			html_writetable_scaled(table, ref a);
 		}
 
 		/// <summary>RcBeam's deflection table (two groups of five columns): the small centred table.</summary>
-		static private void BeamTableFun(string[,] table, ref aa w)
+		static private void BeamTableFun(string[,] table, ref html_writer w)
 		{
 			TableFun_small(table, ref w);
 		}
@@ -78,8 +78,8 @@ namespace wallstat1
 
 		/// <summary>
 		/// Writes each checked item of the tree under its heading (a chapter after a page break) with the figures and
-		/// tables its title names: plans, the 3D view, the stress views and the check tables of the model (bm for the
-		/// CLT report, bt/bu/RcBeam for ver6, route as their roottype), the run's charts. The viewer is opened first and
+		/// tables its title names: plans, the 3D view, the stress views and the check tables of the model (clt_checktable for the
+		/// CLT report, ver6_checktable/beam_deflectiontable/RcBeam for ver6, route as their roottype), the run's charts. The viewer is opened first and
 		/// the last run (Output.trj_x1) read as out_excel_CLT does; with no run read the model is drawn and checked unloaded.
 		/// </summary>
 		string html_report(string file, int route, bool ver6)
@@ -87,15 +87,15 @@ namespace wallstat1
 			report_views();
 			diagram(Output.trj_x1);
 			string path = Path.Combine(Environment.CurrentDirectory, file);
-			aa a = new aa();
+			html_writer a = new html_writer();
 			a.writer = new StreamWriter(path, false, Encoding.UTF8);
 			a.writer.WriteLine("<!DOCTYPE html>\n<html lang=\"ja\">\n  <head>\n    <meta charset=\"utf-8\">\n      <title>" + treeView1.Nodes[0].Text + "</title>\n      <style>");
 			a.writer.WriteLine("          .pb { break-after: page; }\n          table, table td { border: solid 1px black; margin: auto;}\n          .cmt p::before { content: \"※\"; font-size: small;}");
 			a.writer.WriteLine("          .fig { font-weight: bold; margin: auto; text-align: center;}\n          .tbl { font-weight: bold; margin: auto; text-align: center;}\n      </style>\n  </head>\n  <body>");
 			if (treeView1.Nodes[0].Checked)
 			{
-				bi(1, treeView1.Nodes[0].Text, ref a);
-				bk(new string[,] { { "モデル", mw.title }, { "作成者", Environment.UserName }, { "作成日", DateTime.Now.ToString() } }, ref a);
+				html_writeheading2(1, treeView1.Nodes[0].Text, ref a);
+				html_writetable_small(new string[,] { { "モデル", mw.title }, { "作成者", Environment.UserName }, { "作成日", DateTime.Now.ToString() } }, ref a);
 			}
 			List<TreeNode> items = new List<TreeNode>();
 			checked_nodes(treeView1.Nodes[0].Nodes, items);
@@ -103,16 +103,16 @@ namespace wallstat1
 			{
 				if (n.Level == 1)
 				{
-					bi(99, "", ref a);
+					html_writeheading2(99, "", ref a);
 				}
-				bi(n.Level, n.Text, ref a);
+				html_writeheading2(n.Level, n.Text, ref a);
 				if (n.Text == "目次")
 				{
 					foreach (TreeNode m in items)
 					{
 						if (m.Text != "目次")
 						{
-							bi(0, new string('　', m.Level - 1) + m.Text, ref a);
+							html_writeheading2(0, new string('　', m.Level - 1) + m.Text, ref a);
 						}
 					}
 				}
@@ -126,14 +126,14 @@ namespace wallstat1
 			return path;
 		}
 
-		void figure(string base64, string caption, ref aa w)
+		void figure(string base64, string caption, ref html_writer w)
 		{
-			bi(981, base64, ref w);
-			bi(98, caption, ref w);
+			html_writeheading2(981, base64, ref w);
+			html_writeheading2(98, caption, ref w);
 		}
 
 		/// <summary>The viewer's stress view of the run read (out_excel_CLT's 7.2 figures): moments on the frame lines.</summary>
-		void stress(string caption, ref aa w)
+		void stress(string caption, ref html_writer w)
 		{
 			perspectivechange(mw.floor_number);
 			on_off1.Line = false;
@@ -154,36 +154,36 @@ namespace wallstat1
 			figure(tmp_gls_import1(), caption, ref w);
 		}
 
-		void check(string location, int Ptype, int route, bool ver6, ref aa w)
+		void check(string location, int Ptype, int route, bool ver6, ref html_writer w)
 		{
 			if (Ptype == 0)
 			{
-				bi(97, location + " 許容応力度設計", ref w);
+				html_writeheading2(97, location + " 許容応力度設計", ref w);
 			}
 			else
 			{
-				bi(97, location + " 終局", ref w);
+				html_writeheading2(97, location + " 終局", ref w);
 			}
 			if (!ver6)
 			{
-				bm(route, location, Ptype, "X", Output.calcdoc_fontsize, ref w);
+				clt_checktable(route, location, Ptype, "X", Output.calcdoc_fontsize, ref w);
 			}
 			else if (location == "Wall")
 			{
-				bt(route, "Wall_ver6", Ptype, "X", Output.calcdoc_fontsize, ref w);
+				ver6_checktable(route, "Wall_ver6", Ptype, "X", Output.calcdoc_fontsize, ref w);
 			}
 			else
 			{
-				bt(route, location, Ptype, "X", Output.calcdoc_fontsize, ref w);
+				ver6_checktable(route, location, Ptype, "X", Output.calcdoc_fontsize, ref w);
 			}
 		}
 
-		void section(string title, int route, bool ver6, ref aa w)
+		void section(string title, int route, bool ver6, ref html_writer w)
 		{
 			switch (title)
 			{
 				case "建築物概要":
-					bk(new string[,] { { "階数", "地上" + mw.floor_number + "階" }, { "高さ", Math.Round(mw.w_floor[mw.floor_number], 2) + " m" }, { "構造", "CLTパネル工法" }, { "耐火構造の区分", "耐火構造" } }, ref w);
+					html_writetable_small(new string[,] { { "階数", "地上" + mw.floor_number + "階" }, { "高さ", Math.Round(mw.w_floor[mw.floor_number], 2) + " m" }, { "構造", "CLTパネル工法" }, { "耐火構造の区分", "耐火構造" } }, ref w);
 					break;
 				case "平面図・立面図・矩形図":
 				case "略伏図と略軸組図":
@@ -212,7 +212,7 @@ namespace wallstat1
 						t[i, 3] = mw.CLTproperty[3, i] + "<br>" + mw.CLTproperty[4, i] + "<br>" + mw.CLTproperty[5, i] + "<br>" + mw.CLTproperty[6, i];
 						t[i, 4] = mw.CLTproperty[7, i] + "<br>" + mw.CLTproperty[8, i];
 					}
-					bj(t, ref w);
+					html_writetable_tt(t, ref w);
 					break;
 				case "解析モデル概要":
 					perspectivechange(mw.floor_number);
@@ -264,7 +264,7 @@ namespace wallstat1
 				case "柱の検定":
 					check("Column", 0, route, ver6, ref w);
 					break;
-				// bu and RcBeam (the deflection table by frame) are left out
+				// beam_deflectiontable and RcBeam (the deflection table by frame) are left out
 				case "横架材の検定":
 					check("Beam", 0, route, ver6, ref w);
 					break;
@@ -290,8 +290,8 @@ namespace wallstat1
 					}
 					else
 					{
-						bh(true, "X", "壁", route, ref w);
-						bj(w.dataset, ref w);
+						wall_dataset(true, "X", "壁", route, ref w);
+						html_writetable_tt(w.dataset, ref w);
 					}
 					break;
 				case "層間変形角":

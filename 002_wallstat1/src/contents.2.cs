@@ -304,7 +304,7 @@ namespace wallstat1
         }
         private void out_html_route1()
         {
-            aa aaa = new aa();
+            html_writer aaa = new html_writer();
 
             // The window text is set to "p" and then back, the same change-then-restore pattern
             // used at the end of this method.
@@ -356,341 +356,341 @@ namespace wallstat1
 
             if(treeView1.Nodes[0].Checked){
                 Console.WriteLine("表紙を生成");
-                aa_writeheading(1, "表紙", ref aaa);
+                html_writeheading(1, "表紙", ref aaa);
                 string user_name = Environment.UserName;
                 // The author is the Windows login name, and the date is filled in on the next
                 // line.
                 aaa.dataset = new string[,] { { "作成者", user_name }, { "作成日", null } };
                 aaa.dataset[1, 1] = DateTime.Now.ToString();
 
-                aa_dataset(aaa.dataset, ref aaa);
+                html_writetable(aaa.dataset, ref aaa);
                 
             }
 
             if(treeView1.Nodes[0].Nodes[0].Checked){
                 // Level 99 with empty text goes before every top-level chapter heading and appears
                 // to work as a separator.
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("目次を生成");
-                aa_writeheading(1, "目次", ref aaa);
+                html_writeheading(1, "目次", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[1].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("建築物の概要と構造設計方針を生成");
-                aa_writeheading(1, @"1. 建築物の概要と構造設計方針", ref aaa);
+                html_writeheading(1, @"1. 建築物の概要と構造設計方針", ref aaa);
 
 
             }
 
             if(treeView1.Nodes[0].Nodes[1].Nodes[0].Checked) {
                 Console.WriteLine("1.1. 建築物の概要を生成");
-                aa_writeheading(2, @"1.1. 建築物の概要", ref aaa);
+                html_writeheading(2, @"1.1. 建築物の概要", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[1].Nodes[1].Checked) {
                 Console.WriteLine("1.2. 構造設計方針を生成");
-                aa_writeheading(2, @"1.2. 構造設計方針", ref aaa);
+                html_writeheading(2, @"1.2. 構造設計方針", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[1].Nodes[2].Checked) {
                 Console.WriteLine("1.3. 仕様規定と構造計算の検討必要項目チェックリストを生成");
-                aa_writeheading(2, @"1.3. 仕様規定と構造計算の検討必要項目チェックリスト", ref aaa);
+                html_writeheading(2, @"1.3. 仕様規定と構造計算の検討必要項目チェックリスト", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[2].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("使用構造材料一覧表を生成");
-                aa_writeheading(1,@"2. 使用構造材料一覧表", ref aaa);
+                html_writeheading(1,@"2. 使用構造材料一覧表", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[2].Nodes[0].Checked){
                 Console.WriteLine("2.1. 使用構造材料一覧表を生成");
-                aa_writeheading(2, @"2.1. 使用構造材料一覧表", ref aaa);
+                html_writeheading(2, @"2.1. 使用構造材料一覧表", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[2].Nodes[1].Checked){
                 Console.WriteLine("2.1. 使用する材料の許容応力度等を生成");
-                aa_writeheading(2, @"2.1. 使用する材料の許容応力度等", ref aaa);
+                html_writeheading(2, @"2.1. 使用する材料の許容応力度等", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[3].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("略伏図と略軸組図を生成");
-                aa_writeheading(1,@"3. 略伏図と略軸組図", ref aaa);
+                html_writeheading(1,@"3. 略伏図と略軸組図", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[3].Nodes[0].Checked){
                 Console.WriteLine("3.1. 柱壁伏図を生成");
-                aa_writeheading(2, @"3.1. 柱壁伏図", ref aaa);
+                html_writeheading(2, @"3.1. 柱壁伏図", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[3].Nodes[1].Checked){
                 Console.WriteLine("3.2. 基礎伏図を生成");
-                aa_writeheading(2, @"3.2. 基礎伏図", ref aaa);
+                html_writeheading(2, @"3.2. 基礎伏図", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[3].Nodes[2].Checked){
                 Console.WriteLine("3.3. 略軸組図を生成");
-                aa_writeheading(2, @"3.3. 略軸組図", ref aaa);
+                html_writeheading(2, @"3.3. 略軸組図", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[4].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("部材断面表を生成");
-                aa_writeheading(1,@"4. 部材断面表", ref aaa);
+                html_writeheading(1,@"4. 部材断面表", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("荷重・外力計算を生成");
-                aa_writeheading(1,@"5. 荷重・外力計算", ref aaa);
+                html_writeheading(1,@"5. 荷重・外力計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[0].Checked){
                 Console.WriteLine("5.1. 仮定荷重を生成");
-                aa_writeheading(2,@"5.1. 仮定荷重", ref aaa);
+                html_writeheading(2,@"5.1. 仮定荷重", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[0].Nodes[0].Checked){
                 Console.WriteLine("5.1.1. 固定荷重を生成");
-                aa_writeheading(3,@"5.1.1. 固定荷重", ref aaa);           
+                html_writeheading(3,@"5.1.1. 固定荷重", ref aaa);           
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[0].Nodes[1].Checked){
                 Console.WriteLine("5.1.2. 積載荷重を生成");
-                aa_writeheading(3,@"5.1.2. 積載荷重", ref aaa);            
+                html_writeheading(3,@"5.1.2. 積載荷重", ref aaa);            
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[0].Nodes[2].Checked){
                 Console.WriteLine("5.1.3. 積雪荷重を生成");
-                aa_writeheading(3,@"5.1.3. 積雪荷重", ref aaa);           
+                html_writeheading(3,@"5.1.3. 積雪荷重", ref aaa);           
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[0].Nodes[3].Checked){
                 Console.WriteLine("5.1.4. 設計荷重を生成");
-                aa_writeheading(3,@"5.1.4. 設計荷重", ref aaa);            
+                html_writeheading(3,@"5.1.4. 設計荷重", ref aaa);            
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[1].Checked){
                 Console.WriteLine("5.2. 風圧力の計算を生成");
-                aa_writeheading(2,@"5.2. 風圧力の計算", ref aaa);
+                html_writeheading(2,@"5.2. 風圧力の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[1].Nodes[0].Checked){
                 Console.WriteLine("5.2.1. 速度圧の計算を生成");
-                aa_writeheading(3,@"5.2.1. 速度圧の計算", ref aaa);
+                html_writeheading(3,@"5.2.1. 速度圧の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[1].Nodes[1].Checked){
                 Console.WriteLine("5.2.2. 風力係数の計算を生成");
-                aa_writeheading(3,@"5.2.2. 風力係数の計算", ref aaa);
+                html_writeheading(3,@"5.2.2. 風力係数の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[1].Nodes[2].Checked){
                 Console.WriteLine("5.2.3. 見付面積の計算を生成");
-                aa_writeheading(3,@"5.2.3. 見付面積の計算", ref aaa);
+                html_writeheading(3,@"5.2.3. 見付面積の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[1].Nodes[3].Checked){
                 Console.WriteLine("5.2.4. 各層(階)風圧力の計算を生成");
-                aa_writeheading(3,@"5.2.4. 各層(階)風圧力の計算", ref aaa);
+                html_writeheading(3,@"5.2.4. 各層(階)風圧力の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[2].Checked){
                 Console.WriteLine("5.3. 地震力の計算を生成");
-                aa_writeheading(2,@"5.3. 地震力の計算", ref aaa);
+                html_writeheading(2,@"5.3. 地震力の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[2].Nodes[0].Checked){
                 Console.WriteLine("5.3.1. 各層(階)の地震用荷重の計算を生成");
-                aa_writeheading(3,@"5.3.1. 各層(階)の地震用荷重の計算", ref aaa);
+                html_writeheading(3,@"5.3.1. 各層(階)の地震用荷重の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[2].Nodes[1].Checked){
                 Console.WriteLine("5.3.2. Ai分布と各層(階)地震力の計算を生成");
-                aa_writeheading(3,@"5.3.2. Ai分布と各層(階)地震力の計算", ref aaa);
+                html_writeheading(3,@"5.3.2. Ai分布と各層(階)地震力の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[3].Checked){
                 Console.WriteLine("5.4. 柱軸力の計算を生成");
-                aa_writeheading(2,@"5.4. 柱軸力の計算", ref aaa);
+                html_writeheading(2,@"5.4. 柱軸力の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[5].Nodes[3].Nodes[0].Checked){
                 Console.WriteLine("5.4.1. 各層(階)の荷重分布図を生成");
-                aa_writeheading(3,@"5.4.1. 各層(階)の荷重分布図", ref aaa);
-                aa_writeheading(0, "※柱が負担する鉛直荷重は、梁の掛け方に依存する。そのため、梁伏図に応じた各柱の荷重支配面積が各層(階)の鉛直荷重のおおよその分布を表すものとなる。ここでは、柱の荷重支配面積を略伏図上に記し、柱軸力の計算に用いる。", ref aaa);
+                html_writeheading(3,@"5.4.1. 各層(階)の荷重分布図", ref aaa);
+                html_writeheading(0, "※柱が負担する鉛直荷重は、梁の掛け方に依存する。そのため、梁伏図に応じた各柱の荷重支配面積が各層(階)の鉛直荷重のおおよその分布を表すものとなる。ここでは、柱の荷重支配面積を略伏図上に記し、柱軸力の計算に用いる。", ref aaa);
 
                 // Writes three fixed floor headings, 1階 to 3階, whatever the model's floor count.
                 for (int i = 0; i < 3; ++i)
                 {
-                    aa_writeheading(4, (i + 1).ToString() + "階", ref aaa);
+                    html_writeheading(4, (i + 1).ToString() + "階", ref aaa);
                 }
 
             }
 
              if(treeView1.Nodes[0].Nodes[5].Nodes[3].Nodes[1].Checked){
                 Console.WriteLine("5.4.2. 柱軸力の計算(柱頭柱脚接合部の引抜力計算用)を生成");
-                aa_writeheading(3,@"5.4.2. 柱軸力の計算(柱頭柱脚接合部の引抜力計算用)", ref aaa);
+                html_writeheading(3,@"5.4.2. 柱軸力の計算(柱頭柱脚接合部の引抜力計算用)", ref aaa);
                 // Level 0 writes a note paragraph instead of a heading.
-                aa_writeheading(0,
+                html_writeheading(0,
 @"※柱頭柱脚引抜力計算のカウンターウェイトとして用いる荷重は、原則として5.4.1.で求めた支配面積を基に柱ごとに計算する。ただし、負担荷重として実際より小さい値を採用する場合には、安全側のため計算を省略する。"
 , ref aaa);
 
-                aa_writeheading(0,
+                html_writeheading(0,
 @"※ここでは、壁の荷重は左右の柱を介して下部横架材に作用するものとして扱っている。5.4.3.においても同様の扱いをしている。"
                     , ref aaa);
                 }
 
              if(treeView1.Nodes[0].Nodes[5].Nodes[3].Nodes[2].Checked){
                 Console.WriteLine("5.4.3. 柱軸力の計算(柱の座屈と土台のめり込み計算用)を生成");
-                aa_writeheading(3,@"5.4.3. 柱軸力の計算(柱の座屈と土台のめり込み計算用)", ref aaa);
+                html_writeheading(3,@"5.4.3. 柱軸力の計算(柱の座屈と土台のめり込み計算用)", ref aaa);
 
             }
 
              if(treeView1.Nodes[0].Nodes[6].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("施工例第46条関連の計算を生成");
-                aa_writeheading(1,@"6. 施工例第46条関連の計算", ref aaa);
+                html_writeheading(1,@"6. 施工例第46条関連の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[6].Nodes[0].Checked){
                 Console.WriteLine("6.1. 地震力に対する必要壁量の計算を生成");
-                aa_writeheading(2,@"6.1. 地震力に対する必要壁量の計算", ref aaa);
+                html_writeheading(2,@"6.1. 地震力に対する必要壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[6].Nodes[1].Checked){
                 Console.WriteLine("6.2. 風圧力に対する必要壁量の計算を生成");
-                aa_writeheading(2,@"6.2. 風圧力に対する必要壁量の計算", ref aaa);
+                html_writeheading(2,@"6.2. 風圧力に対する必要壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[6].Nodes[2].Checked){
                 Console.WriteLine("6.3. 存在壁量の計算を生成");
-                aa_writeheading(2,@"6.3. 存在壁量の計算", ref aaa);
+                html_writeheading(2,@"6.3. 存在壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[6].Nodes[3].Checked){
                 Console.WriteLine("6.4. 壁量の検定(壁量充足率の計算)を生成");
-                aa_writeheading(2,@"6.4. 壁量の検定(壁量充足率の計算)", ref aaa);
+                html_writeheading(2,@"6.4. 壁量の検定(壁量充足率の計算)", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[6].Nodes[4].Checked){
                 Console.WriteLine("6.5. 四分割法による壁配置の確認を生成");
-                aa_writeheading(2,@"6.5. 四分割法による壁配置の確認", ref aaa);
+                html_writeheading(2,@"6.5. 四分割法による壁配置の確認", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("水平力に対する応力計算と断面検定を生成");
-                aa_writeheading(1,@"7. 水平力に対する応力計算と断面検定", ref aaa);
+                html_writeheading(1,@"7. 水平力に対する応力計算と断面検定", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Nodes[0].Checked){
                 Console.WriteLine("7.1. 地震力に対する必要壁量の計算を生成");
-                aa_writeheading(2,@"7.1. 地震力に対する必要壁量の計算", ref aaa);
+                html_writeheading(2,@"7.1. 地震力に対する必要壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Nodes[1].Checked){
                 Console.WriteLine("7.2. 風圧力に対する必要壁量の計算を生成");
-                aa_writeheading(2,@"7.2. 風圧力に対する必要壁量の計算", ref aaa);
+                html_writeheading(2,@"7.2. 風圧力に対する必要壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Nodes[2].Checked){
                 Console.WriteLine("7.3. 存在壁量の計算を生成");
-                aa_writeheading(2,@"7.3. 存在壁量の計算", ref aaa);
+                html_writeheading(2,@"7.3. 存在壁量の計算", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Nodes[3].Checked){
                 Console.WriteLine("7.4. 壁量の検定(壁量充足率の計算)を生成");
-                aa_writeheading(2,@"7.4. 壁量の検定(壁量充足率の計算)", ref aaa);
+                html_writeheading(2,@"7.4. 壁量の検定(壁量充足率の計算)", ref aaa);
             }
 
              if(treeView1.Nodes[0].Nodes[7].Nodes[4].Checked){
                 Console.WriteLine("7.5. 四分割法による壁配置の確認を生成");
-                aa_writeheading(2,@"7.5. 四分割法による壁配置の確認", ref aaa);
+                html_writeheading(2,@"7.5. 四分割法による壁配置の確認", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[7].Nodes[5].Checked){
                 Console.WriteLine("7.6. 四分割法による壁配置の確認を生成");
-                aa_writeheading(2,@"7.6. 四分割法による壁配置の確認", ref aaa);
+                html_writeheading(2,@"7.6. 四分割法による壁配置の確認", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("鉛直荷重及び局部風圧力に対する応力計算と断面算定を生成");
-                aa_writeheading(1,@"8. 鉛直荷重及び局部風圧力に対する応力計算と断面算定", ref aaa);
+                html_writeheading(1,@"8. 鉛直荷重及び局部風圧力に対する応力計算と断面算定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[0].Checked){
                 Console.WriteLine("8.1. 横架材の曲げと使用上の支障に対する検討(たわみ量の検定)を生成");
-                aa_writeheading(2,@"8.1. 横架材の曲げと使用上の支障に対する検討(たわみ量の検定)", ref aaa);
+                html_writeheading(2,@"8.1. 横架材の曲げと使用上の支障に対する検討(たわみ量の検定)", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[1].Checked){
                 Console.WriteLine("8.2. 横架材のせん断に対する検定を生成");
-                aa_writeheading(2,@"8.2. 横架材のせん断に対する検定の計算", ref aaa);
+                html_writeheading(2,@"8.2. 横架材のせん断に対する検定の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[2].Checked){
                 Console.WriteLine("8.3. 柱の座屈と面外風圧力に対する複合応力の検定を生成");
-                aa_writeheading(2,@"8.3. 柱の座屈と面外風圧力に対する複合応力の検定", ref aaa);
+                html_writeheading(2,@"8.3. 柱の座屈と面外風圧力に対する複合応力の検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[3].Checked){
                 Console.WriteLine("8.4. 長期柱軸力による土台のめり込みの検定を生成");
-                aa_writeheading(2,@"8.4. 長期柱軸力による土台のめり込みの検定", ref aaa);
+                html_writeheading(2,@"8.4. 長期柱軸力による土台のめり込みの検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[4].Checked){
                 Console.WriteLine("8.5. 短期柱軸力による土台のめり込みの検定を生成");
-                aa_writeheading(2,@"8.5. 短期柱軸力による土台のめり込みの検定", ref aaa);
+                html_writeheading(2,@"8.5. 短期柱軸力による土台のめり込みの検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[8].Nodes[5].Checked){
                 Console.WriteLine("8.6. 軒、けらばの負の風圧に対する垂木断面及び垂木―軒桁接合部の検定を生成");
-                aa_writeheading(2,@"8.6. 軒、けらばの負の風圧に対する垂木断面及び垂木―軒桁接合部の検定", ref aaa);
+                html_writeheading(2,@"8.6. 軒、けらばの負の風圧に対する垂木断面及び垂木―軒桁接合部の検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[9].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("地盤と基礎の計算を生成");
-                aa_writeheading(1,@"9. 地盤と基礎の計算", ref aaa);
+                html_writeheading(1,@"9. 地盤と基礎の計算", ref aaa);
 
             }
 
             if(treeView1.Nodes[0].Nodes[9].Nodes[0].Checked){
                 Console.WriteLine("9.1. 地盤の許容応力度の算定と基礎形式の選定を生成");
-                aa_writeheading(2,@"9.1. 地盤の許容応力度の算定と基礎形式の選定の計算", ref aaa);
+                html_writeheading(2,@"9.1. 地盤の許容応力度の算定と基礎形式の選定の計算", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[9].Nodes[1].Checked){
                 Console.WriteLine("9.2. 設置圧の検定を生成");
-                aa_writeheading(2,@"9.2. 設置圧の検定", ref aaa);
+                html_writeheading(2,@"9.2. 設置圧の検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[9].Nodes[2].Checked){
                 Console.WriteLine("9.3. 基礎ばりの長期及び短期の曲げとせん断に対する検定を生成");
-                aa_writeheading(2,@"9.3. 基礎ばりの長期及び短期の曲げとせん断に対する検定", ref aaa);
+                html_writeheading(2,@"9.3. 基礎ばりの長期及び短期の曲げとせん断に対する検定", ref aaa);
             }
 
             if(treeView1.Nodes[0].Nodes[10].Checked){
-                aa_writeheading(99, "", ref aaa);
+                html_writeheading(99, "", ref aaa);
                 Console.WriteLine("屋根ふき材等の検討を生成");
-                aa_writeheading(1,@"10. 屋根ふき材等の検討", ref aaa);
+                html_writeheading(1,@"10. 屋根ふき材等の検討", ref aaa);
             }
 
             aaa.writer.WriteLine("  </body>");

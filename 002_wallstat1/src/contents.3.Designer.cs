@@ -3,7 +3,7 @@ namespace wallstat1
 {
     public partial class contents : System.Windows.Forms.Form
     {
-        private static void cd(int roottype, string location, int Ptype, string Direction, int Size, ref ad a)
+        private static void excel_checktable(int roottype, string location, int Ptype, string Direction, int Size, ref excel_writer a)
         {
             dammy1 = true;
 

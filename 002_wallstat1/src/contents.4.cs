@@ -100,7 +100,7 @@ namespace wallstat1
         /// inserted unescaped, so embedded tags such as &lt;br&gt; pass through. For 981, str must
         /// be base64 PNG data.
         /// </summary>
-        private static void aa_writeheading(int level,string str, ref aa a)
+        private static void html_writeheading(int level,string str, ref html_writer a)
         {
 
             
@@ -165,7 +165,7 @@ namespace wallstat1
         /// Writes every cell in row-major order using GetLength. A null cell becomes an empty
         /// &lt;td&gt;.
         /// </summary>
-        private static void aa_dataset(string[,] table, ref aa a)
+        private static void html_writetable(string[,] table, ref html_writer a)
         {
 
             a.writer.WriteLine("          <table>");
@@ -188,7 +188,7 @@ namespace wallstat1
         /// Only type "壁" does anything. Any other type leaves a.dataset unchanged. Before
         /// tabulating it changes the shared viewer state in Movie.Movieins and on_off1.
         /// </summary>
-        private static void bh(bool XY, string Direction, string type,int root, ref aa a)
+        private static void wall_dataset(bool XY, string Direction, string type,int root, ref html_writer a)
         {
 
             switch (type)
@@ -433,7 +433,7 @@ namespace wallstat1
                     }
 
                     // Only the caption is written here. The table stays in a.dataset.
-                    aa_writeheading(97, "10.3.3.1 壁パネルの検討(+X 方向)", ref a);
+                    html_writeheading(97, "10.3.3.1 壁パネルの検討(+X 方向)", ref a);
 
                     break;
 
@@ -444,9 +444,9 @@ namespace wallstat1
         }
 
         /// <summary>
-        /// Same markup mapping as aa_writeheading.
+        /// Same markup mapping as html_writeheading.
         /// </summary>
-        private static void bi(int level, string str, ref aa a)
+        private static void html_writeheading2(int level, string str, ref html_writer a)
         {
 
 
@@ -507,7 +507,7 @@ namespace wallstat1
 
 
         }
-        private static void bj(string[,] table, ref aa a)
+        private static void html_writetable_tt(string[,] table, ref html_writer a)
         {
 
             a.writer.WriteLine("          <table>");
@@ -529,9 +529,9 @@ namespace wallstat1
         }
 
         /// <summary>
-        /// Same table output as aa_dataset, centred and in a smaller font.
+        /// Same table output as html_writetable, centred and in a smaller font.
         /// </summary>
-        private static void bk(string[,] table, ref aa a)
+        private static void html_writetable_small(string[,] table, ref html_writer a)
         {
 
             a.writer.WriteLine("<div style=\"text-align: center;\">");
@@ -559,7 +559,7 @@ namespace wallstat1
         /// Emits a style block on every call. Its table rule scales every table in the page to 0.8
         /// from the top-left corner, not just this one.
         /// </summary>
-        private static void bl(string[,] table, ref aa a)
+        private static void html_writetable_scaled(string[,] table, ref html_writer a)
         {
             double scale = 0.8;
             a.writer.WriteLine("<style>\r\n");

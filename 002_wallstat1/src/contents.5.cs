@@ -7,12 +7,12 @@ namespace wallstat1
     public partial class contents : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Builds one report table for the location named in location and hands it to bl with a.
+        /// Builds one report table for the location named in location and hands it to html_writetable_scaled with a.
         /// Ptype 1 reports ultimate deformation in mm, other values report allowable capacity in
         /// kN. An unknown location returns before any table is built, but after the view has
         /// already been prepared.
         /// </summary>
-        private static void bm(int roottype, string location, int Ptype, string Direction, int Size, ref contents.aa a)
+        private static void clt_checktable(int roottype, string location, int Ptype, string Direction, int Size, ref contents.html_writer a)
         {
             dammy1 = true;
             PrepareSpringView();
@@ -197,9 +197,9 @@ namespace wallstat1
                     return;
             }
 
-            // bl receives the finished table. Spring stress display is switched off afterwards for
+            // html_writetable_scaled receives the finished table. Spring stress display is switched off afterwards for
             // columns and beams, which turned it on earlier.
-            bl(result, ref a);
+            html_writetable_scaled(result, ref a);
             if (hideSpringStress)
                 ShowSpringStress(false);
 

@@ -13,7 +13,7 @@ namespace wallstat1
         /// beam deflection, and writes a table of span/200 limit, deflection and ratio. Only
         /// location "Beam" does anything; Ptype 0 selects moment and 1 selects shear.
         /// </summary>
-        static void RcBeam(int roottype, string location, int Ptype, string Direction, int Size, ref aa w)
+        static void RcBeam(int roottype, string location, int Ptype, string Direction, int Size, ref html_writer w)
         {
             string[,] table; // テーブルを保持する二次元配列
             int m;
@@ -221,7 +221,7 @@ namespace wallstat1
         /// paragraph or headings, and 94 to 99 and 981 give special blocks. Any other value falls
         /// back to a paragraph.
         /// </summary>
-        static private void simal(int level, string str, ref aa w)
+        static private void simal(int level, string str, ref html_writer w)
         {
             switch (level)
             {
@@ -336,7 +336,7 @@ namespace wallstat1
         /// Writes every cell of a two-dimensional table as rows and columns. A null cell
         /// concatenates as empty text, so unfilled cells become empty td elements.
         /// </summary>
-        static private void TableFun(string[,] table, ref aa w)
+        static private void TableFun(string[,] table, ref html_writer w)
         {
             w.writer.WriteLine("          <table>");
             w.writer.WriteLine("              <tbody>");
@@ -356,7 +356,7 @@ namespace wallstat1
         /// This matches TableFun but wraps the table in a centred div with font size 2 and no
         /// indentation.
         /// </summary>
-        static private void TableFun_small(string[,] table, ref aa writer)
+        static private void TableFun_small(string[,] table, ref html_writer writer)
         {
             writer.writer.WriteLine("<div style=\"text-align: center;\">");
             writer.writer.WriteLine("<font size=\"2\">");
@@ -379,7 +379,7 @@ namespace wallstat1
         /// <summary>
         /// Writes a style block, then the table in a centred container with monospaced text.
         /// </summary>
-        static private void RcTableFun(string[,] table, ref aa writer)
+        static private void RcTableFun(string[,] table, ref html_writer writer)
         {
             // 拡大率（例: 0.5は50%縮小、1.0は100%、2.0は200%拡大）
             double scale = 0.8; // 必要に応じてこの値を変更

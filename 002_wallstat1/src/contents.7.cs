@@ -13,14 +13,14 @@ namespace wallstat1
 	public partial class contents : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Builds one check table for the member family named by location and passes it to bs
+		/// Builds one check table for the member family named by location and passes it to ver6_writetable
 		/// through a. Ptype 0 selects allowable values, 1 selects ultimate values, and any other
 		/// value falls back to allowable. roottype only affects the connection tables (Tens, Comp,
 		/// Shear, GTens, GShear). An unmatched location changes only the viewer settings and builds
 		/// no table.
 		/// </summary>
-		private static void bt(int roottype, string location, int Ptype, string Direction,
-			int Size, ref aa a)
+		private static void ver6_checktable(int roottype, string location, int Ptype, string Direction,
+			int Size, ref html_writer a)
 		{
 			dammy1 = true;
 			string[,] sttr; int ID, p = 0;
@@ -183,7 +183,7 @@ namespace wallstat1
 							double uz2 = mw.z[mw.S_j[ID + 1]] - mw.z[mw.S_i[ID + 1]];
 							double width = Math.Sqrt(wx * wx + wy * wy + wz * wz);
 							// A pair of coincident nodes ends the whole method at once. No table
-							// is passed to bs in that case, and rows for later floors are not
+							// is passed to ver6_writetable in that case, and rows for later floors are not
 							// built.
 							if (width < 1e-12)
 							{
@@ -263,7 +263,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "Wall")
 			{
@@ -551,7 +551,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "WallN")
 			{
@@ -654,7 +654,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "HangingWall")
 			{
@@ -897,7 +897,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "Tens")
 			{
@@ -1110,7 +1110,7 @@ namespace wallstat1
 										break;
 								}
 
-								double N, aa;
+								double N, capacity;
 								switch (Ptype)
 								{
 									case 0:   //長期の検討
@@ -1119,11 +1119,11 @@ namespace wallstat1
 										// S_t. Otherwise Qy is used as it is.
 										if (mw.S_t[ID] > 1e-05)
 										{
-											aa = mw.Qy[mw.ParmID[ID]] * mw.S_t[ID];
+											capacity = mw.Qy[mw.ParmID[ID]] * mw.S_t[ID];
 										}
 										else
 										{
-											aa = mw.Qy[mw.ParmID[ID]];
+											capacity = mw.Qy[mw.ParmID[ID]];
 										}
 										break;
 									case 1:
@@ -1131,41 +1131,41 @@ namespace wallstat1
 										// un in metres times 1000, against Du times 1000, divided
 										// by S_t when S_t is positive.
 										N = Math.Abs(mw.un[ID] * 1000);
-										aa = 1;
+										capacity = 1;
 										if (mw.S_t[ID] > 1e-05)
 										{
-											aa = mw.Du[mw.ParmID[ID]] / aa * 1000 / mw.S_t[ID];
+											capacity = mw.Du[mw.ParmID[ID]] / capacity * 1000 / mw.S_t[ID];
 										}
 										else
 										{
-											aa = mw.Du[mw.ParmID[ID]] / aa * 1000;
+											capacity = mw.Du[mw.ParmID[ID]] / capacity * 1000;
 										}
 										break;
 									default:
 										N = Math.Abs(mw.en[ID]);
 										if (mw.S_t[ID] > 1e-05)
 										{
-											aa = mw.Qy[mw.ParmID[ID]] * mw.S_t[ID];
+											capacity = mw.Qy[mw.ParmID[ID]] * mw.S_t[ID];
 										}
 										else
 										{
-											aa = mw.Qy[mw.ParmID[ID]];
+											capacity = mw.Qy[mw.ParmID[ID]];
 										}
 										break;
 								}
 
 								// Overwrites the Qy text written earlier with the capacity
 								// actually used in the ratio.
-								sttr[p, 3 + 6 * (i)] = aa.ToString("0.00");
+								sttr[p, 3 + 6 * (i)] = capacity.ToString("0.00");
 								sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00");
 								// Ratio = factor × demand / capacity. For example, a factor of 1.2
 								// with 6 kN against 10 kN gives 0.72.
-								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / aa, 2).ToString("0.00");
+								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / capacity, 2).ToString("0.00");
 							}
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "Comp")
 			{
@@ -1368,38 +1368,38 @@ namespace wallstat1
 										break;
 								}
 
-								double N, aa;
+								double N, capacity;
 								switch (Ptype)
 								{
 									case 0:   //長期の検討
 										// Compression is taken as negative en, so a member in
 										// tension gives a negative ratio instead of being skipped.
 										N = -mw.en[ID];
-										aa = 1.5;
+										capacity = 1.5;
 										// For allowable checks the capacity is S_t divided by 1.5.
 										// The default branch uses Qy divided by 1.5 instead.
-										aa = mw.S_t[ID] / aa;
+										capacity = mw.S_t[ID] / capacity;
 										break;
 									case 1:
 										N = -mw.un[ID] * 1000;
-										aa = 1;
-										aa = mw.Du[mw.ParmID[ID]] / aa * 1000;
+										capacity = 1;
+										capacity = mw.Du[mw.ParmID[ID]] / capacity * 1000;
 										break;
 									default:
 										N = -mw.en[ID];
-										aa = 1.5;
-										aa = mw.Qy[mw.ParmID[ID]] / aa;
+										capacity = 1.5;
+										capacity = mw.Qy[mw.ParmID[ID]] / capacity;
 										break;
 								}
 
-								sttr[p, 3 + 6 * (i)] = aa.ToString("0.00");
+								sttr[p, 3 + 6 * (i)] = capacity.ToString("0.00");
 								sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00");
-								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / aa, 2).ToString("0.00");
+								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / capacity, 2).ToString("0.00");
 							}
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "Shear")
 			{
@@ -1597,44 +1597,44 @@ namespace wallstat1
 										break;
 								}
 
-								double N, aa;
+								double N, capacity;
 								switch (Ptype)
 								{
 									case 0:   //長期の検討
 										// Demand is the resultant of the two transverse forces,
 										// sqrt(py1² + pz1²).
 										N = Math.Sqrt(mw.py1[ID] * mw.py1[ID] + mw.pz1[ID] * mw.pz1[ID]);
-										aa = mw.Qy[mw.ParmID[ID]];
+										capacity = mw.Qy[mw.ParmID[ID]];
 										break;
 									case 1:
 										N = Math.Sqrt(mw.py1[ID] * mw.py1[ID] + mw.pz1[ID] * mw.pz1[ID]);
-										aa = mw.Qu[mw.ParmID[ID]];
+										capacity = mw.Qu[mw.ParmID[ID]];
 										break;
 									default:
 										N = Math.Sqrt(mw.py1[ID] * mw.py1[ID] + mw.pz1[ID] * mw.pz1[ID]);
-										aa = mw.Qy[mw.ParmID[ID]];
+										capacity = mw.Qy[mw.ParmID[ID]];
 										break;
 								}
 
-								sttr[p, 3 + 6 * (i)] = aa.ToString("0.00");
+								sttr[p, 3 + 6 * (i)] = capacity.ToString("0.00");
 								// When the spring linked through p2 has a positive px1, 0.3 times
 								// that force is subtracted from the factored demand before
 								// dividing by capacity. That force is also shown under the demand.
 								if (mw.px1[mw.p2[ID]] > 0)
 								{
 									sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00") + "<br>" + (mw.px1[mw.p2[ID]]).ToString("0.00");
-									sttr[p, 5 + 6 * (i)] = Math.Round((set * N - mw.px1[mw.p2[ID]] * 0.3) / aa, 2).ToString("0.00");
+									sttr[p, 5 + 6 * (i)] = Math.Round((set * N - mw.px1[mw.p2[ID]] * 0.3) / capacity, 2).ToString("0.00");
 								}
 								else
 								{
 									sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00") + "<br>0.00";
-									sttr[p, 5 + 6 * (i)] = Math.Round(set * N / aa, 2).ToString("0.00");
+									sttr[p, 5 + 6 * (i)] = Math.Round(set * N / capacity, 2).ToString("0.00");
 								}
 							}
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "Column")
 			{
@@ -1748,7 +1748,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 				// Display flags switched on for the beam and wall tables are switched off here
 				// after the column table is built.
 				on_off1.SprMoment2 = false;
@@ -1917,7 +1917,7 @@ namespace wallstat1
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 				// Display flags switched on at the start of the beam table are switched off once
 				// it is built.
 				on_off1.SprMoment2 = false;
@@ -2136,7 +2136,7 @@ namespace wallstat1
 										break;
 								}
 
-								double N, aa;
+								double N, capacity;
 								switch (Ptype)
 								{
 									case 0:   //長期の検討
@@ -2151,8 +2151,8 @@ namespace wallstat1
 											N = mw.en[ID];
 										}
 
-										aa = 1.5;
-										aa = mw.Qy[mw.ParmID[ID]]/ aa;
+										capacity = 1.5;
+										capacity = mw.Qy[mw.ParmID[ID]]/ capacity;
 										break;
 									case 1:
 										if (mw.en[ID] < 0)
@@ -2164,8 +2164,8 @@ namespace wallstat1
 											N = mw.en[ID];
 										}
 
-										aa = 1;
-										aa = mw.Du[mw.ParmID[ID]]/ aa*1000;
+										capacity = 1;
+										capacity = mw.Du[mw.ParmID[ID]]/ capacity*1000;
 										// The demand for ultimate checks is the deformation un in mm.
 										if (N > 0)
 										{
@@ -2182,18 +2182,18 @@ namespace wallstat1
 											N = mw.en[ID];
 										}
 
-										aa = 1.5;
-										aa = mw.Qy[mw.ParmID[ID]] / aa;
+										capacity = 1.5;
+										capacity = mw.Qy[mw.ParmID[ID]] / capacity;
 										break;
 								}
-								sttr[p, 3 + 6 * (i)] = aa.ToString("0.00");
+								sttr[p, 3 + 6 * (i)] = capacity.ToString("0.00");
 								sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00");
-								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / aa, 2).ToString("0.00");
+								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / capacity, 2).ToString("0.00");
 							}
 						}
 					}
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 			else if (location == "GShear")
 			{
@@ -2393,38 +2393,38 @@ namespace wallstat1
 										break;
 								}
 
-								double N, aa;
+								double N, capacity;
 								switch (Ptype)
 								{
 									case 0:   //長期の検討
 										N = Math.Sqrt(mw.py1[ID] * mw.py1[ID] + mw.pz1[ID] * mw.pz1[ID]);
-										aa = 1.5;
-										aa = mw.Qy[mw.ParmID[ID]]/ aa;
+										capacity = 1.5;
+										capacity = mw.Qy[mw.ParmID[ID]]/ capacity;
 										break;
 									case 1:
 										// For ultimate checks the demand switches from the
 										// transverse force resultant to the deformation un in mm,
 										// against Du in mm.
 										N = Math.Abs(mw.un[ID] * 1000);
-										aa = 1;
-										aa = mw.Du[mw.ParmID[ID]]/ aa*1000;
+										capacity = 1;
+										capacity = mw.Du[mw.ParmID[ID]]/ capacity*1000;
 										break;
 									default:
 										N = Math.Sqrt(mw.py1[ID] * mw.py1[ID] + mw.pz1[ID] * mw.pz1[ID]);
-										aa = 1.5;
-										aa = mw.Qy[mw.ParmID[ID]] / aa;
+										capacity = 1.5;
+										capacity = mw.Qy[mw.ParmID[ID]] / capacity;
 										break;
 								}
 
-								sttr[p, 3 + 6 * (i)] = aa.ToString("0.00");
+								sttr[p, 3 + 6 * (i)] = capacity.ToString("0.00");
 								sttr[p, 4 + 6 * (i)] = Math.Round(N, 2).ToString("0.00");
-								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / aa, 2).ToString("0.00");
+								sttr[p, 5 + 6 * (i)] = Math.Round(set * N / capacity, 2).ToString("0.00");
 							}
 						}
 					}
 
 				}
-				bs(sttr, ref a);
+				ver6_writetable(sttr, ref a);
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace wallstat1
 {
     public partial class contents : Form
     {
-    private static void bu(int roottype, string location, int Ptype, string Direction, int Size,ref aa a)
+    private static void beam_deflectiontable(int roottype, string location, int Ptype, string Direction, int Size,ref html_writer a)
     {
         //変位チェック
         if(location == "Beam")
@@ -187,7 +187,7 @@ namespace wallstat1
           
 
 
-            bs(Beam, ref a);
+            ver6_writetable(Beam, ref a);
 
         }
     }
@@ -195,7 +195,7 @@ namespace wallstat1
         /// Writes str into one cell and styles it by level: 0 body text, 1-3 headings, 97 table
         /// number with a "表 " prefix, 98 centered table title; any other level only sets the value.
         /// </summary>
-        internal static void bv(int level, string str, Microsoft.Office.Interop.Excel.Worksheet sheet, int xrow, int xcol)
+        internal static void excel_writeline(int level, string str, Microsoft.Office.Interop.Excel.Worksheet sheet, int xrow, int xcol)
         {
             //h1: level=1  h2: level=2  h3: level=3  caption1: level=97  caption2: level=98
             Microsoft.Office.Interop.Excel.Range range = sheet.Cells[xrow, xcol];
@@ -285,7 +285,7 @@ namespace wallstat1
         }
 
         // 表の範囲に書式を設定
-        internal static void ca(Microsoft.Office.Interop.Excel.Worksheet sheet, int startRow, int endRow, int endCol)
+        internal static void excel_formattable(Microsoft.Office.Interop.Excel.Worksheet sheet, int startRow, int endRow, int endCol)
         {
             int startCol = 1;
 
