@@ -1,5 +1,5 @@
 // Stand-in for the WinForms chart library (System.Windows.Forms.DataVisualization.Charting), written
-// from the calls in 002_wallstat1/src, because Mono's copy is an empty shell that throws. This file:
+// from the calls in wallstat1/, because Mono's copy is an empty shell that throws. This file:
 // the series, points, areas, axes and legends that the callers fill in; Chart.cs draws them.
 using System;
 using System.Collections.ObjectModel;

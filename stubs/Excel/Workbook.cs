@@ -1,5 +1,6 @@
 // Stand-in for the Microsoft.Office.Interop.Excel assembly (there is no Excel/COM here), written from
-// its callers in this repository (contents.3.cs, calc.3.cs, contents.8.cs, Calc.8.cs) and backed by
+// its callers in this repository (contents.CltExcelReport.cs, calc.RunProgressAndGradeReport.cs,
+// contents.BeamDeflectionAndExcelCells.cs, calc.StaticStateAndExcelPictures.cs) and backed by
 // ClosedXML. This file: application, workbooks, sheets and the enums the callers use.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the GLSharp library (meshes and materials), written from model_view's calls
-// (002_wallstat1/src/model_view.2.cs Draw2D badges).
+// (wallstat1/model_view.OverlayShapesAndMouse.cs Draw2D badges).
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;

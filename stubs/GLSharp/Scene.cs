@@ -1,5 +1,5 @@
 // Stand-in for the GLSharp library (3D scene base class and its WinForms GL host),
-// written from model_view's calls (002_wallstat1/src/model_view*.cs).
+// written from model_view's calls (wallstat1/model_view*.cs).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -15,7 +15,7 @@ namespace wallstat.Tests
 	{
 		static string Dir => MainWindowTests.Dir;
 
-		// the batch run the command line sets up (Startup.cs): the calc window opens on the wave named and starts at once
+		// the batch run the command line sets up (Program.cs): the calc window opens on the wave named and starts at once
 		[Fact]
 		public void TheExampleRunsToTheSummaryAndTheCurvesTheSolverComputed()
 		{

@@ -221,7 +221,7 @@ namespace wallstat1
 		/// <summary>
 		/// Starts a grade check of the twelve records in load_n (1-6 X, 7-12 Y): the work folder, the run length in default1.ini,
 		/// slot 1 on record 1 (do_calc_threads starts the others), at the speed of comboBox3. Auto select runs the trial first
-		/// and calc.3.cs chains to do_calc_threads; the other speeds run their full code at once.
+		/// and calc.RunProgressAndGradeReport.cs chains to do_calc_threads; the other speeds run their full code at once.
 		/// </summary>
 		void verify_grade()
 		{

@@ -7,7 +7,7 @@ namespace wallstat1
 	{
 		/// <summary>
 		/// Starts the main window. With -auto the run is a batch: the model is opened, the calc window starts the analysis of the
-		/// wave named (calc_Load), and when it ends the result row is written and the program exits (calc.3.cs).
+		/// wave named (calc_Load), and when it ends the result row is written and the program exits (calc.RunProgressAndGradeReport.cs).
 		/// wallstat1.exe -auto model.txt -wave name [-time s] [-dir X|Y] [-amp a] [-result rows.csv] [-append]
 		/// </summary>
 		[STAThread]
