@@ -107,7 +107,7 @@ namespace wallstat1
                                         GetMax = Math.Max(Math.Abs(mw.z0[mw.S_i[r]] - mw.z[mw.S_i[r]]), Math.Abs(mw.z0[mw.S_j[r]] - mw.z[mw.S_j[r]])); // 変形量
                                         // count is the number of beam and frame matches. It is
                                         // counted again below with the row test that sizes the table.
-                                        count = (int)(count + 1);
+                                        count = count + 1;
                                         // 変形量の最大値を採取する
                                         if (input.f_beanZ1[m] < GetMax)
                                         {
@@ -132,7 +132,7 @@ namespace wallstat1
                     for (int m1 = 1; m1 <= mw.f_Inc; m1++)
                         for (m = 1; m <= mw.SprInc; m++)
                             if (mw.typ[m] == 1 && mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z0[mw.S_i[m]] == mw.w_floor[r] && mw.z0[mw.S_j[m]] == mw.w_floor[r])
-                                count = (int)(count + 1);
+                                count = count + 1;
 
                 // 梁につきダブルならば、半分に分離
                 table = new string[(int)(Math.Ceiling((double)(count / 2d)) + 1.0), 10];
@@ -171,7 +171,7 @@ namespace wallstat1
                                 if (mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z0[mw.S_i[count]] == mw.w_floor[r] && mw.z0[mw.S_j[count]] == mw.w_floor[r])
                                 {
 
-                                    m = (int)(m + 1);
+                                    m = m + 1;
                                     // When the next row would reach half, m resets to 0 and kount
                                     // moves the writing five columns right into the second group.
                                     // With half 4, data rows 1 to 3 go left and the fourth match
@@ -179,7 +179,7 @@ namespace wallstat1
                                     if (m + 1 == half)
                                     {
                                         m = 0;
-                                        kount = (int)(kount + 1);
+                                        kount = kount + 1;
                                     }
 
                                     // 階、X、Y
