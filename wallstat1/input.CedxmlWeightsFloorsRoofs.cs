@@ -344,28 +344,28 @@ namespace wallstat1
                                         (y_1 - mw.y[(int)k3]) * (y_1 - mw.y[(int)k3]) +
                                         (z_1 - mw.z[(int)k3]) * (z_1 - mw.z[(int)k3])) < 0.001)
                                         {
-                                            mw.S_i[(int)mw.SprInc - 1] = (int)k3;//1スパンの立体壁の添え字(始点)
-                                            mw.p1[(int)mw.SprInc - 1] = 0;//1スパンの立体壁の添え字(始点)
-                                            mw.ParmID[(int)mw.SprInc - 1] = mw.last_fl_ParmID;//立体要素のパラメータID
-                                            mw.typ[(int)mw.SprInc - 1] = 5;
+                                            mw.S_i[mw.SprInc - 1] = (int)k3;//1スパンの立体壁の添え字(始点)
+                                            mw.p1[mw.SprInc - 1] = 0;//1スパンの立体壁の添え字(始点)
+                                            mw.ParmID[mw.SprInc - 1] = mw.last_fl_ParmID;//立体要素のパラメータID
+                                            mw.typ[mw.SprInc - 1] = 5;
 
                                         }
                                         if (((x_2 - mw.x[(int)k3]) * (x_2 - mw.x[(int)k3]) +
                                         (y_2 - mw.y[(int)k3]) * (y_2 - mw.y[(int)k3]) +
                                         (z_2 - mw.z[(int)k3]) * (z_2 - mw.z[(int)k3])) < 0.001)
                                         {
-                                            mw.S_j[(int)mw.SprInc - 1] = (int)k3;//1スパンの立体壁の添え字(終点)
-                                            mw.p2[(int)mw.SprInc - 1] = 0;//1スパンの立体壁の添え字(終点)
+                                            mw.S_j[mw.SprInc - 1] = (int)k3;//1スパンの立体壁の添え字(終点)
+                                            mw.p2[mw.SprInc - 1] = 0;//1スパンの立体壁の添え字(終点)
 
                                         }
                                         if (((x_1 - mw.x[(int)k3]) * (x_1 - mw.x[(int)k3]) +
                                         (y_2 - mw.y[(int)k3]) * (y_2 - mw.y[(int)k3]) +
                                         (z_1 - mw.z[(int)k3]) * (z_1 - mw.z[(int)k3])) < 0.001)
                                         {
-                                            mw.S_i[(int)mw.SprInc] = (int)k3;//1スパンの立体壁の添え字(始点)
-                                            mw.p1[(int)mw.SprInc] = 0;//1スパンの立体壁の添え字(始点)
-                                            mw.ParmID[(int)mw.SprInc] = mw.last_fl_ParmID;//立体要素のパラメータID
-                                            mw.typ[(int)mw.SprInc] = 5;
+                                            mw.S_i[mw.SprInc] = (int)k3;//1スパンの立体壁の添え字(始点)
+                                            mw.p1[mw.SprInc] = 0;//1スパンの立体壁の添え字(始点)
+                                            mw.ParmID[mw.SprInc] = mw.last_fl_ParmID;//立体要素のパラメータID
+                                            mw.typ[mw.SprInc] = 5;
 
 
                                         }
@@ -373,8 +373,8 @@ namespace wallstat1
                                         (y_1 - mw.y[(int)k3]) * (y_1 - mw.y[(int)k3]) +
                                         (z_2 - mw.z[(int)k3]) * (z_2 - mw.z[(int)k3])) < 0.001)
                                         {
-                                            mw.S_j[(int)mw.SprInc] = (int)k3;//1スパンの立体壁の添え字(終点)
-                                            mw.p2[(int)mw.SprInc] = 0;//1スパンの立体壁の添え字(終点)
+                                            mw.S_j[mw.SprInc] = (int)k3;//1スパンの立体壁の添え字(終点)
+                                            mw.p2[mw.SprInc] = 0;//1スパンの立体壁の添え字(終点)
 
                                         }
 
@@ -459,7 +459,7 @@ namespace wallstat1
                             {
                                 sw3.Write("{0},{1},{2},{3},{4},{5},{6}\r\n",
                                 mw.x[mw.S_i[i]] + min_x1, mw.y[mw.S_i[i]] + min_y1, mw.z[mw.S_i[i]],
-                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[(int)mw.ParmID[i]]);
+                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[mw.ParmID[i]]);
                             }
 
                         }
@@ -467,7 +467,7 @@ namespace wallstat1
                         {
                             sw3.Write("{0},{1},{2},{3},{4},{5},{6}\r\n",
                                 mw.x[mw.S_i[i]] + min_x1, mw.y[mw.S_i[i]] + min_y1, mw.z[mw.S_i[i]],
-                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[(int)mw.ParmID[i]]);
+                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[mw.ParmID[i]]);
 
                         }
 
@@ -531,7 +531,7 @@ namespace wallstat1
                             {
                                 sw3.Write("{0},{1},{2},{3},{4},{5},{6}\r\n",
                                 mw.x[mw.S_i[i]] + min_x1, mw.y[mw.S_i[i]] + min_y1, mw.z[mw.S_i[i]],
-                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[(int)mw.ParmID[i]]);
+                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[mw.ParmID[i]]);
                             }
 
                         }
@@ -539,7 +539,7 @@ namespace wallstat1
                         {
                             sw3.Write("{0},{1},{2},{3},{4},{5},{6}\r\n",
                                 mw.x[mw.S_i[i]] + min_x1, mw.y[mw.S_i[i]] + min_y1, mw.z[mw.S_i[i]],
-                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[(int)mw.ParmID[i]]);
+                                mw.x[mw.S_j[i]] + min_x1, mw.y[mw.S_j[i]] + min_y1, mw.z[mw.S_j[i]], mw.Parm_Sign[mw.ParmID[i]]);
 
                         }
                     }

@@ -1359,7 +1359,7 @@ namespace wallstat1
                 // next read.
                 for (int h = 1; h <= weightparm_N; h++)
                 {
-                    if (weightparm_name[h] == (string)s[k])
+                    if (weightparm_name[h] == s[k])
                     {
                         if (str == "")
                         {
@@ -1439,7 +1439,7 @@ namespace wallstat1
 
                     for (int h = 1; h <= weightparm_N; h++)
                     {
-                        if (weightparm_name[h] == (string)s[k])
+                        if (weightparm_name[h] == s[k])
                         {
                             if (str == "")
                             {
