@@ -9,6 +9,20 @@ namespace wallstat1
 {
     public partial class contents : Form
     {
+    /// <summary>
+    /// The number of beam rows of the deflection tables: each beam spring (typ 1) whose undeformed
+    /// ends lie on a floor level, once for every frame member lying on that level.
+    /// </summary>
+    private static int floor_beam_count()
+    {
+        int count = 0;
+        for (int f = 1; f <= mw.floor_number; f++)
+            for (int k = 1; k <= mw.f_Inc; k++)
+                for (int i = 1; i <= mw.SprInc; i++)
+                    if (mw.typ[i] == 1 && mw.f_z1[k] == mw.w_floor[f] && mw.f_z2[k] == mw.w_floor[f] && mw.z0[mw.S_i[i]] == mw.w_floor[f] && mw.z0[mw.S_j[i]] == mw.w_floor[f])
+                        count += 1;
+        return count;
+    }
     private static void beam_deflectiontable(int roottype, string location, int Ptype, string Direction, int Size,ref html_writer a)
     {
         //変位チェック
@@ -94,7 +108,6 @@ namespace wallstat1
                             // from its initial height.
                             double a1 = Math.Abs(mw.z0[mw.S_i[i]]-mw.z[mw.S_i[i]]);
 
-                            count += 1;
                             if (input.f_beanZ1[j] < a1)
                             {
                                 input.f_beanZ1[j] = a1;
@@ -108,12 +121,7 @@ namespace wallstat1
                     }
                 }
             }
-            count = 0;
-            for (int f = 1; f <= mw.floor_number; f++)
-                for (int k = 1; k <= mw.f_Inc; k++)
-                    for (i = 1; i <= mw.SprInc; i++)
-                        if (mw.typ[i] == 1 && mw.f_z1[k] == mw.w_floor[f] && mw.f_z2[k] == mw.w_floor[f] && mw.z0[mw.S_i[i]] == mw.w_floor[f] && mw.z0[mw.S_j[i]] == mw.w_floor[f])
-                            count += 1;
+            count = floor_beam_count();
             // Each row holds two beams side by side (columns 0-4 and 5-9), so rows are half the
             // matched count rounded up, plus one header row; e.g. count 7 gives 4 + 1 = 5 rows.
             Beam = new string[(int)(Math.Ceiling((float)count / 2) + 1), 10];

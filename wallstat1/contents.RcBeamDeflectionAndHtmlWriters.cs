@@ -87,7 +87,6 @@ namespace wallstat1
                 Movie.Movieins.Movie_refresh();
 
                 // 梁高さ変形量を取得
-                count = 0;
                 for (r = 1; r <= mw.SprInc; r++)
                 {
                     for (m = 1; m <= mw.f_Inc; m++)
@@ -105,9 +104,6 @@ namespace wallstat1
                                         // The deflection is the larger absolute gap between z0 and z
                                         // at the beam's two end nodes, so its sign is lost.
                                         GetMax = Math.Max(Math.Abs(mw.z0[mw.S_i[r]] - mw.z[mw.S_i[r]]), Math.Abs(mw.z0[mw.S_j[r]] - mw.z[mw.S_j[r]])); // 変形量
-                                        // count is the number of beam and frame matches. It is
-                                        // counted again below with the row test that sizes the table.
-                                        count = count + 1;
                                         // 変形量の最大値を採取する
                                         if (input.f_beanZ1[m] < GetMax)
                                         {
@@ -127,12 +123,7 @@ namespace wallstat1
                     }
                 }
 
-                count = 0;
-                for (r = 1; r <= mw.floor_number; r++)
-                    for (int m1 = 1; m1 <= mw.f_Inc; m1++)
-                        for (m = 1; m <= mw.SprInc; m++)
-                            if (mw.typ[m] == 1 && mw.f_z1[m1] == mw.w_floor[r] && mw.f_z2[m1] == mw.w_floor[r] && mw.z0[mw.S_i[m]] == mw.w_floor[r] && mw.z0[mw.S_j[m]] == mw.w_floor[r])
-                                count = count + 1;
+                count = floor_beam_count();
 
                 // 梁につきダブルならば、半分に分離
                 table = new string[(int)(Math.Ceiling((double)(count / 2d)) + 1.0), 10];
