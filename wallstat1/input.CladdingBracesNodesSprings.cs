@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
@@ -603,7 +603,6 @@ namespace wallstat1
                 {
                     //節点増加
                     mw.EleInc++;
-                    mw.SprInc++;
 
                     mw.UnitID[mw.EleInc] = l;
                     mw.x[mw.EleInc] = double.Parse(s[0]);		// X座標
@@ -616,6 +615,7 @@ namespace wallstat1
                     // S_j[si] before it is overwritten.
                     if (s[4] != "")
                     {
+                        mw.SprInc++;
                         si = int.Parse(s[4]);
                         mw.b[mw.EleInc] = mw.b[mw.S_i[si]];
                         mw.h[mw.EleInc] = mw.h[mw.S_i[si]];

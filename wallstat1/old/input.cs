@@ -2274,9 +2274,6 @@ namespace wallstat1
 				else
 				{
 					mw.EleInc++;
-					// The spring slot is reserved even when data[4] is empty, and is then left
-					// unused.
-					mw.SprInc++;
 					mw.UnitID[mw.EleInc] = i;
 					//X,Y,Z座標
 					mw.x[mw.EleInc] = double.Parse(data[0]);
@@ -2286,6 +2283,7 @@ namespace wallstat1
 					mw.mg[mw.EleInc] = double.Parse(data[3]);
 				if(data[4]!="")
 				{
+					mw.SprInc++;
 					int ei = int.Parse(data[4]);
 					// The section size is copied from the split spring's i-end node.
 					mw.b[mw.EleInc] = mw.b[mw.S_i[ei]];
